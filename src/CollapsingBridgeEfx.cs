@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class CollapsingBridgeEfx : MonoBehaviour 
+{
+	
+	public AudioClip sound;
+	public GameObject particleSystem;
+	private Vector3 particlePos;
+	
+
+	void Start () 
+	{
+		
+	}
+	
+	/// <summary>
+	/// Spawns one copy of the prefab per call, with no rotation.
+	/// </summary>
+	public void spawnParticles()
+	{
+		GameObject go = (GameObject)Instantiate(particleSystem, particlePos, Quaternion.identity);
+	}
+	
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public partial class CopyTextFromParent : MonoBehaviour {
+	ChangeText sourceText;
+	ChangeText targetText;
+	public bool copyAlpha;
+	// Use this for initialization
+	void Awake () {
+		sourceText = (ChangeText) ((GameObject)transform.parent.gameObject).GetComponent(typeof(ChangeText)); 
+		targetText = (ChangeText) GetComponent(typeof(ChangeText)); 
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (sourceText == null) {
+			sourceText = (ChangeText) ((GameObject)transform.parent.gameObject).GetComponent(typeof(ChangeText));
+		}
+		if (sourceText == null) return;
+		if (copyAlpha) UpdateColor();
+		if (targetText.text == sourceText.text) return;
+		targetText.text = sourceText.text;
+	}
+}

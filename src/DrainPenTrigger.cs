@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class DrainPenTrigger : MonoBehaviour {
+	public string[] excludeObjectsWithComponent;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	
+	void OnTriggerEnter (Collider victim) 
+	{	
+		// check if fullmarker OFF
+		if (victim.attachedRigidbody.gameObject.GetComponent(typeof(Max)) && !SettingsHandler.fullMarker )
+		{
+			Pen drainPen = GameHandler.instance.penScript;
+			
+			drainPen.RemoveAllInk ();
+		}
+	}
+
+}

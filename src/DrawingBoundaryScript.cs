@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DrawingBoundaryScript : MonoBehaviour
+{
+	
+	public void OnDrawGizmos()
+	{
+		// Only an editor marker for the drawing boundary.
+		Gizmos.DrawIcon(transform.position, "KDI.tif");		
+	}
+}

@@ -1,0 +1,50 @@
+/// <summary>
+/// Counts invader hits and launches the reward pickup on the fourth hit.
+/// </summary>
+public class SpaceInvadersGimmick : UnityEngine.MonoBehaviour {
+    public UnityEngine.GameObject rewardPickup;
+    public UnityEngine.Vector3 spawnVelocity;
+    public float popupTime;
+    public UnityEngine.Vector3 pickUpPos;
+    public UnityEngine.GameObject cameraTriggerLow;
+    private CameraTargetAttributes ctaLow;
+    public UnityEngine.GameObject cameraTriggerHigh;
+    private CameraChangeTrigger cctLow;
+    private UnityEngine.GameObject reward;
+    public int hits;
+    private bool spawned;
+    public UnityEngine.GameObject cam;
+    private CameraScroller camScript;
+    public UnityEngine.AudioClip[] goboHitSounds;
+    private void Start() {
+        // The reward stays hidden until enough hits are counted.
+        Tools.DeActivateObjectAndChildren(rewardPickup);
+        ctaLow = (CameraTargetAttributes)(object)cameraTriggerLow.GetComponent(typeof(CameraTargetAttributes));
+        cctLow = (CameraChangeTrigger)(object)cameraTriggerLow.GetComponent(typeof(CameraChangeTrigger));
+        if ((UnityEngine.Object)cam == (UnityEngine.Object)null) {
+            cam = UnityEngine.GameObject.Find("CameraPlatform");
+        }
+        camScript = (CameraScroller)(object)cam.GetComponent(typeof(CameraScroller));
+    }
+    public void HitObject() {
+        // hits stays at 3 once spawned, so goboHitSounds needs at least four clips; hits 0 to 2
+        // only play a sound and count up.
+        if (hits >= 3 && !spawned) {
+            UnityEngine.AudioSource.PlayClipAtPoint(goboHitSounds[hits], base.transform.position, 1f);
+            spawned = true;
+            Tools.ActivateObjectAndChildren(rewardPickup);
+            // The reward appears at pickUpPos relative to this object, the same spot the editor
+            // icon marks.
+            rewardPickup.transform.position = base.transform.position + pickUpPos;
+            rewardPickup.rigidbody.velocity = spawnVelocity;
+        } else {
+            UnityEngine.AudioSource.PlayClipAtPoint(goboHitSounds[hits], base.transform.position, 1f);
+            hits++;
+        }
+    }
+    private void ReturnCamera() {
+    }
+    private void OnDrawGizmos() {
+        UnityEngine.Gizmos.DrawIcon(base.transform.position + pickUpPos, "Plus Icon.tif");
+    }
+}

@@ -1,0 +1,94 @@
+/// <summary>
+/// Pops random moles on a timer and launches the reward after the fourth hit.
+/// </summary>
+public class WackAMoleGimick : UnityEngine.MonoBehaviour {
+    public UnityEngine.GameObject[] moles;
+    public int numberOfMoles;
+    public int maxMolesAwake;
+    public UnityEngine.GameObject rewardPickup;
+    public UnityEngine.Vector3 spawnVelocity;
+    public float popupTime;
+    public UnityEngine.Vector3 pickUpPos;
+    private Mole[] moleScript;
+    private bool spawned;
+    private int hits;
+    private int molesAwake;
+    private Mole script;
+    private bool started;
+    public UnityEngine.AudioClip[] sndClips;
+    private void Start() {
+        Tools.DeActivateObjectAndChildren(rewardPickup);
+        // The first numberOfMoles entries of moles must exist and be set, or this loop fails.
+        moleScript = new Mole[numberOfMoles];
+        for (int i = 0; i < numberOfMoles; i++) {
+            moleScript[i] = (Mole)(object)moles[i].GetComponent(typeof(Mole));
+        }
+        Tools.Invoke("PopUp", 1f, base.gameObject);
+        started = true;
+    }
+    private void Update() {
+    }
+    /// <summary>
+    /// Re-enabling restarts the timer and hides the first four moles, but only after Start has run
+    /// and while unsolved.
+    /// </summary>
+    private void OnEnable() {
+        if (!started) {
+            return;
+        }
+        UnityEngine.Debug.Log((object)"OnEnable activated");
+        if (hits < 4 && !spawned) {
+            Tools.Invoke("PopUp", 1f, base.gameObject);
+            for (int i = 0; i < 4; i++) {
+                if ((UnityEngine.Object)moleScript[i] != (UnityEngine.Object)null) {
+                    UnityEngine.Transform moleTransform = ((UnityEngine.Component)moleScript[i]).transform;
+                    UnityEngine.Vector3 hidden = new UnityEngine.Vector3(((UnityEngine.Component)moleScript[i]).transform.position.x, moleScript[i].startPosition - 4f, 0f);
+                    moleTransform.position = hidden;
+                    moleScript[i].waitingForDeactivation = false;
+                    moleScript[i].imActive = false;
+                }
+            }
+        }
+    }
+    private void OnDrawGizmos() {
+        UnityEngine.Gizmos.DrawIcon(base.transform.position + pickUpPos, "Plus Icon.tif");
+    }
+    public void PopUp() {
+        int index;
+        // The plus one lets one more mole be awake than maxMolesAwake says.
+        if (molesAwake < maxMolesAwake + 1 && !spawned) {
+            // Loops until it picks a mole still alive, so this never ends once every mole has been
+            // destroyed.
+            do {
+                index = UnityEngine.Random.Range(0, numberOfMoles);
+            } while ((UnityEngine.Object)moleScript[index] == (UnityEngine.Object)null);
+            if (!moleScript[index].imActive) {
+                moleScript[index].ActivateMe();
+                molesAwake++;
+            }
+        }
+        // The next pop comes popupTime plus or minus half a second later.
+        float offset = UnityEngine.Random.Range(0f, 1f) - 0.5f;
+        if (hits < 4 && !spawned) {
+            Tools.Invoke("PopUp", popupTime + offset, base.gameObject);
+        }
+    }
+    public void MoleHit() {
+        // sndClips needs a clip for each hit, hits 0 to 3.
+        base.audio.clip = sndClips[hits];
+        base.audio.Play();
+        hits++;
+        molesAwake--;
+        if (hits > 3 && !spawned) {
+            spawned = true;
+            Tools.ActivateObjectAndChildren(rewardPickup);
+            rewardPickup.transform.position = base.transform.position + pickUpPos;
+            rewardPickup.rigidbody.velocity = spawnVelocity;
+        }
+    }
+    public void MoleMissed() {
+        if (molesAwake > 0) {
+            molesAwake--;
+        }
+    }
+}
