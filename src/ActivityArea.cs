@@ -17,4 +17,17 @@ public partial class ActivityArea : MonoBehaviour
 	{
 			SetArea();
 	}
+	
+	/// <summary>
+	/// The area is the collider's box, grown by bufferSize on every side.
+	/// </summary>
+	public void SetArea()
+	{
+		p = collider.bounds.center;
+		width = collider.bounds.size.x;
+		height = collider.bounds.size.y;
+		hWidth = width / 2 + bufferSize;
+		hHeight = height / 2 + bufferSize;
+		bounds = new Bounds(p, new Vector3(hWidth * 2, hHeight * 2, collider.bounds.size.z));
+	}
 }

@@ -14,6 +14,11 @@ public class CameraPositionManager : MonoBehaviour {
         transform.localPosition = Vector3.Lerp(transform.localPosition, pos, Time.deltaTime * stiffness);
     }
 
+    public void ChangeCameraPosition(float x, float y, float z, float stiffness) {
+        pos = new Vector3(x, y, z);
+        this.stiffness = stiffness;
+    }
+
     public void Shake() {
 
     }

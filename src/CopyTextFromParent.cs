@@ -20,4 +20,9 @@ public partial class CopyTextFromParent : MonoBehaviour {
 		if (targetText.text == sourceText.text) return;
 		targetText.text = sourceText.text;
 	}
+	
+	// Takes only the parent's alpha; the own colour keeps its rgb.
+	public void UpdateColor () {
+		targetText.color.a = sourceText.color.a;
+	}
 }

@@ -128,4 +128,9 @@ public partial class GoodGoboAnimation : MonoBehaviour
 		}
 		prevFrame = curFrame;
 	}
+	
+	void SetSpriteAnimation(int index, int colCount, int rowCount, int rowNumber, int colNumber, int totalCells)
+	{
+		offset = Tools.ShowSpriteFrame(theRenderer.material, index % totalCells, colCount, rowCount, rowNumber, colNumber);
+	}
 }

@@ -470,7 +470,7 @@ public class Max : MonoBehaviour {
                     GameHandler.instance.elf.PlaySound();
                 }
             } else {
-                GameHandler.instance.elf.Show();
+                GameHandler.instance.elf.ShowScores();
                 Destroy( gameObject);
             }
     		maxAnimator.UpdateAnimation();

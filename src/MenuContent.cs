@@ -580,4 +580,156 @@ public partial class MenuContent : MonoBehaviour {
 	{
 		Application.LoadLevel("credits");
 	}
+	
+	public void ShowMainMenu()
+	{
+		int lang = SettingsHandler.GET_LANGUAGE();
+		ShowLabels(MenuStates.MAIN_MENU, 3);
+		SetLabel(0, Consts.startGame[lang], "HandleAction", playGameBtn, null, false);
+		SetLabel(1, Consts.extras[lang], "HandleAction", extrasBtn, null, false);
+		SetLabel(2, Consts.profiles[lang], "HandleAction", profiles, null, false);
+		if(description!=null)
+		{
+			description.Hide();
+			subTitle.Hide();
+		}
+		title.Hide();
+		TurnOnGUI();
+	}
+	
+	/// <summary>
+	/// The three mode toggles; a mode stays locked until UnlockChecker opens it (never without a
+	/// SaveHandler, unless the unlock code was entered).
+	/// </summary>
+	public void ShowExtras()
+	{
+		int lang = SettingsHandler.GET_LANGUAGE();
+		UnlockChecker unlocks = new UnlockChecker();
+		unlocks.Check(SaveHandler.instance);
+		ShowLabels(MenuStates.EXTRAS, 3);
+		
+		string text = Consts.locked_collect_400_pickups[lang];
+		if(unlocks.fullMarkerUnlocked)
+		{
+			text = Consts.fullMarker[lang] + " " + (SettingsHandler.fullMarker ? Consts.on[lang] : Consts.off[lang]);
+		}
+		SetLabel(0, text, "ToogleFullMarker", gameObject, null, !unlocks.fullMarkerUnlocked);
+		
+		text = Consts.locked_get_NUMBER_secrets[lang].Replace("<NUMBER>", "" + UnlockChecker.unlockSupermaxSecrets);
+		if(unlocks.supermaxUnlocked)
+		{
+			text = Consts.superMax[lang] + " " + (SettingsHandler.superMax ? Consts.on[lang] : Consts.off[lang]);
+		}
+		SetLabel(1, text, "ToogleSuperMax", gameObject, null, !unlocks.supermaxUnlocked);
+		
+		text = Consts.locked_beat_five_speedruns[lang];
+		if(unlocks.speedModeUnlocked)
+		{
+			text = Consts.speedMode[lang] + " " + (SettingsHandler.speedMode ? Consts.on[lang] : Consts.off[lang]);
+		}
+		SetLabel(2, text, "ToggleSpeedMode", gameObject, null, !unlocks.speedModeUnlocked);
+		TurnOnGUI();
+	}
+	
+	/// <summary>
+	/// The save slots are picked on their icons, so no label is live. The GUI stays as it is:
+	/// Profiles turns it on once a slot is active.
+	/// </summary>
+	public void ShowProfiles()
+	{
+		ShowLabels(MenuStates.PROFILES, 0);
+	}
+	
+	public void ShowDeletePromt()
+	{
+		int lang = SettingsHandler.GET_LANGUAGE();
+		ShowLabels(MenuStates.DELETE_PROMT, 2);
+		SetLabel(0, Consts.yes[lang], "DeleteConfirmed", profiles, null, false);
+		SetLabel(1, Consts.no[lang], "GoBack", profiles, null, false);
+		TurnOnGUI();
+	}
+	
+	public void ShowWorld1()
+	{
+		ShowWorld(0, MenuStates.WORLD1);
+	}
+	
+	public void ShowWorld2()
+	{
+		ShowWorld(1, MenuStates.WORLD2);
+	}
+	
+	public void ShowWorld3()
+	{
+		ShowWorld(2, MenuStates.WORLD3);
+	}
+	
+	/// <summary>
+	/// World 0, 1 or 2 with its five levels; a level past the one after highestCompletedLevel is
+	/// locked.
+	/// </summary>
+	void ShowWorld(int world, MenuStates state)
+	{
+		int lang = SettingsHandler.GET_LANGUAGE();
+		ShowLabels(state, 5);
+		for(int i=0; i<5; i++)
+		{
+			int level = world*5 + i + 1;
+			bool isLocked = level > highestCompletedLevel + 1;
+			string text = level + ". " + Consts.levelNames[level-1, lang];
+			if(isLocked)
+			{
+				text = level + ". " + Consts.locked[lang];
+			}
+			// StartLevel takes the build index, which is one above the level number.
+			SetLabel(i, text, "StartLevel", gameObject, new MessageParam(level+1), isLocked);
+		}
+		
+		if(SettingsHandler.instance.isJAP==false)
+		{
+			title.changeText.text = Consts.worldTitle[world, lang];
+		}
+		title.FadeIn();
+		// Japanese mode has destroyed description and subtitle (see Awake).
+		if(description!=null)
+		{
+			subTitle.changeText.text = Consts.worldSubTitle[world, lang];
+			description.changeText.text = Tools.MakeMultiline(Consts.worldDescriptions[world, lang], description.changeText.charsPerLine);
+			subTitle.FadeIn();
+			description.FadeIn();
+		}
+		TurnOnGUI();
+	}
+	
+	/// <summary>
+	/// Makes the first count labels the live ones and hides the rest. None is active until one is
+	/// hovered, so Push/Pull cannot run a label of the previous menu.
+	/// </summary>
+	void ShowLabels(MenuStates state, int count)
+	{
+		menuState = state;
+		numLabels = count;
+		activeBtn = -1;
+		for(int i=count; i<labelsBtns.Length; i++)
+		{
+			labelsBtns[i].Hide();
+		}
+	}
+	
+	/// <summary>
+	/// Fills live label i and fades it in. Japanese labels are textures, so they get no text.
+	/// </summary>
+	void SetLabel(int i, string text, string msg, GameObject target, Object param, bool isLocked)
+	{
+		LabelButton label = labelsBtns[i];
+		if(SettingsHandler.instance.isJAP==false)
+		{
+			label.changeText.text = text;
+		}
+		label.message = msg;
+		label.messageTarget = target;
+		label.messageParams = param;
+		label.locked = isLocked;
+		label.FadeIn();
+	}
 }

@@ -42,6 +42,10 @@ public class Message:MonoBehaviour{
 		}
 	}
 	
+	public void Send(string listenerType, string methodName){
+		Send(listenerType, methodName, (Object)null);
+	}
+	
 	public void Send(string listenerType, string methodName, Object value){
 		if(listeners[listenerType] != null){
 			// Destroyed components are skipped, though they stay in the list.

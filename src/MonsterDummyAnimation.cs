@@ -158,4 +158,9 @@ public partial class MonsterDummyAnimation : MonoBehaviour
 		SetSpriteAnimation(curFrame, colCount, rowCount, rowNumber, colNumber, totalCells);
 		prevFrame = curFrame;
 	}
+	
+	void SetSpriteAnimation(int index, int colCount, int rowCount, int rowNumber, int colNumber, int totalCells)
+	{
+		offset = Tools.ShowSpriteFrame(theRenderer.material, index % totalCells, colCount, rowCount, rowNumber, colNumber);
+	}
 }

@@ -185,4 +185,9 @@ public partial class PaneAnimation : MonoBehaviour
 	{
 		timeOfEnd = Time.time; renderer.enabled = false;
 	}
+	
+	void SetSpriteAnimation(int index, int colCount, int rowCount, int rowNumber, int colNumber)
+	{
+		offset = Tools.ShowSpriteFrame(theRenderer.material, index, colCount, rowCount, rowNumber, colNumber);
+	}
 }

@@ -56,4 +56,10 @@ public partial class PickupAnimator : MonoBehaviour
 		}
 		prevFrame = curFrame;
 	}
+	
+	// The pickups share one material, so one animator moves them all.
+	void SetSpriteAnimation(int index, int colCount, int rowCount, int rowNumber, int colNumber)
+	{
+		offset = Tools.ShowSpriteFrame(material, index, colCount, rowCount, rowNumber, colNumber);
+	}
 }

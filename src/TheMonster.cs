@@ -415,6 +415,20 @@ public partial class TheMonster : MonoBehaviour
 	}
 	
 
+	/// <summary>
+	/// The linked spawners take turns, one gobo per attack while fewer than maximumGobos are out,
+	/// and the monster laughs after each attack.
+	/// </summary>
+	private void SpawnAttack()
+	{
+		if(linkedSpawners.Length > 0 && FindObjectsOfType(typeof(Enemy)).Length < maximumGobos)
+		{
+			curSpawner = (curSpawner + 1) % linkedSpawners.Length;
+			((ObjectSpawner)linkedSpawners[curSpawner]).Spawn();
+		}
+		StartLaughing();
+	}
+
 	private void StartSpawnAttack() // BOSS STUFF
 	{
 		ChangeState(States.SPAWN_ATTACK);

@@ -107,6 +107,19 @@ public class Tools : MonoBehaviour
     }
 
     /// <summary>
+    /// Shows frame index of a sheet of colCount by rowCount frames, counted along the rows from
+    /// the top left and shifted by rowNumber rows and colNumber columns. Returns the offset set.
+    /// </summary>
+    public static Vector2 ShowSpriteFrame(Material material, int index, int colCount, int rowCount, int rowNumber, int colNumber)
+    {
+        Vector2 size = new Vector2(1.0f / colCount, 1.0f / rowCount);
+        Vector2 offset = new Vector2((index % colCount + colNumber) * size.x, 1.0f - size.y - (index / colCount + rowNumber) * size.y);
+        material.SetTextureOffset("_MainTex", offset);
+        material.SetTextureScale("_MainTex", size);
+        return offset;
+    }
+
+    /// <summary>
     /// 2D check on x and y only; z is ignored. r1 is b2's right edge and r2 is b1's. Touching edges
     /// count, so x ranges [0,2] and [2,4] intersect.
     /// </summary>

@@ -24,6 +24,9 @@ public class Transition : MonoBehaviour {
 		// Kept across scene loads so a transition started before a load can finish after it.
 		GameObject.DontDestroyOnLoad(gameObject);
 		t = transform.GetChild(0);
+		// The panel rests at its placed position; the out position is a tenth of the way there.
+		inPos = t.localPosition;
+		outPos = inPos * 0.1f;
 		complete = true;
 	}
 	
