@@ -119,7 +119,8 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		Material[] slots = new Material[0];
+		// No art: a renderer starts with a blank material of its own.
+		Material[] slots = new Material[] { new Material("") };
 		List<Material> instances = new List<Material>();
 		public bool enabled = true;
 
