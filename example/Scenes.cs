@@ -15,6 +15,9 @@ public static partial class Scenes
 		Engine.AddScene("MainMenu", MainMenu);
 		Engine.AddScene("Level1", Level);
 		Engine.AddScene(LoadScreen.SCENE, LoadScreenScene);
+		Engine.AddScene("OutroPc_TGC", Outro);
+		Engine.AddScene("Intro", Intro); // levelCount-2: MenuContent.StartLevel plays it before the first level
+		Engine.AddScene("credits", Credits);
 	}
 
 	/// <summary>A new object with the given components, under parent when one is given.</summary>

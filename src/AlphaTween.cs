@@ -53,6 +53,7 @@ public class AlphaTween : MonoBehaviour {
 				targetAlpha = yS;
 			}
 			if (messageTarget!=null && sendMessageOnComplete) messageTarget.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
+			return;
 		}
 		
 		renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, Tween.easeOutRegular(curTime, startAlpha, delta, duration));

@@ -31,14 +31,11 @@ public class CameraBoundsTrigger : MonoBehaviour {
 		internalCameraBounds.y += transform.position.y;
 	}
 	
-	/// <summary>
-	/// internalCameraBounds is only filled by UpdateBounds, which here is called from gizmo drawing
-	/// alone.
-	/// </summary>
 	void OnTriggerEnter (Collider col)
 	{
 		if (col.gameObject == GameHandler.instance.max)
 		{
+			UpdateBounds ();
 			// The level attributes and the camera scroller both receive the same world-space rect.
 			boundsScript.cameraBounds = internalCameraBounds;
 			boundsScript.UpdateBounds(transform);

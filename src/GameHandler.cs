@@ -59,7 +59,7 @@ public class GameHandler : MonoBehaviour
     public float timeNotInLevel;
     public MonsterStealingInkScript monsterStealingInk;
     public bool lvlStartFade;
-    public ArrayList activtityHandlers;
+    public ArrayList activtityHandlers = new ArrayList();
     public AudioListener audioListener;
     private float lastRealTimeSinceStart = -1;
     public bool beginGamePauseMode = false;

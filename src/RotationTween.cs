@@ -66,8 +66,6 @@ public class RotationTween : MonoBehaviour {
 		}
 		
 		
-		// Once complete, this frame still applies the curve below with curTime past duration,
-		// unless loop has restarted it.
 		if(curTime>duration && !complete)//animation is completed!
 		{			
 			complete = true;
@@ -90,6 +88,7 @@ public class RotationTween : MonoBehaviour {
 				// also set.
 				messageTarget.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);				
 			}
+			return;
 		}
 		
 		if(tween == TweenMethod.BOUNCE_OUT)

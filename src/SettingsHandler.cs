@@ -36,9 +36,8 @@ public class SettingsHandler : MonoBehaviour {
         {
             LANGUAGE = -1;
         }
-        // TryParse writes its out value even on failure, so a missing or unparseable entry leaves
-        // LANGUAGE at 0.
-        int.TryParse(PlayerPrefs.GetString("language"), out LANGUAGE);
+        else
+            int.TryParse(str, out LANGUAGE);
 
         DontDestroyOnLoad(gameObject);
     }
@@ -69,8 +68,9 @@ public class SettingsHandler : MonoBehaviour {
 
     public static int GET_LANGUAGE()
     {
-        // 0 is ENGLISH, so lookups indexed by language still work before any instance exists.
-        if (instance == null)
+        // 0 is ENGLISH, so lookups indexed by language still work before any instance exists or
+        // a language is chosen (-1).
+        if (instance == null || instance.LANGUAGE == -1)
             return 0;
 
         return instance.LANGUAGE;

@@ -90,11 +90,13 @@ public class TennisBallLauncher : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Reuses the object held in spawnedObject instead of creating one, moving it back to the
-	/// launcher and resetting its velocity.
+	/// Makes the ball from spawnObject the first time (or when it is gone), then reuses it, moving
+	/// it back to the launcher and resetting its velocity.
 	/// </summary>
 	public void Spawn(){
 		if(numSpawned < numberOfSpawns || numberOfSpawns == 0){
+			if(spawnedObject == null)
+				spawnedObject = (GameObject) Instantiate(spawnObject, transform.position, transform.rotation);
 			spawnedObject.transform.position = transform.position;
 			if(spawnedObject.rigidbody != null){
 				spawnedObject.rigidbody.velocity = spawnVelocity;

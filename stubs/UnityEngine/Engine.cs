@@ -165,6 +165,12 @@ namespace UnityEngine
 			return list;
 		}
 
+		/// <summary>In edit mode (Application.isPlaying false) the editor runs only [ExecuteInEditMode] scripts.</summary>
+		static bool Runs(Component c)
+		{
+			return c is MonoBehaviour && (Application.isPlaying || c.GetType().IsDefined(typeof(ExecuteInEditMode), true));
+		}
+
 		static void ForEachBehaviour(string message, bool startedOnly)
 		{
 			foreach (MonoBehaviour b in Behaviours(true))
@@ -177,7 +183,7 @@ namespace UnityEngine
 			foreach (GameObject go in SceneObjects())
 				if (go.active)
 					foreach (Component c in go.components.ToArray())
-						if (c is MonoBehaviour)
+						if (Runs(c))
 							Awaken((MonoBehaviour)c);
 			foreach (MonoBehaviour b in Behaviours(true))
 				if (!b.started && !b.destroyed && b.enabled && b.gameObject.active)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -25,11 +26,21 @@ public abstract class Host : IDisposable
 				if (!f.IsLiteral && !f.IsInitOnly)
 					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 			if (t.TypeInitializer != null)
-				t.TypeInitializer.Invoke(null, null);
+				RunTypeInitializer(t);
 		}
 		PlayerPrefs.path = prefs;
 		UnityEngine.Random.seed = 1;
 		Debug.toConsole = false;
+	}
+
+	// .NET 10 reflection does not run a type initializer a second time, so it is called from IL.
+	static void RunTypeInitializer(Type t)
+	{
+		DynamicMethod m = new DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
+		ILGenerator il = m.GetILGenerator();
+		il.Emit(OpCodes.Call, t.TypeInitializer);
+		il.Emit(OpCodes.Ret);
+		m.Invoke(null, null);
 	}
 
 	public void Dispose()
