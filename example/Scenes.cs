@@ -14,9 +14,11 @@ public static partial class Scenes
 		Engine.AddScene("StartUp", StartUp);
 		Engine.AddScene("MainMenu", MainMenu);
 		Engine.AddScene("Level1", Level);
-		Engine.AddScene(LoadScreen.SCENE, LoadScreenScene);
+		// The outro follows the last level, as the game's build list has it; the intro is at
+		// levelCount-2, where MenuContent.StartLevel plays it before the first level.
 		Engine.AddScene("OutroPc_TGC", Outro);
-		Engine.AddScene("Intro", Intro); // levelCount-2: MenuContent.StartLevel plays it before the first level
+		Engine.AddScene(LoadScreen.SCENE, LoadScreenScene);
+		Engine.AddScene("Intro", Intro);
 		Engine.AddScene("credits", Credits);
 	}
 
