@@ -80,41 +80,20 @@ public partial class IngameMenuButton : MonoBehaviour{
 		st = (ScaleTween)GetComponent(typeof(ScaleTween));
 		if(st != null) st.duration = 3;
 		origScale = transform.localScale;
-		Component[] childTexts = gameObject.GetComponentsInChildren(typeof(CopyTextFromParent));
-		childTextsArr = new CopyTextFromParent[childTexts.Length];
-		for(int i = 0; i < childTexts.Length; i++){
-			childTextsArr[i] = (CopyTextFromParent)childTexts[i];
-		}
 	}
 	
 	public void FadeIn(){
-		SetAlpha(0);
+		Tools.SetTextAlpha(changeText, 0);
 		count = 0;
 		fadeIn = true;
 	}
 	
 	public void Hide(){
 		fadeIn = false;
-		count = 0;
-		SetAlpha(0);
+		Tools.SetTextAlpha(changeText, 0);
 	}
 	
 	void FadeInExec(){
-		// Counting first makes the last step land on full alpha.
-		count++;
-		SetAlpha(Tween.easeInOutRegular(count, 0, 1, COUNT_TO));
-		if(count >= COUNT_TO){
-			count = 0;
-			fadeIn = false;
-		}
-	}
-	
-	// In Japanese mode the button shows a texture and has no ChangeText.
-	void SetAlpha(float alpha){
-		if(changeText == null) return;
-		changeText.color.a = alpha;
-		for(int i = 0; i < childTextsArr.Length; i++){
-			if(childTextsArr[i].copyAlpha) childTextsArr[i].UpdateColor();
-		}
+		fadeIn = Tools.FadeTextIn(changeText, ref count, COUNT_TO);
 	}
 }

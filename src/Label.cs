@@ -22,35 +22,18 @@ public partial class Label : MonoBehaviour {
 		}
 	}
 	
-	public void FadeIn () {
-		SetAlpha(0);
+	public void FadeIn() {
+		Tools.SetTextAlpha(changeText, 0);
 		count = 0;
 		fadeIn = true;
 	}
 	
-	public void Hide () {
+	public void Hide() {
 		fadeIn = false;
-		count = 0;
-		SetAlpha(0);
+		Tools.SetTextAlpha(changeText, 0);
 	}
 	
-	void FadeInExec () {
-		// Counting first makes the last step land on full alpha.
-		count++;
-		SetAlpha(Tween.easeInOutRegular(count, 0, 1, COUNT_TO));
-		if (count >= COUNT_TO) {
-			count = 0;
-			fadeIn = false;
-		}
-	}
-	
-	// Nothing to fade before Start has read the texts, or in Japanese mode, where a texture
-	// replaces the ChangeText.
-	void SetAlpha (float alpha) {
-		if (changeText == null || childTextsArr == null) return;
-		changeText.color.a = alpha;
-		for (int i=0; i<childTextsArr.Length; i++) {
-			if (childTextsArr[i].copyAlpha) childTextsArr[i].UpdateColor();
-		}
+	void FadeInExec() {
+		fadeIn = Tools.FadeTextIn(changeText, ref count, COUNT_TO);
 	}
 }

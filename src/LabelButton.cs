@@ -79,36 +79,19 @@ public partial class LabelButton : MonoBehaviour {
 		transform.localScale = origScale;
 
 	}
-
-
+	
 	public void FadeIn() {
-		SetAlpha(0);
+		Tools.SetTextAlpha(changeText, 0);
 		count = 0;
 		fadeIn = true;
 	}
-
+	
 	public void Hide() {
 		fadeIn = false;
-		count = 0;
-		SetAlpha(0);
+		Tools.SetTextAlpha(changeText, 0);
 	}
-
+	
 	void FadeInExec() {
-		// Counting first makes the last step land on full alpha.
-		count++;
-		SetAlpha(Tween.easeInOutRegular(count, 0, 1, COUNT_TO));
-		if (count >= COUNT_TO) {
-			count = 0;
-			fadeIn = false;
-		}
-	}
-
-	// In Japanese mode MenuContent.Awake replaces the ChangeText with a texture.
-	void SetAlpha(float alpha) {
-		if (changeText == null) return;
-		changeText.color.a = alpha;
-		for (int i=0; i<childTextsArr.Length; i++) {
-			if (childTextsArr[i].copyAlpha) childTextsArr[i].UpdateColor();
-		}
+		fadeIn = Tools.FadeTextIn(changeText, ref count, COUNT_TO);
 	}
 }

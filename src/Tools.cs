@@ -107,6 +107,30 @@ public class Tools : MonoBehaviour
     }
 
     /// <summary>
+    /// One frame of a text's fade-in over countTo frames; returns whether the fade goes on. Child
+    /// texts that copy the alpha follow in their own Update.
+    /// </summary>
+    public static bool FadeTextIn(ChangeText text, ref int count, int countTo)
+    {
+        count++;
+        SetTextAlpha(text, Tween.easeInOutRegular(count, 0, 1, countTo));
+        if (count < countTo)
+            return true;
+        count = 0;
+        return false;
+    }
+
+    /// <summary>
+    /// A label without a ChangeText (a texture in Japanese mode, or one not started yet) has
+    /// nothing to fade.
+    /// </summary>
+    public static void SetTextAlpha(ChangeText text, float alpha)
+    {
+        if (text != null)
+            text.color.a = alpha;
+    }
+
+    /// <summary>
     /// Shows frame index of a sheet of colCount by rowCount frames, counted along the rows from
     /// the top left and shifted by rowNumber rows and colNumber columns. Returns the offset set.
     /// </summary>

@@ -149,6 +149,8 @@ public class LevelTests : Host
 	{
 		Scenes.Register();
 		GameHandler gh = InLevel.StartFromStartUp(0.3f);
+		Assert.True(gh.inGame); // the load screen is gone and the transition has opened on the level
+		Assert.Empty(Object.FindObjectsOfType(typeof(LoadScreen)));
 		GameObject frozenMax = gh.max.transform.Find("FrozenMax").gameObject;
 		InLevel.Press("Pause");
 		Assert.Equal(0, Time.timeScale);
