@@ -39,7 +39,7 @@ public class ActivateGOWhenMaxInCollision : MonoBehaviour {
 		// Any leaving object overwrites curGo, so DeActivate only acts if max was the last to
 		// leave.
 		curGo = col.gameObject;
-		Tools.Invoke("DeActivate", delayDeActivateTime, gameObject);
+		Invoke("DeActivate", delayDeActivateTime);
 	}
 	
 	public void DeActivate()

@@ -33,7 +33,7 @@ public class BrokenBridge : MonoBehaviour {
 	public void OnTriggerEnter (Collider other)
 	{
 		
-		if(other == GameHandler.instance.max)
+		if(other.gameObject == GameHandler.instance.max)
 		{
 			Destroy((Object) collider);
 			

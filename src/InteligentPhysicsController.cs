@@ -54,6 +54,9 @@ public class InteligentPhysicsController : MonoBehaviour {
 	/// </summary>
 	public void Awake() {
 		pt = (PhysicsTweaker)gameObject.GetComponent(typeof(PhysicsTweaker));
+		LF1 = new Vector2(constantLinear1ForceX, constantLinear1ForceY);
+		LF2 = new Vector2(constantLinear2ForceX, constantLinear2ForceY);
+		LF3 = new Vector2(constantLinear3ForceX, constantLinear3ForceY);
 	}
 	
 	/// <summary>
@@ -106,8 +109,6 @@ public class InteligentPhysicsController : MonoBehaviour {
 
                 }
 
-				// LF1, LF2 and LF3 are not set from the public X and Y fields here, so they stay
-				// zero unless set elsewhere.
 				if (curStep==1) {
 					constantLinearForce = LF1;
 					constantTorque = constantToque1;

@@ -23,6 +23,7 @@ public class LerpDoorScript: MonoBehaviour {
 
 	void OnEnable() {
 		t = 0;
+		openPosition = Vector3.up * openPos;
 	}
 
 	void FixedUpdate() {

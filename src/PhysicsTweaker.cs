@@ -93,7 +93,8 @@ public class PhysicsTweaker : MonoBehaviour {
                 rigidbody.AddTorque(Vector3.forward * constantTorque);
             }
 
-            // bounds is never assigned here, so its zero width and height skip this block.
+            // The limits are world x/y; a zero width or height leaves the motion unlimited.
+            bounds = motionLimits;
             if (useMotionLimits && bounds.width != 0 && bounds.height != 0)
             {
                 // && binds tighter than ||, so dropping below yMin stops motion whatever the

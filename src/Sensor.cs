@@ -27,7 +27,7 @@ public class Sensor : MonoBehaviour {
 	
 	Object componentAdded;
 	
-	ArrayList curTriggers;
+	ArrayList curTriggers = new ArrayList();
 	
 	// Use this for initialization
 	void Start () {

@@ -19,7 +19,7 @@ public class Water : MonoBehaviour
 	public float wavespeed_back;
 	public float wavespeed_third;
 	
-	ArrayList objsInWater;
+	ArrayList objsInWater = new ArrayList();
 	
 	float upDrift = 0.7f;
 	
@@ -32,6 +32,13 @@ public class Water : MonoBehaviour
 	Vector2 offset_front_move;
 	Vector2 offset_back_move;
 	Vector2 offset_third_move;
+	
+	void Start()
+	{
+		offset_front_move = new Vector2(wavespeed_front, 0);
+		offset_back_move = new Vector2(wavespeed_back, 0);
+		offset_third_move = new Vector2(wavespeed_third, 0);
+	}
 	
 	public void OnTriggerEnter(Collider victim)
 	{	
