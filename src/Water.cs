@@ -35,6 +35,9 @@ public class Water : MonoBehaviour
 	
 	void Start()
 	{
+		// The surface is the top of the water's trigger box.
+		upperLeft = new Vector3(collider.bounds.min.x, collider.bounds.max.y, 0);
+		upperRight = new Vector3(collider.bounds.max.x, collider.bounds.max.y, 0);
 		offset_front_move = new Vector2(wavespeed_front, 0);
 		offset_back_move = new Vector2(wavespeed_back, 0);
 		offset_third_move = new Vector2(wavespeed_third, 0);

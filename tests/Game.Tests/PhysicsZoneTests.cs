@@ -364,13 +364,14 @@ public class PhysicsZoneTests : Host
 	public void UnderwaterAFloaterDriftsWithTheCurrentAndDeeperDownIsLiftedUnlessAlreadyRising()
 	{
 		Water water = Pool();
+		water.transform.position = new Vector3(0, 80, 0); // the surface is the top of the box: y 100
 		water.direction = 2;
-		GameObject crate = Body("Crate", new Vector3(0, -1, 0), typeof(FloatOnWater));
+		GameObject crate = Body("Crate", new Vector3(0, 99, 0), typeof(FloatOnWater));
 		Run(0.02f);
 		water.SendMessage("OnTriggerEnter", crate.collider);
 		water.SendMessage("OnTriggerStay", crate.collider);
 		Near(new Vector3(4 * 2 * 0.1f, 0, 0), crate.constantForce.force);
-		crate.transform.position = new Vector3(0, -10, 0);
+		crate.transform.position = new Vector3(0, 90, 0);
 		water.SendMessage("OnTriggerStay", crate.collider);
 		Near(new Vector3(4 * 2 * 0.1f, 4 * 280, 0), crate.constantForce.force);
 		crate.constantForce.force = Vector3.zero;
