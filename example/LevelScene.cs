@@ -45,7 +45,7 @@ public static partial class Scenes
 		penCam.transform.position = new Vector3(0, -1000, -200);
 		MarkerPen();
 
-		GameObject rig = Make("CameraScroller", null, typeof(CameraScroller), typeof(CameraTargetAttributes), typeof(FollowMe2D));
+		GameObject rig = Make("CameraPlatform", null, typeof(CameraScroller), typeof(CameraTargetAttributes), typeof(FollowMe2D));
 		GameObject cam = Make("Camera", rig.transform, typeof(Camera), typeof(AudioListener), typeof(CameraPositionManager), typeof(CustomCursor), typeof(Message), typeof(Score), typeof(GameHandler));
 		cam.tag = "MainCamera";
 		cam.transform.localPosition = new Vector3(0, 0, -200);

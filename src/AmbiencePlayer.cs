@@ -18,6 +18,8 @@ public class AmbiencePlayer : MonoBehaviour {
         player.audio.loop = true;
         player.audio.volume = ambienceVol;
         player.audio.rolloffFactor = 0;
+        // A source added at run time has no clip yet when it wakes, so it is started here.
+        player.audio.Play();
 
         GameObject player2 = new GameObject("ambience2");
         player2.transform.parent = this.transform;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 
-[RequireComponent(typeof(AudioSource))]
+[RequireComponent(typeof(AudioSource), typeof(Audio))]
 public class EmitEffectSound : MonoBehaviour {
     Audio audioScript;
     int oldBeatSub8;

@@ -22,6 +22,12 @@ public class FlyingSaucerScript : MonoBehaviour {
 		
 	
 	
+	void Start() {
+		// Legs run between the local origin and endPositionX at movementSpeed legs per second.
+		endPos = new Vector3(endPositionX, 0, 0);
+		ms = movementSpeed;
+	}
+
 	void OnEnable() {
 		t = 0;
 	}

@@ -112,6 +112,7 @@ public class ShipSinker : MonoBehaviour
 		ssSoundGO.AddComponent(typeof(AudioSource));
 		ssSoundGO.audio.clip = sinkingShipSound;
 		ssSoundGO.audio.loop = false;
+		ssSoundGO.audio.Play();
 
 		
 		cs.SetTarget(watchSinkingShip.transform);

@@ -20,10 +20,12 @@ public class WaitForMetronome : MonoBehaviour {
 			if (metronom.beatSub8Counter == startBeat) {
 				return;
 			}
-			// A sound object of its own, so the sound outlives the object that made it.
+			// A sound object of its own, so the sound outlives the object that made it. It is started
+			// here and not by Audio's autoPlay, which would start it again each time it ended.
 			GameObject go = new GameObject("sound");
 			go.transform.position = pos;
-			Tools.AddSound(go, audioClip, false, true, 1, soundDist);
+			Tools.AddSound(go, audioClip, false, false, 1, soundDist);
+			go.audio.Play();
 			go.AddComponent(typeof(KillAfterPlay));
 		}
 		else {
