@@ -161,6 +161,12 @@ public partial class MonsterDummyAnimation : MonoBehaviour
 	
 	void SetSpriteAnimation(int index, int colCount, int rowCount, int rowNumber, int colNumber, int totalCells)
 	{
+		// Each of the materials holds one sheet of totalCells frames; the renderer starts on sheet 0.
+		if (index / totalCells != sheet)
+		{
+			sheet = index / totalCells;
+			theRenderer.material = materials[sheet];
+		}
 		offset = Tools.ShowSpriteFrame(theRenderer.material, index % totalCells, colCount, rowCount, rowNumber, colNumber);
 	}
 }

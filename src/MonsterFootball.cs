@@ -53,7 +53,8 @@ public class MonsterFootball : MonoBehaviour {
 	}
 	
 	void Reward(){
-		Tools.MakeSoundObject(gameObject,transform.position,sound,150);
+		// On the Tools object: the ball is destroyed below, and a sound waiting on it would go with it.
+		Tools.MakeSoundObject(transform.position,sound,150);
 		
 		Tools.ActivateObjectAndChildren(rewardObject);
 		rewardObject.transform.position = transform.position;

@@ -198,6 +198,14 @@ namespace UnityEngine
 			positions[index] = position;
 		}
 
+		/// <summary>For the host: the line's vertices.</summary>
+		public int positionCount { get { return positions.Length; } }
+
+		public Vector3 GetPosition(int index)
+		{
+			return positions[index];
+		}
+
 		public void SetWidth(float start, float end)
 		{
 			startWidth = start;
