@@ -84,7 +84,6 @@ namespace UnityEngine
 			try
 			{
 				Time.BeginFrame(realDelta);
-				Input.BeginFrame();
 				StartPending();
 				while (Time.BeginFixedStep())
 				{
@@ -246,7 +245,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Sends a message to every script on the object; true when one had the method.</summary>
-		internal static bool Send(GameObject go, string methodName, object value, bool startCoroutines)
+		internal static bool Send(GameObject go, string methodName, object value)
 		{
 			bool received = false;
 			foreach (Component c in go.components.ToArray())
@@ -463,7 +462,7 @@ namespace UnityEngine
 			scenes[index].build();
 			foreach (GameObject go in SceneObjects())
 				if (go.keepOnLoad && go.active)
-					Send(go, "OnLevelWasLoaded", index, true);
+					Send(go, "OnLevelWasLoaded", index);
 		}
 
 		internal static int LevelCount { get { return scenes.Count; } }

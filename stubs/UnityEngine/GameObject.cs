@@ -27,8 +27,6 @@ namespace UnityEngine
 				AddComponent(t);
 		}
 
-		internal GameObject(bool bare) { }
-
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
 
@@ -128,22 +126,17 @@ namespace UnityEngine
 
 		public Component[] GetComponentsInChildren(Type type)
 		{
-			return GetComponentsInChildren(type, false);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
 			List<Component> found = new List<Component>();
-			CollectInChildren(type, includeInactive, found);
+			CollectInChildren(type, found);
 			return found.ToArray();
 		}
 
-		void CollectInChildren(Type type, bool includeInactive, List<Component> found)
+		void CollectInChildren(Type type, List<Component> found)
 		{
-			if (active || includeInactive)
+			if (active)
 				found.AddRange(GetComponents(type));
 			foreach (Transform child in transform)
-				child.gameObject.CollectInChildren(type, includeInactive, found);
+				child.gameObject.CollectInChildren(type, found);
 		}
 
 		public void SendMessage(string methodName)
@@ -163,47 +156,9 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			bool received = isActive && Engine.Send(this, methodName, value, true);
+			bool received = isActive && Engine.Send(this, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object value)
-		{
-			BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			if (!Broadcast(methodName, value) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
-		bool Broadcast(string methodName, object value)
-		{
-			bool received = isActive && Engine.Send(this, methodName, value, true);
-			foreach (Transform child in transform)
-				received |= child.gameObject.Broadcast(methodName, value);
-			return received;
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			for (Transform t = transform; t != null; t = t.parent)
-				received |= t.gameObject.isActive && Engine.Send(t.gameObject, methodName, value, true);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 
 		public static GameObject Find(string name)

@@ -67,8 +67,6 @@ namespace UnityEngine
 			return !held.Contains(name) && heldBefore.Contains(name);
 		}
 
-		internal static void BeginFrame() { }
-
 		internal static void EndFrame()
 		{
 			heldBefore.Clear();

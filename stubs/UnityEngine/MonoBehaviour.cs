@@ -21,7 +21,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal string methodName;
 		internal bool done;
 		internal float resumeAt;
 		internal bool waitsForFixedUpdate;
@@ -34,7 +33,6 @@ namespace UnityEngine
 		{
 			public string method;
 			public float time;
-			public float repeatRate;
 		}
 
 		internal bool awoken;
@@ -42,8 +40,6 @@ namespace UnityEngine
 		internal bool enableSent;
 		List<PendingInvoke> invokes = new List<PendingInvoke>();
 		internal List<Coroutine> coroutines = new List<Coroutine>();
-
-		public bool useGUILayout = true;
 
 		internal override void AfterCopy()
 		{
@@ -59,12 +55,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time)
 		{
-			invokes.Add(new PendingInvoke { method = methodName, time = Time.time + time, repeatRate = -1 });
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			invokes.Add(new PendingInvoke { method = methodName, time = Time.time + time, repeatRate = repeatRate });
+			invokes.Add(new PendingInvoke { method = methodName, time = Time.time + time });
 		}
 
 		public void CancelInvoke()
@@ -77,21 +68,13 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.method == methodName);
 		}
 
-		public bool IsInvoking(string methodName)
-		{
-			return invokes.Exists(i => i.method == methodName);
-		}
-
 		internal void RunDueInvokes()
 		{
 			foreach (PendingInvoke i in invokes.ToArray())
 			{
 				if (i.time > Time.time || !invokes.Contains(i) || destroyed)
 					continue;
-				if (i.repeatRate < 0)
-					invokes.Remove(i);
-				else
-					i.time += i.repeatRate;
+				invokes.Remove(i);
 				Engine.Call(this, i.method, null);
 			}
 		}
@@ -103,28 +86,6 @@ namespace UnityEngine
 			coroutines.Add(c);
 			Engine.Advance(this, c);
 			return c;
-		}
-
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine(methodName, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			IEnumerator routine = Engine.Call(this, methodName, value) as IEnumerator;
-			if (routine == null)
-				return null;
-			Coroutine c = StartCoroutine(routine);
-			c.methodName = methodName;
-			return c;
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in coroutines)
-				if (c.methodName == methodName)
-					c.done = true;
 		}
 
 		public void StopAllCoroutines()

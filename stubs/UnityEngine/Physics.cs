@@ -31,7 +31,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>For the host: true when IgnoreCollision was set for the pair.</summary>
-		internal static bool Ignores(Collider a, Collider b)
+		public static bool Ignores(Collider a, Collider b)
 		{
 			return ignored.Exists(p => p.Key == a && p.Value == b || p.Key == b && p.Value == a);
 		}

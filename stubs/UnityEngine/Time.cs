@@ -12,7 +12,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		public static float fixedTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
 
 		public static float time { get { return inFixedStep ? fixedTime : frameTime; } }
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
@@ -20,7 +19,6 @@ namespace UnityEngine
 
 		internal static void BeginFrame(float realDelta)
 		{
-			frameCount++;
 			realtimeSinceStartup += realDelta;
 			frameDelta = realDelta * timeScale;
 			frameTime += frameDelta;
@@ -50,7 +48,6 @@ namespace UnityEngine
 		{
 			frameTime = frameDelta = levelLoadTime = 0;
 			fixedTime = realtimeSinceStartup = 0;
-			frameCount = 0;
 			inFixedStep = false;
 			timeScale = 1;
 			fixedDeltaTime = 0.02f;
