@@ -272,7 +272,7 @@ public class Score : MonoBehaviour
 		}
 	}
 	
-	public void AddToSecrets(PickupSecret pickUp)
+	public void AddToSecrets(Component pickUp)
 	{
 		// The pickup name must end in a digit 0-9; any other last character makes int.Parse throw.
 		secretsNameArr.Add(int.Parse(pickUp.name.Substring(pickUp.name.Length - 1)));
