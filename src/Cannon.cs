@@ -101,7 +101,7 @@ public class Cannon : MonoBehaviour
 			Tools.MakeSoundObject(gameObject, transform.position, bang, 200);
 		}
 
-		Tools.Invoke("resetCannon", 1, gameObject);
+		Tools.Invoke("ResetCannon", 1, gameObject);
 	}
 	
 	void OnTriggerStay (Collider col) 

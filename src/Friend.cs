@@ -53,8 +53,13 @@ public class Friend : MonoBehaviour
 			boxCollider.size = new Vector3(20f, 20f, 10f);
 			boxCollider.isTrigger = true;
 			base.gameObject.layer = LayerMask.NameToLayer("Triggers");
+			hintGfx = (GameObject)UnityEngine.Object.Instantiate(hintPrefab, base.transform.position, Quaternion.identity);
 		}
 		anim = (GoodGoboAnimation)GetComponent(typeof(GoodGoboAnimation));
+	}
+	private void Start()
+	{
+		Message.Instance.Listen("maxDeath", this);
 	}
 	public void HandleMaxDeath()
 	{

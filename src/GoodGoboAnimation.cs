@@ -131,6 +131,6 @@ public partial class GoodGoboAnimation : MonoBehaviour
 	
 	void SetSpriteAnimation(int index, int colCount, int rowCount, int rowNumber, int colNumber, int totalCells)
 	{
-		offset = Tools.ShowSpriteFrame(theRenderer.material, index % totalCells, colCount, rowCount, rowNumber, colNumber);
+		offset = Tools.ShowSpriteFrame(theRenderer.material, index, colCount, rowCount, rowNumber, colNumber);
 	}
 }

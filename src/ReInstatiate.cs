@@ -26,6 +26,7 @@ public class ReInstatiate : MonoBehaviour {
 		
 		if (instatiateOnAwake) {
 						curObj = Instantiate (instatiateGO, target.transform.position, target.transform.rotation) as GameObject;
+						Tools.ActivateObjectAndChildren (curObj);
 		}
 		
 		// Needs curObj, so onlyWhenTargetIsDestroyed also requires instatiateOnAwake.
@@ -80,6 +81,7 @@ public class ReInstatiate : MonoBehaviour {
 
 			}
 			curObj = Instantiate (instatiateGO, target.transform.position, target.transform.rotation) as GameObject;
+			Tools.ActivateObjectAndChildren (curObj);
 		}
 	}
 
