@@ -24,20 +24,6 @@ public class GobotTests : Host
 		return (T)go.GetComponent(typeof(T));
 	}
 
-	// A physical object: a body with a box collider, and the given scripts.
-	static GameObject Body(string name, Vector3 position, params Type[] scripts)
-	{
-		GameObject go = Make<Rigidbody>(name, position, typeof(Rigidbody), typeof(BoxCollider)).gameObject;
-		foreach (Type t in scripts)
-			go.AddComponent(t);
-		return go;
-	}
-
-	static GameObject Prefab(string name, params Type[] components)
-	{
-		return Engine.MakePrefab(Scenes.Make(name, null, components));
-	}
-
 	// A box in the way: a wall, a shelf.
 	static GameObject Solid(string name, Vector3 position, Vector3 size)
 	{
@@ -61,16 +47,6 @@ public class GobotTests : Host
 		return n;
 	}
 
-	static bool Played(AudioClip clip)
-	{
-		return AudioSource.played.Exists(s => s.clip == clip);
-	}
-
-	static void Hit(GameObject go, Collider other, Vector3 velocity)
-	{
-		go.SendMessage("OnCollisionEnter", new Collision(go.collider, other, velocity));
-	}
-
 	static Vector3 Drive(Component c)
 	{
 		return Of<ConfigurableJoint>(c).targetVelocity;
@@ -80,7 +56,7 @@ public class GobotTests : Host
 	// its sprite pane as a child.
 	static Enemy Gobo(Vector3 position)
 	{
-		GameObject go = Body("Gobo", position, typeof(ConfigurableJoint), typeof(AudioSource), typeof(Audio), typeof(Enemy), typeof(EvilGoboSounds));
+		GameObject go = Body("Gobo", null, position, typeof(ConfigurableJoint), typeof(AudioSource), typeof(Audio), typeof(Enemy), typeof(EvilGoboSounds));
 		go.layer = LayerMask.NameToLayer("Enemies");
 		((BoxCollider)go.collider).size = new Vector3(6, 8, 6);
 		Scenes.Make("Pane", go.transform, typeof(MeshRenderer), typeof(EvilGoboAnimation));
@@ -100,7 +76,7 @@ public class GobotTests : Host
 	// A stroke of the pen: a Drawing body that leaves an ink splash when deleted.
 	static GameObject Stroke(Vector3 position)
 	{
-		GameObject go = Body("Stroke", position, typeof(Drawing));
+		GameObject go = Body("Stroke", null, position, typeof(Drawing));
 		Of<Drawing>(go).deleteEffect = Prefab("InkSplash");
 		return go;
 	}
@@ -226,9 +202,9 @@ public class GobotTests : Host
 		cannon.rotateBeforeShot = true;
 		cannon.rotation = -90;
 		cannon.COUNT_TO = 60;
-		GameObject held = Body("Held", new Vector3(100, 10, 0));
+		GameObject held = Body("Held", null, new Vector3(100, 10, 0));
 		held.rigidbody.isKinematic = true;
-		GameObject ball = Body("Ball", new Vector3(100, 10, 0));
+		GameObject ball = Body("Ball", null, new Vector3(100, 10, 0));
 		Run(0.1f);
 		cannon.SendMessage("OnTriggerEnter", held.collider);
 		Stay(cannon, held.collider, 60);
@@ -304,7 +280,7 @@ public class GobotTests : Host
 	public void OnlyMaxSetsOffALauncherOnceOrMakesAnInstantiatorSpawnACopyWhereItStands()
 	{
 		GameHandler gh = InLevel.Start();
-		GameObject boulder = Body("Boulder", new Vector3(100, 60, 0));
+		GameObject boulder = Body("Boulder", null, new Vector3(100, 60, 0));
 		TriggerdObjectLauncher launcher = Make<TriggerdObjectLauncher>("Launcher", new Vector3(80, 5, 0), typeof(BoxCollider), typeof(TriggerdObjectLauncher));
 		launcher.projectile = boulder;
 		launcher.launchVelocity = new Vector3(-50, 20, 0);
@@ -343,7 +319,7 @@ public class GobotTests : Host
 	public void AReInstantiatorKeepsAWholeCopyReplacesABrokenOneOnReentryAndRemakesALostOneWhenMaxRespawns()
 	{
 		GameHandler gh = InLevel.Start();
-		GameObject crate = Body("Crate", new Vector3(100, 5, 0));
+		GameObject crate = Body("Crate", null, new Vector3(100, 5, 0));
 		Scenes.Make("Lid", crate.transform);
 		ReInstatiate re = Make<ReInstatiate>("CrateSpot", new Vector3(100, 5, 0), typeof(BoxCollider), typeof(ReInstatiate));
 		re.target = crate;
@@ -476,7 +452,7 @@ public class GobotTests : Host
 	{
 		InLevel.Start();
 		Solid("Shelf", new Vector3(100, 30, 0), new Vector3(20, 2, 20));
-		Gobot gobot = Of<Gobot>(Body("Gobot", new Vector3(94, 35, 0), typeof(ConfigurableJoint), typeof(Gobot)));
+		Gobot gobot = Of<Gobot>(Body("Gobot", null, new Vector3(94, 35, 0), typeof(ConfigurableJoint), typeof(Gobot)));
 		gobot.gameObject.layer = LayerMask.NameToLayer("Enemies");
 		gobot.groundMaterial = new PhysicMaterial();
 		gobot.airMaterial = new PhysicMaterial();
@@ -503,7 +479,7 @@ public class GobotTests : Host
 		laser.laserGraphic = Scenes.Make("Beam", laser.transform).transform;
 		laser.laserTarget = Scenes.Make("Target", laser.transform).transform;
 		laser.laserSparks = Scenes.Make("Sparks", laser.transform).transform;
-		GameObject robot = Body("Robot", new Vector3(60, 60, 0), typeof(GobotDeathScript));
+		GameObject robot = Body("Robot", null, new Vector3(60, 60, 0), typeof(GobotDeathScript));
 		Of<GobotDeathScript>(robot).laser = laser;
 		Run(0.1f);
 		robot.transform.position = new Vector3(80, 60, 0);
@@ -657,10 +633,10 @@ public class GobotTests : Host
 	{
 		GameHandler gh = InLevel.Start();
 		Of<ProximityTrigger>(Scenes.Make("Proximity", gh.max.transform, typeof(ProximityTrigger))).triggerRange = 40;
-		InteligentPhysicsController near = Tweaked(Body("Near", new Vector3(30, 5, 0)));
+		InteligentPhysicsController near = Tweaked(Body("Near", null, new Vector3(30, 5, 0)));
 		InteligentPhysicsController crane = Tweaked(Scenes.Make("Crane", null, typeof(Rigidbody)));
 		Scenes.Make("Arm", crane.transform, typeof(BoxCollider)).transform.position = new Vector3(-30, 5, 0);
-		InteligentPhysicsController far = Tweaked(Body("Far", new Vector3(100, 5, 0)));
+		InteligentPhysicsController far = Tweaked(Body("Far", null, new Vector3(100, 5, 0)));
 		GameObject ghost = Scenes.Make("Ghost", null, typeof(BoxCollider), typeof(HideFromMax));
 		Run(0.06f);
 		Assert.True(near.run);

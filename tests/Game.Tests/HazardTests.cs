@@ -4,11 +4,6 @@ using Object = UnityEngine.Object;
 
 public class HazardTests : Host
 {
-	static bool Played(AudioClip clip)
-	{
-		return AudioSource.played.Exists(s => s.clip == clip);
-	}
-
 	static ParticleEmitter Emitter(string name, Transform parent)
 	{
 		return (ParticleEmitter)Scenes.Make(name, parent, typeof(ParticleEmitter)).GetComponent(typeof(ParticleEmitter));

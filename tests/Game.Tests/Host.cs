@@ -59,4 +59,56 @@ public abstract class Host : IDisposable
 	{
 		Assert.Empty(Engine.exceptions);
 	}
+
+	/// <summary>Whether a sound has played the clip.</summary>
+	protected static bool Played(AudioClip clip)
+	{
+		return AudioSource.played.Exists(s => s.clip == clip);
+	}
+
+	/// <summary>Fails unless the vectors are closer than within.</summary>
+	protected static void Near(Vector3 expected, Vector3 actual, float within = 0.001f)
+	{
+		Assert.True((expected - actual).magnitude < within, "expected " + expected + ", was " + actual);
+	}
+
+	/// <summary>A new object with the given components and then the script T; gives the script.</summary>
+	protected static T Add<T>(string name, Transform parent, params Type[] components) where T : Component
+	{
+		return (T)Scenes.Make(name, parent, components).AddComponent(typeof(T));
+	}
+
+	/// <summary>A physical object: a body with a box collider at the world position, and the given scripts.</summary>
+	protected static GameObject Body(string name, Transform parent, Vector3 position, params Type[] scripts)
+	{
+		GameObject go = Scenes.Make(name, parent, typeof(Rigidbody), typeof(BoxCollider));
+		go.transform.position = position;
+		foreach (Type t in scripts)
+			go.AddComponent(t);
+		return go;
+	}
+
+	/// <summary>A box trigger of the size at the position, with the given scripts.</summary>
+	protected static GameObject Zone(string name, Vector3 position, Vector3 size, params Type[] scripts)
+	{
+		GameObject go = Scenes.Make(name, null, typeof(BoxCollider));
+		go.transform.position = position;
+		((BoxCollider)go.collider).size = size;
+		go.collider.isTrigger = true;
+		foreach (Type t in scripts)
+			go.AddComponent(t);
+		return go;
+	}
+
+	/// <summary>The physics reports that the other collider hit the object at the relative velocity.</summary>
+	protected static void Hit(GameObject go, Collider other, Vector3 velocity)
+	{
+		go.SendMessage("OnCollisionEnter", new Collision(go.collider, other, velocity));
+	}
+
+	/// <summary>A prefab made of a new object with the given components.</summary>
+	protected static GameObject Prefab(string name, params Type[] components)
+	{
+		return Engine.MakePrefab(Scenes.Make(name, null, components));
+	}
 }

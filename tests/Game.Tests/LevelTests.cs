@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The host's part for the level tests: the first level loaded and started as the player
-/// starts it (Pause ends the wait), buttons, keys and clicks, and the triggers Max touches.</summary>
+/// starts it (Pause ends the wait), buttons, keys, clicks and pen strokes, and the triggers Max touches.</summary>
 static class InLevel
 {
 	/// <summary>Loads the level directly, as the editor plays it: no start-up, so no transition.</summary>
@@ -10,6 +10,15 @@ static class InLevel
 	{
 		Scenes.Register();
 		Application.LoadLevel(2);
+		return Begin(0.3f);
+	}
+
+	/// <summary>Loads the level, adds what the test's level holds besides, and starts it as Start does.</summary>
+	public static GameHandler StartWith(System.Action build)
+	{
+		Scenes.Register();
+		Application.LoadLevel(2);
+		build();
 		return Begin(0.3f);
 	}
 
@@ -58,6 +67,28 @@ static class InLevel
 		Engine.Step();
 		Input.SetMouseButton(0, false);
 		Engine.Step();
+	}
+
+	/// <summary>Holds the mouse button from the screen point and moves right 20 pixels (about 6
+	/// units of ink) a frame, then lets go; gives the newest stroke.</summary>
+	public static Drawing Stroke(float x, float y, int moves)
+	{
+		return Stroke(x, y, 20, 0, moves);
+	}
+
+	public static Drawing Stroke(float x, float y, float dx, float dy, int moves)
+	{
+		Input.mousePosition = new Vector3(x, y, 0);
+		Input.SetMouseButton(0, true);
+		Engine.Step();
+		for (int i = 1; i <= moves; i++)
+		{
+			Input.mousePosition = new Vector3(x + dx * i, y + dy * i, 0);
+			Engine.Step();
+		}
+		Input.SetMouseButton(0, false);
+		Engine.Step();
+		return Drawing.lastDrawn;
 	}
 
 	/// <summary>Max enters the named trigger.</summary>

@@ -8,11 +8,6 @@ public class MaxTests : Host
 		return GameObject.Find("max3D").animation;
 	}
 
-	static bool Played(AudioClip clip)
-	{
-		return AudioSource.played.Exists(s => s.clip == clip);
-	}
-
 	[Fact]
 	public void InputRunsMaxJumpsLandsSlidesAndClimbsALedgeWithTheAnimationsAndSounds()
 	{

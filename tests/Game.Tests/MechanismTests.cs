@@ -19,12 +19,6 @@ public class MechanismTests : Host
 		void OnActivate2() { got += "2"; }
 	}
 
-	// A new object with the given components and then the script T; gives the script.
-	static T Add<T>(string name, Transform parent, params Type[] components) where T : Component
-	{
-		return (T)Scenes.Make(name, parent, components).AddComponent(typeof(T));
-	}
-
 	static Receiver Target()
 	{
 		return Add<Receiver>("Target", null);
@@ -74,16 +68,6 @@ public class MechanismTests : Host
 		laser.laserTarget = Scenes.Make("LaserTarget", laser.transform).transform;
 		laser.laserSparks = Scenes.Make("Sparks", laser.transform).transform;
 		return laser;
-	}
-
-	static bool Played(AudioClip clip)
-	{
-		return AudioSource.played.Exists(s => s.clip == clip);
-	}
-
-	static void Near(Vector3 expected, Vector3 actual, float within = 0.01f)
-	{
-		Assert.True((expected - actual).magnitude < within, "expected " + expected + ", was " + actual);
 	}
 
 	static Collision Touch(Component thisOne, GameObject other)
@@ -230,16 +214,16 @@ public class MechanismTests : Host
 		Assert.True(vertical.audio.isPlaying);
 		Run(2.8f);
 		Assert.False(vertical.audio.isPlaying);
-		Near(new Vector3(0, 30, 0), vertical.transform.localPosition);
+		Near(new Vector3(0, 30, 0), vertical.transform.localPosition, 0.01f);
 		Assert.Equal(Vector3.zero, horizontal.transform.localPosition);
-		Near(new Vector3(100, 20, 0), lerpDoor.transform.position);
+		Near(new Vector3(100, 20, 0), lerpDoor.transform.position, 0.01f);
 		horizontal.SendMessage("OnActivateHorizontal");
 		vertical.SendMessage("OnActivateHorizontal");
 		lerpDoor.SendMessage("OnActivate");
 		Run(3);
-		Near(new Vector3(-20, 0, 0), horizontal.transform.localPosition);
-		Near(new Vector3(0, 30, 0), vertical.transform.localPosition);
-		Near(new Vector3(100, 0, 0), lerpDoor.transform.position);
+		Near(new Vector3(-20, 0, 0), horizontal.transform.localPosition, 0.01f);
+		Near(new Vector3(0, 30, 0), vertical.transform.localPosition, 0.01f);
+		Near(new Vector3(100, 0, 0), lerpDoor.transform.position, 0.01f);
 		NoErrors();
 	}
 

@@ -1,18 +1,8 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 public class MiniGameTests : Host
 {
-	// A physical object: a body with a box collider, and the given scripts.
-	static GameObject Body(string name, Transform parent, params Type[] scripts)
-	{
-		GameObject go = Scenes.Make(name, parent, typeof(Rigidbody), typeof(BoxCollider));
-		foreach (Type t in scripts)
-			go.AddComponent(t);
-		return go;
-	}
-
 	static AudioClip[] Clips(int count)
 	{
 		AudioClip[] clips = new AudioClip[count];
@@ -21,15 +11,10 @@ public class MiniGameTests : Host
 		return clips;
 	}
 
-	static bool Played(AudioClip clip)
-	{
-		return AudioSource.played.Exists(s => s.clip == clip);
-	}
-
 	// A stroke's collider: on the DrawingColliders layer, with the given mass and velocity.
 	static Collider Stroke(float mass, Vector3 velocity)
 	{
-		GameObject stroke = Body("Stroke", null);
+		GameObject stroke = Body("Stroke", null, Vector3.zero);
 		stroke.layer = LayerMask.NameToLayer("DrawingColliders");
 		stroke.rigidbody.mass = mass;
 		stroke.rigidbody.velocity = velocity;
@@ -50,7 +35,7 @@ public class MiniGameTests : Host
 	public void TennisBallLaunchedAndBattedIntoTheGoalSwitchesTheLaserOff()
 	{
 		TennisBallLauncher launcher = (TennisBallLauncher)Scenes.Make("Launcher", null, typeof(TennisBallLauncher)).GetComponent(typeof(TennisBallLauncher));
-		launcher.spawnObject = Engine.MakePrefab(Body("obj_tennisBall", null));
+		launcher.spawnObject = Engine.MakePrefab(Body("obj_tennisBall", null, Vector3.zero));
 		launcher.autoSpawn = true;
 		launcher.spawnInterval = 10;
 		launcher.spawnVelocity = new Vector3(0, 50, 0);
@@ -78,7 +63,7 @@ public class MiniGameTests : Host
 		game.maxMolesAwake = 1;
 		game.popupTime = popupTime;
 		game.sndClips = Clips(4);
-		game.rewardPickup = Body("Reward", null);
+		game.rewardPickup = Body("Reward", null, Vector3.zero);
 		game.spawnVelocity = new Vector3(0, 100, 0);
 		game.moles = new GameObject[4];
 		for (int i = 0; i < 4; i++)
@@ -124,7 +109,7 @@ public class MiniGameTests : Host
 		chests = new Collider[3];
 		for (int i = 0; i < 3; i++)
 		{
-			chests[i] = Body("Chest" + i, null, typeof(ChestScript)).collider;
+			chests[i] = Body("Chest" + i, null, Vector3.zero, typeof(ChestScript)).collider;
 			((ChestScript)chests[i].GetComponent(typeof(ChestScript))).id = i;
 		}
 		Run(0.1f);
@@ -150,13 +135,13 @@ public class MiniGameTests : Host
 	[Fact]
 	public void HammerFloatsAndTheCounterReachingTheBellLaunchesTheReward()
 	{
-		GameObject hammer = Body("Hammer", null, typeof(HammerGimickActivation), typeof(HammerGimickFloat));
+		GameObject hammer = Body("Hammer", null, Vector3.zero, typeof(HammerGimickActivation), typeof(HammerGimickFloat));
 		HammerGimickBell bell = (HammerGimickBell)Scenes.Make("Bell", null, typeof(AudioSource), typeof(HammerGimickBell)).GetComponent(typeof(HammerGimickBell));
 		bell.transform.position = new Vector3(0, 50, 0);
 		bell.audio.clip = new AudioClip("ding", 1);
 		bell.audio.playOnAwake = false;
-		bell.pushCounter = Body("PushCounter", null);
-		bell.rewardPickup = Body("Reward", null);
+		bell.pushCounter = Body("PushCounter", null, Vector3.zero);
+		bell.rewardPickup = Body("Reward", null, Vector3.zero);
 		bell.spawnVelocity = new Vector3(0, 80, 0);
 		Run(0.1f);
 		Assert.False(hammer.rigidbody.useGravity);
@@ -187,7 +172,7 @@ public class MiniGameTests : Host
 		organ.keys = new GameObject[notes.Length];
 		for (int i = 0; i < notes.Length; i++)
 		{
-			organ.keys[i] = Body("Key" + i, organ.transform, typeof(MusicPipeCollider));
+			organ.keys[i] = Body("Key" + i, organ.transform, Vector3.zero, typeof(MusicPipeCollider));
 			MusicPipeCollider pipe = (MusicPipeCollider)organ.keys[i].GetComponent(typeof(MusicPipeCollider));
 			pipe.organ = organ.gameObject;
 			pipe.pipeNumber = i;
@@ -196,7 +181,7 @@ public class MiniGameTests : Host
 		organ.soundFiles = Clips(5);
 		organ.goboWhistle = Scenes.Make("Whistle", null, typeof(AudioSource));
 		organ.goboWhistle.audio.clip = new AudioClip("whistle", 1);
-		organ.reward = Body("Reward", organ.transform);
+		organ.reward = Body("Reward", organ.transform, Vector3.zero);
 		return organ;
 	}
 
@@ -232,7 +217,7 @@ public class MiniGameTests : Host
 		GameObject bat = Scenes.Make("Bat", null, typeof(BoxCollider), typeof(TennisScript));
 		TennisGoalScript goal = (TennisGoalScript)Scenes.Make("Goal", null, typeof(BoxCollider), typeof(TennisGoalScript)).GetComponent(typeof(TennisGoalScript));
 		goal.targetToActivate = Laser().gameObject;
-		GameObject box = Body("obj_tennisBall", null);
+		GameObject box = Body("obj_tennisBall", null, Vector3.zero);
 		box.rigidbody.isKinematic = true;
 		Run(0.1f);
 		bat.SendMessage("OnTriggerEnter", box.collider);
@@ -326,7 +311,7 @@ public class MiniGameTests : Host
 		game.cameraTriggerLow = lowCamera;
 		game.cam = ((CameraScroller)UnityEngine.Object.FindObjectOfType(typeof(CameraScroller))).gameObject;
 		game.goboHitSounds = Clips(4);
-		game.rewardPickup = Body("Reward", null);
+		game.rewardPickup = Body("Reward", null, Vector3.zero);
 		game.spawnVelocity = new Vector3(0, 60, 0);
 		invaders = new GameObject[4];
 		for (int i = 0; i < 4; i++)

@@ -1,22 +1,9 @@
-using System;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
 public class MonsterTests : Host
 {
-	static T Add<T>(string name, Transform parent, params Type[] types) where T : Component
-	{
-		GameObject go = Scenes.Make(name, parent, types);
-		go.AddComponent(typeof(T));
-		return (T)go.GetComponent(typeof(T));
-	}
-
-	static bool Played(AudioClip clip)
-	{
-		return AudioSource.played.Exists(s => s.clip == clip);
-	}
-
 	/// <summary>The boss as the monster level holds it, standing on the ground at x: its sprite pane
 	/// ("gfx"), the health bar under the pen camera, the burp particles, the gobo spawner it
 	/// links, the ink respawner, and the artefact it drops.</summary>
@@ -76,18 +63,7 @@ public class MonsterTests : Host
 	static Drawing Draw(Vector3 from, int moves)
 	{
 		Vector3 v = GameHandler.instance.cam.WorldToViewportPoint(from);
-		Vector3 screen = new Vector3(v.x * Screen.width, v.y * Screen.height, 0);
-		Input.mousePosition = screen;
-		Input.SetMouseButton(0, true);
-		Engine.Step();
-		for (int i = 1; i <= moves; i++)
-		{
-			Input.mousePosition = screen + new Vector3(20 * i, 0, 0);
-			Engine.Step();
-		}
-		Input.SetMouseButton(0, false);
-		Engine.Step();
-		return Drawing.lastDrawn;
+		return InLevel.Stroke(v.x * Screen.width, v.y * Screen.height, moves);
 	}
 
 	/// <summary>The stroke flies into the monster at the given speed.</summary>
@@ -387,27 +363,20 @@ public class MonsterTests : Host
 		NoErrors();
 	}
 
-	static Rigidbody Body(string name, float x, float y)
-	{
-		GameObject go = Scenes.Make(name, null, typeof(Rigidbody), typeof(BoxCollider));
-		go.transform.position = new Vector3(x, y, 0);
-		return go.rigidbody;
-	}
-
 	[Fact]
 	public void APulleysPlatformsPullAgainstEachOtherItsRopesAndWheelsFollowAndAHookTurnsItsWheels()
 	{
 		GameHandler gh = InLevel.Start();
 		PulleyScript pulley = Add<PulleyScript>("Pulley", null, typeof(Rigidbody));
 		pulley.transform.position = new Vector3(200, 80, 0);
-		pulley.pL = Body("PlatformL", 190, 40);
-		pulley.pR = Body("PlatformR", 210, 40);
+		pulley.pL = Body("PlatformL", null, new Vector3(190, 40, 0)).rigidbody;
+		pulley.pR = Body("PlatformR", null, new Vector3(210, 40, 0)).rigidbody;
 		pulley.pL.mass = 2;
 		PulleyResetNeutral neutral = Add<PulleyResetNeutral>("PulleyReset", pulley.transform);
 		neutral.poleLeft = pulley.pL.gameObject;
 		neutral.poleRight = pulley.pR.gameObject;
-		neutral.stopLeft = Body("StopL", 190, 20).gameObject;
-		neutral.stopRight = Body("StopR", 210, 20).gameObject;
+		neutral.stopLeft = Body("StopL", null, new Vector3(190, 20, 0));
+		neutral.stopRight = Body("StopR", null, new Vector3(210, 20, 0));
 		neutral.threshold = 0.5f;
 		PulleyRopeAndWheel rope = Add<PulleyRopeAndWheel>("RopeL", pulley.pL.transform, typeof(LineRenderer));
 		rope.transform.position = new Vector3(190, 40, 0);
@@ -417,7 +386,7 @@ public class MonsterTests : Host
 		rope.gear = pulley.gameObject;
 		HookAnimateRopeAndWheels hook = Add<HookAnimateRopeAndWheels>("Crane", null);
 		hook.rope = Scenes.Make("CraneRope", hook.transform, typeof(MeshRenderer));
-		hook.hook = Body("Hook", 300, 60).gameObject;
+		hook.hook = Body("Hook", null, new Vector3(300, 60, 0));
 		hook.wheel1 = Scenes.Make("CraneWheel1", hook.transform);
 		hook.wheel2 = Scenes.Make("CraneWheel2", hook.transform);
 		Run(0.1f);

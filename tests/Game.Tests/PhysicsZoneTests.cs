@@ -5,28 +5,6 @@ using Xunit;
 /// <summary>Jobs 21 (physics zones and tweaks) and 22 (breakables and bridges).</summary>
 public class PhysicsZoneTests : Host
 {
-	// A physical object: a body with a box collider, and the given scripts.
-	static GameObject Body(string name, Vector3 position, params Type[] scripts)
-	{
-		GameObject go = Scenes.Make(name, null, typeof(Rigidbody), typeof(BoxCollider));
-		go.transform.position = position;
-		foreach (Type t in scripts)
-			go.AddComponent(t);
-		return go;
-	}
-
-	// A box trigger with the given scripts.
-	static GameObject Zone(string name, Vector3 position, Vector3 size, params Type[] scripts)
-	{
-		GameObject go = Scenes.Make(name, null, typeof(BoxCollider));
-		go.transform.position = position;
-		((BoxCollider)go.collider).size = size;
-		go.collider.isTrigger = true;
-		foreach (Type t in scripts)
-			go.AddComponent(t);
-		return go;
-	}
-
 	static T Get<T>(GameObject go) where T : Component
 	{
 		return (T)go.GetComponent(typeof(T));
@@ -37,16 +15,6 @@ public class PhysicsZoneTests : Host
 	{
 		GameObject go = Zone("Water", new Vector3(0, -20, 0), new Vector3(100, 40, 10), more);
 		return (Water)go.AddComponent(typeof(Water));
-	}
-
-	static void Hit(GameObject go, GameObject other, Vector3 relativeVelocity)
-	{
-		go.SendMessage("OnCollisionEnter", new Collision(go.collider, other.collider, relativeVelocity));
-	}
-
-	static void Near(Vector3 expected, Vector3 actual)
-	{
-		Assert.True((expected - actual).magnitude < 0.001f, "expected " + expected + ", was " + actual);
 	}
 
 	// True when an object of the name is there after one of the next frames.
@@ -68,9 +36,9 @@ public class PhysicsZoneTests : Host
 		Water water = Pool();
 		water.direction = 3;
 		Get<DynamicWater>(Zone("Current", new Vector3(150, 10, 0), new Vector3(10, 20, 10), typeof(DynamicWater))).targetWater = water.gameObject;
-		GameObject crate = Body("Crate", new Vector3(10, -15, 0), typeof(FloatOnWater));
+		GameObject crate = Body("Crate", null, new Vector3(10, -15, 0), typeof(FloatOnWater));
 		crate.rigidbody.mass = 2;
-		GameObject lift = Body("Lift", new Vector3(250, 0, 0), typeof(PhysicsTweaker));
+		GameObject lift = Body("Lift", null, new Vector3(250, 0, 0), typeof(PhysicsTweaker));
 		Get<PhysicsTweaker>(lift).constantLinearVelocity = new Vector2(0, 10);
 		PhysicsTweakerTrigger button = Get<PhysicsTweakerTrigger>(Zone("LiftZone", new Vector3(230, 10, 0), new Vector3(10, 20, 10), typeof(PhysicsTweakerTrigger)));
 		button.triggerObject = gh.max;
@@ -117,21 +85,21 @@ public class PhysicsZoneTests : Host
 		GameObject bridge = Scenes.Make("Bridge", null, typeof(BreakingBridgeHolderScript), typeof(CollapsingBridgeEfx));
 		Get<BreakingBridgeHolderScript>(bridge).bottomBuffer = Scenes.Make("BottomBuffer", bridge.transform, typeof(BoxCollider));
 		Get<CollapsingBridgeEfx>(bridge).particleSystem = Engine.MakePrefab(Scenes.Make("Dust", null, typeof(ParticleEmitter)));
-		GameObject plank = Body("bridge2", new Vector3(100, 0, 0), typeof(TurnNonKinematic));
+		GameObject plank = Body("bridge2", null, new Vector3(100, 0, 0), typeof(TurnNonKinematic));
 		plank.transform.parent = bridge.transform;
 		plank.rigidbody.isKinematic = true;
 		TurnNonKinematic turn = Get<TurnNonKinematic>(plank);
 		turn.sendMessageToParent = true;
 		turn.informArr = new GameObject[0];
-		GameObject broken = Body("bridge3", new Vector3(110, 0, 0), typeof(BrokenBridge));
+		GameObject broken = Body("bridge3", null, new Vector3(110, 0, 0), typeof(BrokenBridge));
 		broken.rigidbody.isKinematic = true;
 		broken.collider.isTrigger = true;
-		GameObject board = Body("Board", new Vector3(110, 0, 0));
+		GameObject board = Body("Board", null, new Vector3(110, 0, 0));
 		board.transform.parent = broken.transform;
-		GameObject next = Body("bridge4", new Vector3(120, 0, 0), typeof(HingeJoint));
+		GameObject next = Body("bridge4", null, new Vector3(120, 0, 0), typeof(HingeJoint));
 		Run(0.1f);
 
-		Hit(plank, gh.max, new Vector3(0, -5, 0));
+		Hit(plank, gh.max.collider, new Vector3(0, -5, 0));
 		bridge.SendMessage("spawnParticles");
 		Run(0.6f);
 		Assert.True(Get<BreakingBridgeHolderScript>(bridge).bottomBuffer == null);
@@ -154,7 +122,7 @@ public class PhysicsZoneTests : Host
 	[Fact]
 	public void ATweakerHoldsItsFrozenAxisAndConstantMotionWhileRunningAndLeavesKinematicBodiesAlone()
 	{
-		GameObject body = Body("Platform", new Vector3(10, 20, 0), typeof(PhysicsTweaker));
+		GameObject body = Body("Platform", null, new Vector3(10, 20, 0), typeof(PhysicsTweaker));
 		PhysicsTweaker pt = Get<PhysicsTweaker>(body);
 		pt.freezeMotionX = true;
 		pt.impulseLinearVelocity = new Vector2(3, 0);
@@ -183,7 +151,7 @@ public class PhysicsZoneTests : Host
 	[Fact]
 	public void MotionLimitsStopATweakedBodyLeavingThemAlongItsForceOrBelowThemAtAll()
 	{
-		GameObject body = Body("Elevator", Vector3.zero, typeof(PhysicsTweaker));
+		GameObject body = Body("Elevator", null, Vector3.zero, typeof(PhysicsTweaker));
 		PhysicsTweaker pt = Get<PhysicsTweaker>(body);
 		pt.run = pt.useMotionLimits = true;
 		pt.motionLimits = new Rect(-50, -50, 100, 100);
@@ -210,12 +178,12 @@ public class PhysicsZoneTests : Host
 	[Fact]
 	public void ATweakerTriggerStartsItsTweakersForItsObjectOrAnyoneAndStopsThemOnExitOnlyWhenToggling()
 	{
-		PhysicsTweaker pt = Get<PhysicsTweaker>(Body("Platform", Vector3.zero, typeof(PhysicsTweaker)));
+		PhysicsTweaker pt = Get<PhysicsTweaker>(Body("Platform", null, Vector3.zero, typeof(PhysicsTweaker)));
 		GameObject zone = Zone("Zone", Vector3.zero, new Vector3(1, 1, 1), typeof(PhysicsTweakerTrigger));
 		zone.collider.isTrigger = false;
 		PhysicsTweakerTrigger trigger = Get<PhysicsTweakerTrigger>(zone);
 		trigger.runObjects = new GameObject[] { pt.gameObject };
-		GameObject ball = Body("Ball", Vector3.zero), rock = Body("Rock", Vector3.zero);
+		GameObject ball = Body("Ball", null, Vector3.zero), rock = Body("Rock", null, Vector3.zero);
 		Run(0.02f);
 		Assert.True(zone.collider.isTrigger);
 		zone.SendMessage("OnTriggerEnter", rock.collider);
@@ -239,12 +207,12 @@ public class PhysicsZoneTests : Host
 	[Fact]
 	public void AChangeTriggerCopiesItsSettingsButNotTheImpulsesOntoTheTweakersWhenItsObjectEnters()
 	{
-		GameObject body = Body("Platform", new Vector3(5, 5, 0), typeof(PhysicsTweaker));
+		GameObject body = Body("Platform", null, new Vector3(5, 5, 0), typeof(PhysicsTweaker));
 		body.rigidbody.isKinematic = true;
 		PhysicsTweaker pt = Get<PhysicsTweaker>(body);
 		GameObject zone = Zone("Zone", Vector3.zero, new Vector3(1, 1, 1), typeof(ChangePhysicsTweakerTrigger));
 		ChangePhysicsTweakerTrigger change = Get<ChangePhysicsTweakerTrigger>(zone);
-		GameObject ball = Body("Ball", Vector3.zero), rock = Body("Rock", Vector3.zero);
+		GameObject ball = Body("Ball", null, Vector3.zero), rock = Body("Rock", null, Vector3.zero);
 		change.triggerObject = ball;
 		change.runObjects = new GameObject[] { body };
 		change.run = change.freezeMotionY = change.changeOrigPos = change.affectKinematicState = change.toggle = true;
@@ -274,7 +242,7 @@ public class PhysicsZoneTests : Host
 	{
 		ProximityTrigger max = Get<ProximityTrigger>(Scenes.Make("Max", null, typeof(ProximityTrigger)));
 		max.transform.position = new Vector3(100, 0, 0);
-		GameObject body = Body("Gobot", Vector3.zero, typeof(ConstantForce), typeof(InteligentPhysicsController));
+		GameObject body = Body("Gobot", null, Vector3.zero, typeof(ConstantForce), typeof(InteligentPhysicsController));
 		InteligentPhysicsController ipc = Get<InteligentPhysicsController>(body);
 		PhysicsTweaker pt = Get<PhysicsTweaker>(body);
 		ipc.target = max.gameObject;
@@ -310,7 +278,7 @@ public class PhysicsZoneTests : Host
 	[Fact]
 	public void ASequencerSwingsItsBodyBackAndForthEasingInAndOutAndLocksWhatItDoesNotMove()
 	{
-		GameObject body = Body("Swing", Vector3.zero, typeof(PhysicsSequencer));
+		GameObject body = Body("Swing", null, Vector3.zero, typeof(PhysicsSequencer));
 		PhysicsSequencer seq = Get<PhysicsSequencer>(body);
 		PhysicsTweaker pt = Get<PhysicsTweaker>(body);
 		seq.run = seq.pingPong = seq.useVelocityEasing = seq.freezeUnused = true;
@@ -331,10 +299,10 @@ public class PhysicsZoneTests : Host
 	{
 		Water water = Pool();
 		water.particleSplash = Engine.MakePrefab(Scenes.Make("Splash", null, typeof(ParticleEmitter)));
-		GameObject crate = Body("Crate", new Vector3(10, -5, 0), typeof(FloatOnWater));
+		GameObject crate = Body("Crate", null, new Vector3(10, -5, 0), typeof(FloatOnWater));
 		crate.rigidbody.velocity = new Vector3(0, -25, 0);
-		GameObject stone = Body("Stone", new Vector3(20, -5, 0));
-		GameObject post = Body("Post", new Vector3(30, -5, 0));
+		GameObject stone = Body("Stone", null, new Vector3(20, -5, 0));
+		GameObject post = Body("Post", null, new Vector3(30, -5, 0));
 		post.rigidbody.isKinematic = true;
 		Run(0.02f);
 		water.SendMessage("OnTriggerEnter", crate.collider);
@@ -366,7 +334,7 @@ public class PhysicsZoneTests : Host
 		Water water = Pool();
 		water.transform.position = new Vector3(0, 80, 0); // the surface is the top of the box: y 100
 		water.direction = 2;
-		GameObject crate = Body("Crate", new Vector3(0, 99, 0), typeof(FloatOnWater));
+		GameObject crate = Body("Crate", null, new Vector3(0, 99, 0), typeof(FloatOnWater));
 		Run(0.02f);
 		water.SendMessage("OnTriggerEnter", crate.collider);
 		water.SendMessage("OnTriggerStay", crate.collider);
@@ -405,8 +373,8 @@ public class PhysicsZoneTests : Host
 	public void LaunchPadsShootBodiesUpAndSpeedPadsPushAlongTheirRightAxis()
 	{
 		GameObject geyser = Zone("Geyser", Vector3.zero, new Vector3(1, 1, 1), typeof(ShootupTrigger));
-		GameObject ball = Body("Ball", Vector3.zero), post = Body("Post", Vector3.zero), crate = Body("Crate", Vector3.zero);
-		GameObject rocket = Body("Rocket", Vector3.zero, typeof(Shootup));
+		GameObject ball = Body("Ball", null, Vector3.zero), post = Body("Post", null, Vector3.zero), crate = Body("Crate", null, Vector3.zero);
+		GameObject rocket = Body("Rocket", null, Vector3.zero, typeof(Shootup));
 		GameObject pad = Zone("SpeedPad", Vector3.zero, new Vector3(1, 1, 1), typeof(Speedup));
 		pad.transform.rotation = Quaternion.AngleAxis(90, Vector3.forward);
 		Get<Speedup>(pad).power = 100;
@@ -477,8 +445,8 @@ public class PhysicsZoneTests : Host
 	public void ABreakableBreaksAfterItsDelayWhenItsTriggerHitsOrTouchesItAndTakesItsListAlong()
 	{
 		Scenes.Make("Tools", null, typeof(Tools));
-		GameObject boulder = Body("Boulder", Vector3.zero), ball = Body("Ball", Vector3.zero);
-		GameObject wall = Body("Wall", new Vector3(20, 5, 0), typeof(Breakable)), gate = Body("Gate", Vector3.zero, typeof(Breakable));
+		GameObject boulder = Body("Boulder", null, Vector3.zero), ball = Body("Ball", null, Vector3.zero);
+		GameObject wall = Body("Wall", null, new Vector3(20, 5, 0), typeof(Breakable)), gate = Body("Gate", null, Vector3.zero, typeof(Breakable));
 		Breakable breakable = Get<Breakable>(wall);
 		breakable.destroyTrigger = boulder;
 		breakable.delayFromImpact = 0.5f;
@@ -487,12 +455,12 @@ public class PhysicsZoneTests : Host
 		Get<Breakable>(gate).destroyTrigger = boulder;
 		Get<Breakable>(gate).destroyList = new GameObject[0];
 		Run(0.02f);
-		Hit(wall, ball, new Vector3(0, -30, 0));
+		Hit(wall, ball.collider, new Vector3(0, -30, 0));
 		gate.SendMessage("OnTriggerEnter", ball.collider);
 		Run(1);
 		Assert.False(wall == null || gate == null);
 
-		Hit(wall, boulder, new Vector3(0, -30, 0));
+		Hit(wall, boulder.collider, new Vector3(0, -30, 0));
 		gate.SendMessage("OnTriggerEnter", boulder.collider);
 		Run(0.4f);
 		Assert.True(gate == null);
@@ -507,30 +475,30 @@ public class PhysicsZoneTests : Host
 	public void HardHitsBreakAVaseAfterItsDeathTimeAndSetOffABoomCrateThatKillsWhatMayExplodeAround()
 	{
 		Scenes.Make("Tools", null, typeof(Tools));
-		GameObject rock = Body("Rock", Vector3.zero);
-		GameObject vase = Body("Vase", Vector3.zero, typeof(BreakOnHardCollision));
+		GameObject rock = Body("Rock", null, Vector3.zero);
+		GameObject vase = Body("Vase", null, Vector3.zero, typeof(BreakOnHardCollision));
 		BreakOnHardCollision breaks = Get<BreakOnHardCollision>(vase);
 		breaks.force = 50; // the impulse of two bodies of mass 1 is half their relative speed
 		breaks.deathTime = 0.2f;
 		breaks.spawnParticles = Engine.MakePrefab(Scenes.Make("Shards", null));
-		GameObject crate = Body("BoomCrate", new Vector3(100, 0, 0), typeof(MeshRenderer), typeof(BoomCrateScript));
+		GameObject crate = Body("BoomCrate", null, new Vector3(100, 0, 0), typeof(MeshRenderer), typeof(BoomCrateScript));
 		BoomCrateScript boom = Get<BoomCrateScript>(crate);
 		boom.renderer = crate.renderer;
 		boom.minForceForBoom = 25;
 		boom.boomTime = 5;
 		boom.boomColor = Color.red;
-		GameObject barrel = Body("Barrel", new Vector3(150, 0, 0), typeof(ObjectAttributes), typeof(DeathScript));
-		GameObject safe = Body("Safe", new Vector3(160, 0, 0), typeof(ObjectAttributes), typeof(DeathScript));
-		GameObject far = Body("FarBarrel", new Vector3(500, 0, 0), typeof(ObjectAttributes), typeof(DeathScript));
+		GameObject barrel = Body("Barrel", null, new Vector3(150, 0, 0), typeof(ObjectAttributes), typeof(DeathScript));
+		GameObject safe = Body("Safe", null, new Vector3(160, 0, 0), typeof(ObjectAttributes), typeof(DeathScript));
+		GameObject far = Body("FarBarrel", null, new Vector3(500, 0, 0), typeof(ObjectAttributes), typeof(DeathScript));
 		Get<ObjectAttributes>(barrel).explodeable = Get<ObjectAttributes>(far).explodeable = true;
 		Run(0.02f);
-		Hit(vase, rock, new Vector3(0, -80, 0));
-		Hit(crate, rock, new Vector3(0, -4, 0));
+		Hit(vase, rock.collider, new Vector3(0, -80, 0));
+		Hit(crate, rock.collider, new Vector3(0, -4, 0));
 		Run(0.5f);
 		Assert.False(vase == null || crate == null);
 
-		Hit(vase, rock, new Vector3(0, -120, 0));
-		Hit(crate, rock, new Vector3(0, -5, 0));
+		Hit(vase, rock.collider, new Vector3(0, -120, 0));
+		Hit(crate, rock.collider, new Vector3(0, -5, 0));
 		Run(0.08f);
 		Assert.True(crate.renderer.material.color.g < 1);
 		Assert.False(vase == null || crate == null || barrel == null);
@@ -546,7 +514,7 @@ public class PhysicsZoneTests : Host
 	{
 		GameHandler gh = InLevel.Start();
 		Get<DestroyOnContact>(Zone("Grinder", Vector3.zero, new Vector3(1, 1, 1), typeof(DestroyOnContact))).destroySpecific = "Log";
-		GameObject log = Body("Log", Vector3.zero), rock = Body("Rock", Vector3.zero);
+		GameObject log = Body("Log", null, Vector3.zero), rock = Body("Rock", null, Vector3.zero);
 		DestroyTrigger collapse = Get<DestroyTrigger>(Zone("Collapse", Vector3.zero, new Vector3(1, 1, 1), typeof(DestroyTrigger)));
 		collapse.destroyList = new UnityEngine.Object[] { Scenes.Make("Wall", null), Scenes.Make("Roof", null) };
 		DestroyTrigger spent = Get<DestroyTrigger>(Zone("Spent", Vector3.zero, new Vector3(1, 1, 1), typeof(DestroyTrigger)));

@@ -15,18 +15,6 @@ public class ProgressTests : Host
 		}
 	}
 
-	/// <summary>Loads the level, adds what the test's level holds besides, and starts it as InLevel does.</summary>
-	static GameHandler StartWith(System.Action build)
-	{
-		Scenes.Register();
-		Application.LoadLevel(2);
-		build();
-		Run(0.3f);
-		InLevel.Press("Pause");
-		Run(0.2f);
-		return GameHandler.instance;
-	}
-
 	static GameObject Put(string name, Vector3 position, params System.Type[] components)
 	{
 		GameObject go = Scenes.Make(name, null, components);
@@ -42,11 +30,6 @@ public class ProgressTests : Host
 			if (t.name == name)
 				found.Add(t.position);
 		return found;
-	}
-
-	static GameObject Prefab(string name)
-	{
-		return Engine.MakePrefab(Scenes.Make(name, null));
 	}
 
 	/// <summary>A checkpoint as the level holds one: a trigger box with its spawn point above it.</summary>
@@ -129,7 +112,7 @@ public class ProgressTests : Host
 	public void ACheckpointCommitsProgressADeadlyTouchRespawnsMaxThereWithTheLevelResetAndTheCodeJumpsAhead()
 	{
 		GameObject spikes = null, crate = null, litter = null;
-		GameHandler gh = StartWith(delegate
+		GameHandler gh = InLevel.StartWith(delegate
 		{
 			Checkpoint("Checkpoint2", 500);
 			spikes = Put("Spikes", new Vector3(350, 0, 0), typeof(BoxCollider), typeof(KillMax));
@@ -171,7 +154,7 @@ public class ProgressTests : Host
 	public void ASecretPickupCountsAsASecretAndAPickupWithABodyIsTakenByMaxCollidingWithIt()
 	{
 		Pickup orb = null, crystal = null;
-		GameHandler gh = StartWith(delegate
+		GameHandler gh = InLevel.StartWith(delegate
 		{
 			orb = PickupAt(60);
 			orb.gameObject.AddComponent(typeof(Rigidbody));
@@ -203,7 +186,7 @@ public class ProgressTests : Host
 	{
 		CheckpointTrigger last = null, first = null;
 		Pickup far = null;
-		GameHandler gh = StartWith(delegate
+		GameHandler gh = InLevel.StartWith(delegate
 		{
 			last = Checkpoint("Checkpoint3", 500);
 			first = Checkpoint("Checkpoint1", 200);
@@ -232,7 +215,7 @@ public class ProgressTests : Host
 	public void ACheckpointFiresOnceAndForMaxOnlyAndAStatsCheckpointAsksForItsIdOnce()
 	{
 		GameObject stats = null;
-		GameHandler gh = StartWith(delegate
+		GameHandler gh = InLevel.StartWith(delegate
 		{
 			stats = Put("Stats5", new Vector3(100, 10, 0), typeof(BoxCollider), typeof(CheckpointWWWConnect));
 			((CheckpointWWWConnect)stats.GetComponent(typeof(CheckpointWWWConnect))).m_id = 5;

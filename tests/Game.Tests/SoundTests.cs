@@ -1,15 +1,9 @@
-using System;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
 public class SoundTests : Host
 {
-	static bool Played(AudioClip clip)
-	{
-		return AudioSource.played.Exists(s => s.clip == clip);
-	}
-
 	static int Plays(AudioClip clip)
 	{
 		return AudioSource.played.FindAll(s => s.clip == clip).Count;
@@ -32,15 +26,6 @@ public class SoundTests : Host
 	{
 		Vector3 d = sound.transform.position - GameHandler.instance.audioListener.transform.position;
 		return Mathf.Clamp01((1 - Mathf.Sqrt(d.x * d.x + d.y * d.y) / 250) * 1.2f);
-	}
-
-	static GameObject Zone(string name, params Type[] scripts)
-	{
-		GameObject go = Scenes.Make(name, null, typeof(BoxCollider));
-		go.collider.isTrigger = true;
-		foreach (Type t in scripts)
-			go.AddComponent(t);
-		return go;
 	}
 
 	static AudioClip[] Clips(string part)
@@ -74,10 +59,10 @@ public class SoundTests : Host
 	{
 		GameHandler gh = InLevel.Start();
 		((AmbiencePlayer)Scenes.Make("Ambience", null, typeof(AmbiencePlayer)).GetComponent(typeof(AmbiencePlayer))).ambienceClip = new AudioClip("forest", 20);
-		GameObject cave = Zone("CaveSound", typeof(AudioSource), typeof(EnviromentSoundTrigger));
+		GameObject cave = Zone("CaveSound", Vector3.zero, new Vector3(1, 1, 1), typeof(AudioSource), typeof(EnviromentSoundTrigger));
 		cave.audio.clip = new AudioClip("cave", 8);
 		((EnviromentSoundTrigger)cave.GetComponent(typeof(EnviromentSoundTrigger))).soundVolume = 0.3f;
-		MusicTrigger area = (MusicTrigger)Zone("MusicArea", typeof(MusicTrigger)).GetComponent(typeof(MusicTrigger));
+		MusicTrigger area = (MusicTrigger)Zone("MusicArea", Vector3.zero, new Vector3(1, 1, 1), typeof(MusicTrigger)).GetComponent(typeof(MusicTrigger));
 		area.LoopArea = 1;
 		area.melodiOn = false;
 		MusicLooper looper = Looper();
@@ -217,7 +202,7 @@ public class SoundTests : Host
 
 	static GameObject EnvironmentZone(string clip, float volume)
 	{
-		GameObject zone = Zone(clip + "Zone", typeof(AudioSource), typeof(EnviromentSoundTrigger));
+		GameObject zone = Zone(clip + "Zone", Vector3.zero, new Vector3(1, 1, 1), typeof(AudioSource), typeof(EnviromentSoundTrigger));
 		zone.audio.clip = new AudioClip(clip, 8);
 		((EnviromentSoundTrigger)zone.GetComponent(typeof(EnviromentSoundTrigger))).soundVolume = volume;
 		return zone;
@@ -259,7 +244,7 @@ public class SoundTests : Host
 		GameHandler gh = InLevel.Start();
 		MusicLooper looper = Looper();
 		looper.melodiLoops = new AudioClip[] { new AudioClip("melodi0", 10) };
-		MusicTrigger area = (MusicTrigger)Zone("MusicArea", typeof(MusicTrigger)).GetComponent(typeof(MusicTrigger));
+		MusicTrigger area = (MusicTrigger)Zone("MusicArea", Vector3.zero, new Vector3(1, 1, 1), typeof(MusicTrigger)).GetComponent(typeof(MusicTrigger));
 		area.LoopArea = 1;
 		area.mid1On = false;
 		Run(0.1f);
@@ -291,10 +276,10 @@ public class SoundTests : Host
 		GameHandler gh = InLevel.Start();
 		MusicLooperWii wii = (MusicLooperWii)GameObject.Find("soundLooper").AddComponent(typeof(MusicLooperWii));
 		wii.pauseMusic = new AudioClip("pause", 30);
-		MusicTriggerWii zone = (MusicTriggerWii)Zone("WiiMusic", typeof(MusicTriggerWii)).GetComponent(typeof(MusicTriggerWii));
+		MusicTriggerWii zone = (MusicTriggerWii)Zone("WiiMusic", Vector3.zero, new Vector3(1, 1, 1), typeof(MusicTriggerWii)).GetComponent(typeof(MusicTriggerWii));
 		zone.changeToLoop = new AudioClip("loopA", 20);
 		zone.secondaryLoop = new AudioClip("loopB", 20);
-		ChangeMusicTempo tempo = (ChangeMusicTempo)Zone("Tempo", typeof(ChangeMusicTempo)).GetComponent(typeof(ChangeMusicTempo));
+		ChangeMusicTempo tempo = (ChangeMusicTempo)Zone("Tempo", Vector3.zero, new Vector3(1, 1, 1), typeof(ChangeMusicTempo)).GetComponent(typeof(ChangeMusicTempo));
 		tempo.newTempo = 120;
 		tempo.newPausemusic = new AudioClip("pause2", 30);
 		Run(0.1f);
@@ -383,7 +368,7 @@ public class SoundTests : Host
 	{
 		InLevel.Start();
 		Run(0.5f);
-		WaterSound water = (WaterSound)Zone("Water", typeof(WaterSound)).GetComponent(typeof(WaterSound));
+		WaterSound water = (WaterSound)Zone("Water", Vector3.zero, new Vector3(1, 1, 1), typeof(WaterSound)).GetComponent(typeof(WaterSound));
 		water.softSplash = new AudioClip("soft", 0.3f);
 		water.hardSplash = new AudioClip("hard", 0.3f);
 		GameObject body = Scenes.Make("Crate", null, typeof(Rigidbody), typeof(BoxCollider));

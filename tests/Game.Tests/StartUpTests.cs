@@ -94,11 +94,11 @@ public class StartUpTests : Host
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(Consts.yes[0], quit.quitBtn.changeText.text);
 		Assert.Equal(Consts.no[0], quit.resumeBtn.changeText.text);
-		MouseClick(quit.resumeBtn);
+		InLevel.Click(quit.resumeBtn);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Application.quitRequested);
 		Escape();
-		MouseClick(quit.quitBtn);
+		InLevel.Click(quit.quitBtn);
 		Assert.True(Application.quitRequested);
 		NoErrors();
 	}
@@ -152,14 +152,5 @@ public class StartUpTests : Host
 		Engine.Step();
 		Input.SetKey(KeyCode.Escape, false);
 		Run(1.2f);
-	}
-
-	static void MouseClick(QuitMenuButton button)
-	{
-		button.SendMessage("OnMouseOver");
-		Input.SetMouseButton(0, true);
-		Engine.Step();
-		Input.SetMouseButton(0, false);
-		Engine.Step();
 	}
 }

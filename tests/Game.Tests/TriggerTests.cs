@@ -14,16 +14,6 @@ public class TriggerTests : Host
 		return go.AddComponent(script);
 	}
 
-	// A physical object: a body with a box collider, and the given scripts.
-	static GameObject Body(string name, Transform parent, Vector3 position, params Type[] scripts)
-	{
-		GameObject go = Scenes.Make(name, parent, typeof(Rigidbody), typeof(BoxCollider));
-		go.transform.position = position;
-		foreach (Type t in scripts)
-			go.AddComponent(t);
-		return go;
-	}
-
 	// A laser high above the level, off: OnBtnDown turns it on, OnBtnUp off, OnActivate toggles it.
 	static OnOffLaser Laser(string name)
 	{
@@ -35,18 +25,6 @@ public class TriggerTests : Host
 		laser.laserTarget = Scenes.Make("Target", go.transform).transform;
 		laser.laserSparks = Scenes.Make("Sparks", go.transform).transform;
 		return laser;
-	}
-
-	// The level loaded with extra objects built into it before it starts, then started as the player starts it.
-	static GameHandler StartWith(Action build)
-	{
-		Scenes.Register();
-		Application.LoadLevel(2);
-		build();
-		Run(0.3f);
-		InLevel.Press("Pause");
-		Run(0.2f);
-		return GameHandler.instance;
 	}
 
 	static void Enter(Component zone, GameObject other)
@@ -168,7 +146,7 @@ public class TriggerTests : Host
 	{
 		ActivityHandler handler = null, loose = null;
 		GameObject door = null, chain = null;
-		GameHandler gh = StartWith(delegate
+		GameHandler gh = InLevel.StartWith(delegate
 		{
 			Transform section = Scenes.Make("Section2", null).transform;
 			handler = (ActivityHandler)Body("Handler", section, Vector3.zero, typeof(ActivityHandler)).GetComponent(typeof(ActivityHandler));
@@ -212,7 +190,7 @@ public class TriggerTests : Host
 	public void AtARespawnTheSectionsAroundTheSpawnPointAreSwitchedOnBeforePlayResumes()
 	{
 		GameObject crate = null;
-		GameHandler gh = StartWith(delegate
+		GameHandler gh = InLevel.StartWith(delegate
 		{
 			Transform section = Scenes.Make("Section3", null).transform;
 			GameObject handler = Body("Handler", section, new Vector3(50, 20, 0), typeof(ActivityHandler));
