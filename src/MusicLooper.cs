@@ -29,14 +29,20 @@ public class MusicLooper : MonoBehaviour {
 	}
 
 	AudioSource AddPart(string partName) {
-		GameObject part = new GameObject(partName);
-		part.transform.parent = transform;
-		part.transform.localPosition = Vector3.zero;
-		AudioSource source = (AudioSource)part.AddComponent(typeof(AudioSource));
+		AudioSource source = AddLoopSource(transform, partName);
+		source.volume = 0;
+		return source;
+	}
+	
+	// A looping source on a child of parent, heard alike everywhere; MusicLooperWii uses it too.
+	public static AudioSource AddLoopSource(Transform parent, string sourceName) {
+		GameObject player = new GameObject(sourceName);
+		player.transform.parent = parent;
+		player.transform.localPosition = Vector3.zero;
+		AudioSource source = (AudioSource)player.AddComponent(typeof(AudioSource));
 		source.loop = true;
 		source.rolloffFactor = 0;
 		source.playOnAwake = false;
-		source.volume = 0;
 		return source;
 	}
 

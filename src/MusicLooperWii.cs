@@ -17,24 +17,13 @@ public class MusicLooperWii : MonoBehaviour {
 	AudioSource mainSource, secondarySource, pauseSource;
 
 	void Awake() {
-		mainSource = AddSource("musicLoop");
-		secondarySource = AddSource("secondaryLoop");
-		pauseSource = AddSource("pauseMusic");
+		mainSource = MusicLooper.AddLoopSource(transform, "musicLoop");
+		secondarySource = MusicLooper.AddLoopSource(transform, "secondaryLoop");
+		pauseSource = MusicLooper.AddLoopSource(transform, "pauseMusic");
 	}
 
 	void Start() {
 		Message.Instance.Listen("freeze", this);
-	}
-
-	AudioSource AddSource(string sourceName) {
-		GameObject player = new GameObject(sourceName);
-		player.transform.parent = transform;
-		player.transform.localPosition = Vector3.zero;
-		AudioSource source = (AudioSource)player.AddComponent(typeof(AudioSource));
-		source.loop = true;
-		source.rolloffFactor = 0;
-		source.playOnAwake = false;
-		return source;
 	}
 
 	void Update() {
