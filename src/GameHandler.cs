@@ -122,11 +122,14 @@ public class GameHandler : MonoBehaviour
         {
             Transition.instance.TransOut("StartTransIn", gameObject);
             LoadScreen loadScreen = (LoadScreen)GameObject.FindObjectOfType(typeof(LoadScreen));
-            GameObject load = loadScreen.gameObject;
+            if (loadScreen != null)
+            {
+                GameObject load = loadScreen.gameObject;
 
-            Transition.instance.dummyLoader.renderer.material = load.renderer.material;
-            Transition.instance.dummyLoader.renderer.enabled = true;
-            load.active = false;
+                Transition.instance.dummyLoader.renderer.material = load.renderer.material;
+                Transition.instance.dummyLoader.renderer.enabled = true;
+                load.active = false;
+            }
         }
         else
             inGame = true;

@@ -176,6 +176,22 @@ public class LevelTests : Host
 	}
 
 	[Fact]
+	public void ALevelLoadedWithoutTheLoadScreenStartsThroughTheTransition()
+	{
+		MenuContent mc = Menu.Open("0");
+		LoadHandler.instance.levelToLoad = 2; // as StartLevel loads the final water fight
+		Transition.instance.TransOut("LoadWithoutLoadScreen", mc.gameObject);
+		Run(1.2f);
+		Assert.Equal(2, Application.loadedLevel);
+		InLevel.Press("Pause");
+		Run(0.2f);
+		Assert.True(GameHandler.instance.inGame);
+		Assert.True(InputHandler.isLoaded);
+		Assert.NotNull(MessageHandler.instance);
+		NoErrors();
+	}
+
+	[Fact]
 	public void PauseStopsTimeAndTheMenuResumesRetriesOrGoesToTheMenu()
 	{
 		Scenes.Register();
