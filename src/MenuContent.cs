@@ -557,6 +557,7 @@ public partial class MenuContent : MonoBehaviour {
 		
 		// Stored in LoadHandler so the load step can read it after the transition.
 		LoadHandler.instance.levelToLoad = levelToLoad;
+		LoadHandler.instance.introLoadedFromExtras = false;
 		
 		// The transition calls the named method on this object when it finishes.
 		if(loadDirect==false && finalWaterFight == false)
@@ -598,15 +599,15 @@ public partial class MenuContent : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The three mode toggles; a mode stays locked until UnlockChecker opens it (never without a
-	/// SaveHandler, unless the unlock code was entered).
+	/// The three mode toggles, then the story and the credits; a mode stays locked until
+	/// UnlockChecker opens it (never without a SaveHandler, unless the unlock code was entered).
 	/// </summary>
 	public void ShowExtras()
 	{
 		int lang = SettingsHandler.GET_LANGUAGE();
 		UnlockChecker unlocks = new UnlockChecker();
 		unlocks.Check(SaveHandler.instance);
-		ShowLabels(MenuStates.EXTRAS, 3);
+		ShowLabels(MenuStates.EXTRAS, 5);
 		
 		string text = Consts.locked_collect_400_pickups[lang];
 		if(unlocks.fullMarkerUnlocked)
@@ -628,7 +629,21 @@ public partial class MenuContent : MonoBehaviour {
 			text = Consts.speedMode[lang] + " " + (SettingsHandler.speedMode ? Consts.on[lang] : Consts.off[lang]);
 		}
 		SetLabel(2, text, "ToggleSpeedMode", gameObject, null, !unlocks.speedModeUnlocked);
+		SetLabel(3, Consts.story[lang], "ShowStory", gameObject, null, false);
+		SetLabel(4, Consts.credits[lang], "ShowCredits", gameObject, null, false);
 		TurnOnGUI();
+	}
+	
+	/// <summary>
+	/// Plays the intro as StartLevel does, without the load screen; from the extras it ends in the
+	/// main menu.
+	/// </summary>
+	public void ShowStory()
+	{
+		TurnOffGUI();
+		LoadHandler.instance.introLoadedFromExtras = true;
+		LoadHandler.instance.levelToLoad = Application.levelCount-2;
+		Transition.instance.TransOut("LoadWithoutLoadScreen", this.gameObject );
 	}
 	
 	/// <summary>

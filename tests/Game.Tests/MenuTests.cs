@@ -52,12 +52,16 @@ public class MenuTests : Host
 	public void TheFirstLevelOfANewSlotStartsWithTheIntro()
 	{
 		MenuContent mc = OpenWithProgress();
+		LoadHandler.instance.introLoadedFromExtras = true; // the story was watched before
 		Menu.Click(mc.labelsBtns[0], 1);
 		Menu.Click(mc.labelsBtns[0], 0);
 		for (int i = 0; i < 50 && Application.loadedLevel == 1; i++)
 			Engine.Step();
 		Assert.Equal("Intro", Application.loadedLevelName);
 		Assert.False(Transition.instance.camera.enabled);
+		InLevel.Press("Pause"); // skip: on to the first level
+		Run(1.2f);
+		Assert.Equal(2, Application.loadedLevel);
 		NoErrors();
 	}
 
@@ -85,6 +89,25 @@ public class MenuTests : Host
 		Assert.False(SettingsHandler.fullMarker);
 		Menu.Click(mc.labelsBtns[1], 0.1f);
 		Assert.False(SettingsHandler.superMax);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheStoryInTheExtrasEndsInTheMainMenuAndTheCreditsLoad()
+	{
+		MenuContent mc = OpenWithProgress();
+		Menu.Click(mc.labelsBtns[1], 1); // EXTRAS
+		Assert.Equal(Consts.story[0], mc.labelsBtns[3].changeText.text);
+		Menu.Click(mc.labelsBtns[3], 1.2f);
+		Assert.Equal("Intro", Application.loadedLevelName);
+		InLevel.Press("Pause"); // skip
+		Run(2.5f);
+		mc = (MenuContent)Object.FindObjectOfType(typeof(MenuContent));
+		Assert.Equal(MenuContent.MenuStates.MAIN_MENU, mc.menuState);
+
+		Menu.Click(mc.labelsBtns[1], 1);
+		Menu.Click(mc.labelsBtns[4], 0.1f);
+		Assert.Equal("credits", Application.loadedLevelName);
 		NoErrors();
 	}
 
