@@ -25,7 +25,6 @@ public static class Program
 		Click(menu.labelsBtns[2], 2); // profiles
 		Profiles profiles = (Profiles)menu.profiles.GetComponent(typeof(Profiles));
 		Click(profiles.saveSlotIcons[0], 2); // the first save slot
-		menu.GoBack();
 		Wait(2);
 		Click(menu.labelsBtns[0], 2); // start game: the world chooser
 		Click(menu.labelsBtns[0], 1); // the first level, after the intro on a new slot

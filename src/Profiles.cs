@@ -301,6 +301,7 @@ public class Profiles : MonoBehaviour
 		isLocked = true;
 		title.Hide();
 		title.changeText.text = "";
+		posTweensDeletePromt[1].message = "";
 		for (int i = 0; i < posTweensDeletePromt.Length; i++) {//set deletepromt tweens as playing
 			if(i==0)
 			{				

@@ -65,11 +65,11 @@ public class SaveSlotGlow : MonoBehaviour
 			profiles.isLocked = true;
 			profiles.menuContent.TurnOffGUI();		
 			
+			Tools.Invoke ("Unlock",1, profiles.gameObject);			
 			if(goBack)
 			{				
 				Tools.Invoke ("GoBack",1, profiles.gameObject);				
 			}
-			Tools.Invoke ("Unlock",1, profiles.gameObject);			
 		}
 	}
 	

@@ -10,8 +10,10 @@ public class SaveSlotTests : Host
 		Profiles profiles = (Profiles)mc.profiles.GetComponent(typeof(Profiles));
 		Menu.Click(mc.labelsBtns[2], 2); // PROFILES
 		Assert.Equal(Consts.empty[0], profiles.slotTexts[1].changeText.text);
-		Menu.Click(profiles.saveSlotIcons[1], 1.2f);
+		Menu.Click(profiles.saveSlotIcons[1], 3);
 		Assert.Equal(2, SaveHandler.instance.activeSlot);
+		Assert.Equal(MenuContent.MenuStates.MAIN_MENU, mc.menuState); // by itself, a second later
+		Assert.True(mc.guiCam.enabled);
 
 		SaveHandler.instance.SaveGame(1, 100, 30, new int[] { 1, 2 }); // as the level's end saves
 		PlayerPrefs.path = PlayerPrefs.path; // a restart reads the saved file again
@@ -21,6 +23,11 @@ public class SaveSlotTests : Host
 		Assert.Equal("4% Progress - 0h01m", profiles.slotTexts[1].changeText.text);
 		Assert.Equal(Consts.empty[0], profiles.slotTexts[0].changeText.text);
 
+		Menu.Click(profiles.saveSlotDeleteBtns[1], 2.2f);
+		Assert.True(profiles.isDeletePromtShowing);
+		Menu.Click(mc.labelsBtns[1], 2.5f); // no: back to the slots
+		Assert.False(profiles.isDeletePromtShowing);
+		Assert.False(SaveHandler.instance.IsSlotEmpty(2));
 		Menu.Click(profiles.saveSlotDeleteBtns[1], 2.2f);
 		Assert.True(profiles.isDeletePromtShowing);
 		Assert.Equal(Consts.yes[0], mc.labelsBtns[0].changeText.text);
