@@ -79,15 +79,15 @@ public class CameraChangeTrigger : MonoBehaviour {
                     if (other == null) {
                         //It wasn't set, so set to max as a default.
                         camScript.SetTarget(GameHandler.instance.max.transform);
-                        camScript.GetTargetAttributes();
+                        camScript.UpdateTargetAttributes();
                     } else {
                         //We have a valid target, so switch to it.
                         camScript.SetTarget(other);
-                        camScript.GetTargetAttributes();
+                        camScript.UpdateTargetAttributes();
                     }
                 }
                 else if (camScript.GetTarget() == newCameraTarget) {
-                    camScript.SetTarget(oldCameraTarget);
+                    camScript.SetTarget(oldCameraTarget != null ? oldCameraTarget : GameHandler.instance.max.transform);
                     camScript.SetTargetAttributes(oldCameraTargetAttributes);
                 }
 
@@ -148,7 +148,7 @@ public class CameraChangeTrigger : MonoBehaviour {
     }
 
     public void ReturnToPrevious() {
-        camScript.SetTarget(oldCameraTarget);
+        camScript.SetTarget(oldCameraTarget != null ? oldCameraTarget : GameHandler.instance.max.transform);
         camScript.SetTargetAttributes(oldCameraTargetAttributes);
     }
 

@@ -261,6 +261,22 @@ public class LevelTests : Host
 		Assert.Equal(-300, cam.transform.localPosition.z, 0);
 		GameObject.Find("CameraChange").SendMessage("OnTriggerExit", gh.max.collider);
 		Assert.Same(gh.max.transform, scroller.target);
+		CameraTargetAttributes own = scroller.GetTargetAttributes();
+
+		// A timed switch, back by itself or on to the other target (none: Max), ends on Max with his own attributes.
+		CameraChangeTrigger lookout = (CameraChangeTrigger)GameObject.Find("CameraChange").GetComponent(typeof(CameraChangeTrigger));
+		lookout.temporaryTargetSwitch = true;
+		lookout.switchDuration = 50;
+		foreach (bool toOther in new bool[] { false, true })
+		{
+			lookout.switchToOtherAfterTimer = toOther;
+			InLevel.Touch("CameraChange");
+			Run(0.5f);
+			Assert.Equal("Lookout", scroller.target.name);
+			Run(3);
+			Assert.Same(gh.max.transform, scroller.target);
+			Assert.Same(own, scroller.GetTargetAttributes());
+		}
 
 		InLevel.Walk(500);
 		InLevel.Touch("CameraBounds");
