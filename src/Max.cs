@@ -1784,6 +1784,7 @@ public class Max : MonoBehaviour {
         // The new Max is placed on the ground below the spawn point and rewired as the current
         // max, camera target, script and sounds.
         GameHandler.instance.max = (GameObject)Instantiate( GameHandler.instance.maxPrefab, FindFeetOnGroundPosition( GameHandler.instance.spawnPoint), Quaternion.AngleAxis( 0, Vector3.up));
+        GameHandler.instance.max.name = "Max";
         GameHandler.instance.maxCamera.transform.parent = GameHandler.instance.max.transform;
         GameHandler.instance.maxCamera.transform.localPosition = Vector3.zero;
         

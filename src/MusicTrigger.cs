@@ -10,9 +10,9 @@ public class MusicTrigger : MonoBehaviour
 		
 	private void OnTriggerEnter(Collider collider) 
 	{
-		// Only Max switches the music (a respawned Max is a clone named "Max(Clone)"). Each entry
-		// sets all four layer flags, so every trigger decides every layer.
-		if(collider.gameObject == GameHandler.instance.max)
+		// Only the object named Max switches the music. Each entry sets all four layer flags, so
+		// every trigger decides every layer.
+		if(collider.gameObject.name == "Max")
 		{
 			MusicLooper musicLooper = 
 				(MusicLooper)GameObject.Find("soundController").GetComponentInChildren(typeof(MusicLooper));

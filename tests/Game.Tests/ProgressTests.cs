@@ -112,12 +112,16 @@ public class ProgressTests : Host
 	public void ACheckpointCommitsProgressADeadlyTouchRespawnsMaxThereWithTheLevelResetAndTheCodeJumpsAhead()
 	{
 		GameObject spikes = null, crate = null, litter = null;
+		SoundTrigger gong = null;
 		GameHandler gh = InLevel.StartWith(delegate
 		{
 			Checkpoint("Checkpoint2", 500);
 			spikes = Put("Spikes", new Vector3(350, 0, 0), typeof(BoxCollider), typeof(KillMax));
 			crate = Put("Crate", new Vector3(320, 10, 0), typeof(BoxCollider), typeof(Rigidbody), typeof(ReSpawnWhenMaxDies));
 			litter = Put("Litter", new Vector3(330, 5, 0), typeof(DestroyWhenMaxDies));
+			gong = (SoundTrigger)Put("Gong", new Vector3(310, 10, 0), typeof(BoxCollider), typeof(SoundTrigger)).GetComponent(typeof(SoundTrigger));
+			gong.TriggerObject = "Max";
+			gong.sound = new AudioClip("gong", 1);
 		});
 		Score score = gh.score;
 		Pickup pickup1 = (Pickup)GameObject.Find("Pickup1").GetComponent(typeof(Pickup));
@@ -125,6 +129,7 @@ public class ProgressTests : Host
 		InLevel.Touch("Pickup1");
 		InLevel.Walk(300);
 		InLevel.Touch("Checkpoint");
+		Contact("OnTriggerEnter", gong, gh.max);
 		Assert.Equal(new Vector3(300, 10, 0), gh.spawnPoint); // one below the spawn point
 		Assert.Equal(0, score.numUncommitedPickups);
 		InLevel.Touch("Pickup2");
@@ -143,6 +148,11 @@ public class ProgressTests : Host
 		Assert.Equal(new Vector3(320, 10, 0), crate.transform.position);
 		Assert.Equal(Vector3.zero, crate.rigidbody.velocity);
 		Assert.True(litter == null);
+		// The new Max goes by Max's name: found by it, and a trigger for "Max" rings again for him.
+		Assert.Same(gh.max, GameObject.Find("Max"));
+		Contact("OnTriggerEnter", gong, gh.max);
+		Run(0.5f);
+		Assert.Equal(2, AudioSource.played.FindAll(s => s.clip == gong.sound).Count);
 
 		Code("RRDRRLR");
 		Run(6);
