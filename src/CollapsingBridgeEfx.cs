@@ -10,7 +10,7 @@ public class CollapsingBridgeEfx : MonoBehaviour
 
 	void Start () 
 	{
-		
+		particlePos = transform.position;
 	}
 	
 	/// <summary>

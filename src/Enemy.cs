@@ -230,12 +230,14 @@ public class Enemy : MonoBehaviour {
 				}
 				
 				// Probes the ground 5 units ahead; with no ground there, a chasing enemy stops
-				// while a patrolling one turns back.
+				// for this step while a patrolling one turns back.
+				bool stopAtLedge = false;
 				if(dir != 0 && !DirBlocked(transform.position + new Vector3(dir*5,0,0),
 							Vector3.down,10)){
 					if(chaseMax){
 						jointDrive.mode = JointDriveMode.Velocity;
 						moveJoint.targetVelocity = Vector3.zero;						
+						stopAtLedge = true;
 					}
 					else{
 						StartTurn(-dir);
@@ -266,7 +268,7 @@ public class Enemy : MonoBehaviour {
 					StartTurn(-1);
 				}
 				
-				if(dir != 0){
+				if(dir != 0 && !stopAtLedge){
 					jointDrive.mode = JointDriveMode.Velocity;
 					// For example, dir -1 with speed 20 gives a target x velocity of +20.
 					moveJoint.targetVelocity = new Vector3(-dir*speed,0,0);

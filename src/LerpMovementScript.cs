@@ -57,8 +57,17 @@ public class LerpMovementScript : MonoBehaviour
 		    Message.Instance.Listen("maxDeath", this);
 	}
 	
+	/// <summary>
+	/// After Max's death the mover runs as at start, from the first point of its path.
+	/// </summary>
 	public void HandleMaxSpawn()
 	{
+		run = origRun;
+		Reset();
+		if (useLocalPOS)
+			transform.localPosition = pathPositions[0];
+		else
+			transform.position = pathPositions[0];
 	}
 	
 	void OnEnable()

@@ -412,6 +412,7 @@ public class GobotTests : Host
 		Run(0.06f);
 		Assert.Equal(Enemy.States.TURNING, patrol.state);
 		Assert.Equal(Enemy.States.WALKING, chaser.state);
+		Assert.Equal(Vector3.zero, Drive(chaser)); // stands at the ledge
 		Run(1);
 		Assert.Equal(1, patrol.dir);
 		Assert.True(model.animation.IsPlaying("run"));

@@ -358,15 +358,16 @@ public class MechanismTests : Host
 	}
 
 	[Fact]
-	public void HoldingTheButtonRunsTheLiftAlongItsPathWaitingAtTheEndsAndReleasingStopsIt()
+	public void HoldingTheButtonRunsTheLiftAlongItsPathWaitingAtTheEndsAndReleasingStopsItAndMaxsDeathResetsIt()
 	{
-		InLevel.Start();
+		GameHandler gh = InLevel.Start();
 		LerpMovementScript lift = (LerpMovementScript)Box("Lift", null, new Vector3(100, 0, 0), typeof(Rigidbody)).AddComponent(typeof(LerpMovementScript));
 		lift.rigidbody.isKinematic = true;
 		lift.i = 1; // the direction, as the level saves it
 		lift.pathPositions = new Vector3[] { new Vector3(100, 0, 0), new Vector3(100, 40, 0), new Vector3(140, 40, 0) };
 		lift.sectionVelocities = new float[] { 1, 2, 1 };
 		lift.endPause = 50;
+		lift.resetWhenMaxDies = true;
 		VerticalButtonScript button = Button(lift.gameObject);
 		Run(0.5f);
 		Assert.Equal(new Vector3(100, 0, 0), lift.transform.position);
@@ -385,6 +386,9 @@ public class MechanismTests : Host
 		Vector3 stopped = lift.transform.position;
 		Run(0.5f);
 		Assert.Equal(stopped, lift.transform.position);
+		gh.max.SendMessage("OnDeath");
+		Run(6);
+		Assert.Equal(new Vector3(100, 0, 0), lift.transform.position);
 		NoErrors();
 	}
 

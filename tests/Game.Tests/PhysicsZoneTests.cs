@@ -83,6 +83,7 @@ public class PhysicsZoneTests : Host
 	{
 		GameHandler gh = InLevel.Start();
 		GameObject bridge = Scenes.Make("Bridge", null, typeof(BreakingBridgeHolderScript), typeof(CollapsingBridgeEfx));
+		bridge.transform.position = new Vector3(110, 0, 0);
 		Get<BreakingBridgeHolderScript>(bridge).bottomBuffer = Scenes.Make("BottomBuffer", bridge.transform, typeof(BoxCollider));
 		Get<CollapsingBridgeEfx>(bridge).particleSystem = Engine.MakePrefab(Scenes.Make("Dust", null, typeof(ParticleEmitter)));
 		GameObject plank = Body("bridge2", null, new Vector3(100, 0, 0), typeof(TurnNonKinematic));
@@ -104,7 +105,7 @@ public class PhysicsZoneTests : Host
 		Run(0.6f);
 		Assert.True(Get<BreakingBridgeHolderScript>(bridge).bottomBuffer == null);
 		Assert.False(plank.rigidbody.isKinematic);
-		Assert.NotNull(GameObject.Find("Dust(Clone)"));
+		Assert.Equal(bridge.transform.position, GameObject.Find("Dust(Clone)").transform.position);
 
 		broken.SendMessage("OnTriggerEnter", gh.max.collider);
 		Near(new Vector3(-10, 70, 0), gh.max.rigidbody.velocity);
