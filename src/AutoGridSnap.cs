@@ -23,16 +23,15 @@ public class AutoGridSnap : MonoBehaviour {
 			
 			if(OFFSET_X != 0)
 			{
-				// When the remainder is under half a cell the position is rounded down. Otherwise
-				// the remainder is added, so x = 17 moves to 24 rather than to 20, and the next
-				// frame rounds that down to 20.
+				// When the remainder is under half a cell the position is rounded down, otherwise
+				// up to the next grid line.
 				if(OFFSET_X < gridSize *.5)
 				{
 					transform.position = new Vector3(transform.position.x - OFFSET_X,transform.position.y,transform.position.z);
 				}
 				else
 				{
-					transform.position = new Vector3(transform.position.x + OFFSET_X,transform.position.y,transform.position.z);
+					transform.position = new Vector3(transform.position.x + gridSize - OFFSET_X,transform.position.y,transform.position.z);
 				}
 			}
 		}

@@ -6,9 +6,9 @@ using UnityEngine;
 public class DrawSectionsInEditor : MonoBehaviour {
 	
 	/// <summary>
-	/// Not serialized and never set true, so nothing is drawn while this stays false.
+	/// Nothing is drawn while this stays false.
 	/// </summary>
-	bool drawAlways = false;
+	public bool drawAlways = false;
 	public Rect rectangle;
 	
 	public Color rectangleColour;

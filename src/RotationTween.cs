@@ -88,7 +88,9 @@ public class RotationTween : MonoBehaviour {
 				// also set.
 				messageTarget.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);				
 			}
-			return;
+			// A finished tween keeps its end; a restarted one applies the curve from its start.
+			if(complete)
+				return;
 		}
 		
 		if(tween == TweenMethod.BOUNCE_OUT)

@@ -158,16 +158,17 @@ public class AnimationTests : Host
 		turn.sendMessageOnComplete = turn.yoyo = true;
 		swing.yoyo = swing.loop = true;
 
-		bool out_ = false, back = false;
+		bool out_ = false, back = false, within = true;
 		for (int i = 0; i < 50; i++)
 		{
 			Engine.Step();
 			float z = swing.transform.eulerAngles.z;
 			out_ |= z > 80 && z < 100;
 			back |= out_ && (z < 10 || z > 350);
+			within &= z < 90.5f || z > 359.5f; // each restart shows the start angle
 		}
 		Assert.InRange(turn.transform.eulerAngles.z, 85, 95);
-		Assert.True(out_ && back);
+		Assert.True(out_ && back && within);
 		Assert.Equal(1, receiver.done);
 		turn.StartTween();
 		Run(1);

@@ -30,13 +30,17 @@ public class EditorTests : Host
 		colliders.drawAlways = true;
 		Scenes.Make("box", colliders.transform, typeof(BoxCollider));
 		Scenes.Make("ball", colliders.transform, typeof(SphereCollider));
-		Add<DrawSectionsInEditor>("sections", Vector3.zero);
+		DrawSectionsInEditor sections = Add<DrawSectionsInEditor>("sections", new Vector3(50, 0, 0));
+		sections.drawAlways = true;
+		Scenes.Make("floor", sections.transform, typeof(BoxCollider)).transform.position = new Vector3(50, 0, 0);
+		Scenes.Make("wall", sections.transform, typeof(BoxCollider)).transform.position = new Vector3(60, 5, 0);
 		AutoGridSnap snap = Add<AutoGridSnap>("snap", new Vector3(13, 7, 0));
 
 		Engine.DrawGizmos();
 		Assert.Equal(new string[] { "Checkpoint Icon.tif", "Target Icon.tif" }, new string[] { Gizmos.icons[0].name, Gizmos.icons[1].name });
 		Assert.Equal(new Vector3(1, 2, 0), Gizmos.icons[0].center);
-		Assert.Equal(8, Gizmos.lines.Count);
+		Assert.Equal(12, Gizmos.lines.Count);
+		Assert.Contains(Gizmos.lines, l => l.from == new Vector3(49.5f, -0.5f, 0) && l.to == new Vector3(49.5f, 5.5f, 0));
 		Assert.Contains(Gizmos.lines, l => l.from == new Vector3(8, 1, 0) && l.to == new Vector3(8, -1, 0));
 		Assert.Contains(Gizmos.lines, l => l.from == new Vector3(-0.5f, -0.5f, 0) && l.to == new Vector3(-0.5f, 0.5f, 0));
 		Assert.Equal(new float[] { 3, 0.5f }, new float[] { Gizmos.spheres[0].radius, Gizmos.spheres[1].radius });
@@ -74,16 +78,16 @@ public class EditorTests : Host
 	}
 
 	[Fact]
-	public void TheGridSnapRoundsUpOverTwoEditorFramesAndLeavesPlayModeAlone()
+	public void TheGridSnapRoundsUpToTheNextLineAndLeavesPlayModeAlone()
 	{
-		AutoGridSnap snap = Add<AutoGridSnap>("snap", new Vector3(17, 7, 0));
+		AutoGridSnap snap = Add<AutoGridSnap>("snap", new Vector3(18, 7, 0));
 		Application.isEditor = true;
 		Run(0.1f);
-		Assert.Equal(new Vector3(17, 7, 0), snap.transform.position);
+		Assert.Equal(new Vector3(18, 7, 0), snap.transform.position);
 
 		EditMode();
 		Engine.Step();
-		Assert.Equal(24, snap.transform.position.x);
+		Assert.Equal(new Vector3(20, 7, 0), snap.transform.position);
 		Engine.Step();
 		Assert.Equal(new Vector3(20, 7, 0), snap.transform.position);
 		NoErrors();
