@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class FakeGravity : MonoBehaviour {
 	
-	private float gravity;
+	public float gravity;
 	private int updateCounter;
-	private Vector3 startSpeed;
+	public Vector3 startSpeed;
 
 	void Start () {
 		

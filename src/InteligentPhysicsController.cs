@@ -141,17 +141,18 @@ public class InteligentPhysicsController : MonoBehaviour {
 						pt.constantLinearForce.x = constantLinearForce.x;
 					}
 					
-					// On Y the sign rule is the reverse of X: a negative yOffset flips the force.
+					// On Y the sign rule is as on X: an object below the target (yOffset < 0) gets
+					// the force as given.
 					if (approachTargetOnY) {
 						if (yOffset < 0)
-							pt.constantLinearForce.y = constantLinearForce.y*-1;
-						else
 							pt.constantLinearForce.y = constantLinearForce.y;
+						else
+							pt.constantLinearForce.y = constantLinearForce.y*-1;
 					} else if (leaveTargetOnY) {
 						if (yOffset < 0)
-							pt.constantLinearForce.y = constantLinearForce.y;
-						else
 							pt.constantLinearForce.y = constantLinearForce.y*-1;
+						else
+							pt.constantLinearForce.y = constantLinearForce.y;
 					} else if (ignoreTargetOnY) {
 						pt.constantLinearForce.y = constantLinearForce.y;
 					}

@@ -38,9 +38,12 @@ public class LaserRotater : MonoBehaviour {
 			
 			transform.eulerAngles = currentAngle;
 			
-			// Stops past the upper limit, or once it turns back below the start angle.
+			// Stops past the upper limit, or once it turns back below the start angle, set back
+			// onto the limit it passed.
 			if(currentAngle.z - startRotation.z > maxRotation || currentAngle.z < startRotation.z){
 				isRotating = false;
+				currentAngle.z = rotationDir > 0 ? startRotation.z + maxRotation : startRotation.z;
+				transform.eulerAngles = currentAngle;
 			}
 		}
 	}

@@ -16,7 +16,7 @@ public class LerpMovementScript : MonoBehaviour
 	public float t = 0f;
 	
 	float lastTime;
-	public int i = 0;
+	public int i = 1;
 	
 	public bool useLocalPOS;
 	public int selPOS;

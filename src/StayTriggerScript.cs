@@ -23,10 +23,8 @@ public class StayTriggerScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Clearing target makes the following check always false, so useTarget keeps its inspector
-        // value.
-        target = null; //only care about active levels
-		if (target)
+        // Without a target the trigger counts loose drawings and objects instead.
+		if (!target)
         {
             useTarget = false;
         }
@@ -81,9 +79,12 @@ public class StayTriggerScript : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        // Every exit decrements, including objects that were never counted on entry, so the count
-        // can go below zero.
-        triggerCount --;
+        // Only objects that are counted on entry are taken off the count.
+        if (useTarget ? other.transform == target : !other.attachedRigidbody.isKinematic
+            && (other.attachedRigidbody.GetComponent(typeof(Drawing)) != null || other.attachedRigidbody.GetComponent(typeof(ObjectAttributes)) != null))
+        {
+            triggerCount --;
+        }
     }
 
 

@@ -25,6 +25,7 @@ public class TimedTrigger : MonoBehaviour {
 		
 		if(other.gameObject == triggerObject){
 			hasBeenTriggered = true;
+			startTime = Time.realtimeSinceStartup;
 			Tools.Invoke("WaitAndStart",triggerResetTime,gameObject);
 			
 		}
@@ -32,6 +33,8 @@ public class TimedTrigger : MonoBehaviour {
 	}
 	
 	public void WaitAndStart(){
-		hasBeenTriggered = false;
+		// The call of an earlier entry is dropped, so the flag stays set the full time after the last.
+		if(Time.realtimeSinceStartup >= startTime + triggerResetTime)
+			hasBeenTriggered = false;
 	}
 }

@@ -50,10 +50,9 @@ public class VerticalButtonScript_Multi : MonoBehaviour {
 					
 					Debug.Log("DOWN!");
 					
-					// An inactive target ends the whole loop early and skips setting active, so
-					// later targets are missed and the same edge is retried next frame.
+					// An inactive target is skipped; the others still get the press, once.
 					if(!activationTargets[i].active)
-					return;
+					continue;
 					
 					
 					activationTargets[i].SendMessage("OnBtnDown",SendMessageOptions.DontRequireReceiver);
@@ -79,7 +78,7 @@ public class VerticalButtonScript_Multi : MonoBehaviour {
 				for(int i = 0 ; i < activationTargets.Length ; i++){
 					
 					if(!activationTargets[i].active)
-					return;
+					continue;
 					
 					activationTargets[i].SendMessage("OnBtnUp",SendMessageOptions.DontRequireReceiver);
 				}

@@ -137,7 +137,7 @@ public class MechanismTests : Host
 		Assert.Equal("", off.got);
 		Assert.False(off.gameObject.active);
 
-		// The multi button waits for all its targets to be on; the otmb one switches its target on.
+		// The multi button passes over a target that is off; the otmb one switches its target on.
 		Receiver first = Target(), sleeper = Target(), last = Target(), woken = Target();
 		sleeper.gameObject.active = woken.gameObject.active = false;
 		VerticalButtonScript_Multi multi = (VerticalButtonScript_Multi)Button(typeof(VerticalButtonScript_Multi), Vector3.zero);
@@ -148,16 +148,16 @@ public class MechanismTests : Host
 		Weigh(multi, true);
 		Weigh(otmb, true);
 		Run(0.1f);
-		Assert.Equal("DDDDD", first.got);
-		Assert.Equal("", last.got);
+		Assert.Equal("D", first.got);
+		Assert.Equal("D", last.got);
 		Assert.True(woken.gameObject.active);
 		Assert.Equal("D", woken.got);
-		sleeper.gameObject.active = true;
 		Run(0.1f);
 		Weigh(multi, false);
 		Weigh(otmb, false);
 		Run(0.1f);
-		Assert.Equal("DU", sleeper.got);
+		Assert.Equal("DU", first.got);
+		Assert.Equal("", sleeper.got);
 		Assert.Equal("DU", last.got);
 		Assert.Equal("DU", woken.got);
 		NoErrors();
@@ -320,6 +320,21 @@ public class MechanismTests : Host
 	}
 
 	[Fact]
+	public void TheLaserRotaterStoppedPastItsLimitTurnsBackOnShorterFrames()
+	{
+		LaserRotater rotater = Add<LaserRotater>("Rotater", null);
+		rotater.maxRotation = 30;
+		rotater.rotationSpeed = 70;
+		Run(0.1f);
+		rotater.SendMessage("OnActivate");
+		Run(1); // steps of 1.4 pass 30
+		rotater.SendMessage("OnActivate");
+		Engine.Run(0.1f, 0.005f);
+		Assert.Equal(23, rotater.transform.eulerAngles.z, 1);
+		NoErrors();
+	}
+
+	[Fact]
 	public void AGroupIsOnWhileMaxTouchesAndOffAWhileAfterHeLeaves()
 	{
 		GameHandler gh = InLevel.Start();
@@ -415,6 +430,19 @@ public class MechanismTests : Host
 		Assert.False(lift.run);
 		Run(0.2f);
 		Assert.Equal(Vector3.zero, go.transform.localPosition);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ALiftLeftAtItsDefaultDirectionRunsForward()
+	{
+		InLevel.Start();
+		LerpMovementScript lift = Add<LerpMovementScript>("Lift", null);
+		lift.pathPositions = new Vector3[] { Vector3.zero, new Vector3(0, 20, 0) };
+		lift.sectionVelocities = new float[] { 1 };
+		lift.run = true;
+		Run(0.5f);
+		Assert.InRange(lift.transform.position.y, 8, 12);
 		NoErrors();
 	}
 

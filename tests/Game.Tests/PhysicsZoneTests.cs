@@ -277,6 +277,21 @@ public class PhysicsZoneTests : Host
 	}
 
 	[Fact]
+	public void ABodyBelowItsTargetIsPushedUpToApproachIt()
+	{
+		GameObject target = Scenes.Make("Target", null);
+		target.transform.position = new Vector3(0, 50, 0);
+		InteligentPhysicsController ipc = Get<InteligentPhysicsController>(Body("Gobot", null, Vector3.zero, typeof(InteligentPhysicsController)));
+		ipc.target = target;
+		ipc.run = ipc.reactToTarget = ipc.approachTargetOnY = true;
+		ipc.curStep = 1;
+		ipc.constantLinear1ForceY = 6;
+		Run(0.04f);
+		Assert.Equal(6, Get<PhysicsTweaker>(ipc.gameObject).constantLinearForce.y);
+		NoErrors();
+	}
+
+	[Fact]
 	public void ASequencerSwingsItsBodyBackAndForthEasingInAndOutAndLocksWhatItDoesNotMove()
 	{
 		GameObject body = Body("Swing", null, Vector3.zero, typeof(PhysicsSequencer));
@@ -553,6 +568,17 @@ public class PhysicsZoneTests : Host
 		Assert.False(dust == null);
 		Run(0.02f);
 		Assert.True(dust == null); // after 50 frames
+		NoErrors();
+	}
+
+	[Fact]
+	public void FakeGravityMovesItsObjectAtItsSlowingStartSpeedAndPullsItDown()
+	{
+		FakeGravity dust = Add<FakeGravity>("Dust", null);
+		dust.startSpeed = new Vector3(1, 0, 0);
+		dust.gravity = -0.5f;
+		Engine.Step();
+		Near(new Vector3(0.95f, -0.5f, 0), dust.transform.position);
 		NoErrors();
 	}
 }

@@ -330,6 +330,28 @@ public class TriggerTests : Host
 	}
 
 	[Fact]
+	public void AStayTriggerCountsItsTargetAndTakesOffOnlyWhatItCounted()
+	{
+		StayTriggerScript forTarget = (StayTriggerScript)Zone("ForTarget", typeof(StayTriggerScript));
+		StayTriggerScript loose = (StayTriggerScript)Zone("Loose", typeof(StayTriggerScript));
+		GameObject ball = Body("Ball", null, Vector3.zero), pinned = Body("Pinned", null, Vector3.zero);
+		forTarget.useTarget = true;
+		forTarget.target = ball.transform;
+		pinned.rigidbody.isKinematic = true;
+		Run(0.1f);
+		Enter(forTarget, ball);
+		forTarget.SendMessage("OnTriggerStay", ball.collider);
+		Assert.True(forTarget.activated);
+		Enter(loose, pinned);
+		Exit(loose, pinned);
+		GameObject box = Body("Box", null, Vector3.zero, typeof(ObjectAttributes));
+		Enter(loose, box);
+		loose.SendMessage("OnTriggerStay", box.collider);
+		Assert.True(loose.activated);
+		NoErrors();
+	}
+
+	[Fact]
 	public void TwoTimedTriggersHitWithinTheirTimeTurnTheObjectIntoTheSecret()
 	{
 		InLevel.Start();
