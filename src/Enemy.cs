@@ -193,7 +193,7 @@ public class Enemy : MonoBehaviour {
 				break;
 			case States.WALKING:
 				
-				if(beginPutOnHatTime + putOnHatCycleTimeRandomized < Time.time){
+				if(!neverPutOnHat && beginPutOnHatTime + putOnHatCycleTimeRandomized < Time.time){
 					putOnHatCycleTimeRandomized = putOnHatCycleTime + Random.Range(-putOnHatCycleTime/2f,putOnHatCycleTime/2f);				
 					PutOnHat();
 					// Skips the rest of the walking logic for this step.
@@ -276,6 +276,7 @@ public class Enemy : MonoBehaviour {
 				
 				break;
 		}
+		moveJoint.xDrive = jointDrive;
 	}
 	
 	bool LiftDrawing(){
@@ -332,8 +333,10 @@ public class Enemy : MonoBehaviour {
 			return;
 		}
 				
-		// With superMax on, touching max kills the enemy; otherwise max is told to die.
-		if( col.rigidbody != null && GameHandler.instance.max == col.rigidbody.gameObject){
+		// With superMax on, touching max kills the enemy; otherwise max is told to die, unless he
+		// lands on the head of an enemy without its hat, which then puts the hat on.
+		if( col.rigidbody != null && GameHandler.instance.max == col.rigidbody.gameObject
+			&& (SettingsHandler.superMax || state == States.PROTECTED || col.contacts[0].point.y <= transform.position.y+1)){
 			if(SettingsHandler.instance != null && SettingsHandler.superMax){
 				state = States.DEAD;
 				Instantiate(deathDustPrefab,gameObject.transform.position,Quaternion.AngleAxis(0,Vector3.forward));

@@ -106,6 +106,7 @@ public class Gobot : MonoBehaviour
 			}
 			break;
 		}
+		moveJoint.xDrive = jointDrive;
 	}
 	private void LiftDrawing()
 	{

@@ -23,6 +23,7 @@ public partial class HangingGoboAnimation : UnityEngine.MonoBehaviour {
     }
     private void Start() {
         theRenderer = base.renderer;
+        curFrame = lookCycle[0];
     }
     private void Update() {
         // A new random wait of 3 to 14 seconds is drawn every frame, so the pause before looking

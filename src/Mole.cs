@@ -68,13 +68,14 @@ public class Mole : UnityEngine.MonoBehaviour {
         }
     }
     public void DeactivateMe() {
+        bool wasActive = imActive;
         if (imActive) {
             moleSpeed = -30;
         }
         imActive = false;
-        // A mole that leaves without being hit counts as missed, freeing a slot in the awake
-        // count.
-        if (!imHit) {
+        // A mole that leaves without being hit counts as missed, once per activation, freeing a
+        // slot in the awake count.
+        if (wasActive && !imHit) {
             script.MoleMissed();
         }
         UnityEngine.Vector3 position = base.transform.position;

@@ -42,6 +42,7 @@ public class MonsterDummyScript : MonoBehaviour
     public int kickBallFrame;
     public GameObject thingToKick;
     public Vector3 kickVelocity;
+    private bool kicked = false;
 
     //private
 
@@ -331,9 +332,10 @@ PuffOut();
     //action states
     public void OnKick()
     {
-        // Shoots on every frame from kickBallFrame on while state stays KICK, not only once.
-        if (anim.curFrame >= kickBallFrame)
+        // Shoots once, on the first frame from kickBallFrame on.
+        if (anim.curFrame >= kickBallFrame && !kicked)
         {
+            kicked = true;
             if (football != null)
             {
                 MonsterFootball f = (MonsterFootball)football.GetComponent(typeof(MonsterFootball));
@@ -357,6 +359,8 @@ PuffOut();
     public void Reset()
     {
         monsterTrigger.isTriggered = false;
+        actionStarted = false;
+        kicked = false;
 
         state = States.READY_FOR_TRIGGER;
         

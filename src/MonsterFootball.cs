@@ -53,6 +53,9 @@ public class MonsterFootball : MonoBehaviour {
 	}
 	
 	void Reward(){
+		if(!change)
+			return;
+		
 		// On the Tools object: the ball is destroyed below, and a sound waiting on it would go with it.
 		Tools.MakeSoundObject(transform.position,sound,150);
 		

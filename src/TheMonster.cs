@@ -186,6 +186,7 @@ public partial class TheMonster : MonoBehaviour
 				{
 					if(currentVacuumDrawing != null)
 					{
+						ChangeState(States.WALKING);
 						StartVacuumDrawing(currentVacuumDrawing);
 					}
 					else

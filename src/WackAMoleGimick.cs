@@ -39,6 +39,7 @@ public class WackAMoleGimick : UnityEngine.MonoBehaviour {
         UnityEngine.Debug.Log((object)"OnEnable activated");
         if (hits < 4 && !spawned) {
             Tools.Invoke("PopUp", 1f, base.gameObject);
+            molesAwake = 0;
             for (int i = 0; i < 4; i++) {
                 if ((UnityEngine.Object)moleScript[i] != (UnityEngine.Object)null) {
                     UnityEngine.Transform moleTransform = ((UnityEngine.Component)moleScript[i]).transform;
@@ -62,7 +63,7 @@ public class WackAMoleGimick : UnityEngine.MonoBehaviour {
             do {
                 index = UnityEngine.Random.Range(0, numberOfMoles);
             } while ((UnityEngine.Object)moleScript[index] == (UnityEngine.Object)null);
-            if (!moleScript[index].imActive) {
+            if (!moleScript[index].imActive && !moleScript[index].waitingForDeactivation) {
                 moleScript[index].ActivateMe();
                 molesAwake++;
             }
@@ -74,8 +75,8 @@ public class WackAMoleGimick : UnityEngine.MonoBehaviour {
         }
     }
     public void MoleHit() {
-        // sndClips needs a clip for each hit, hits 0 to 3.
-        base.audio.clip = sndClips[hits];
+        // sndClips needs a clip for each hit, hits 0 to 3; later hits replay the last.
+        base.audio.clip = sndClips[hits < sndClips.Length ? hits : sndClips.Length - 1];
         base.audio.Play();
         hits++;
         molesAwake--;

@@ -397,6 +397,50 @@ public class GobotTests : Host
 	}
 
 	[Fact]
+	public void AnEnemyThatNeverPutsOnItsHatStillTurnsAtAWallAfterItsHatCycle()
+	{
+		InLevel.Start();
+		Enemy gobo = Gobo(new Vector3(100, 4, 0));
+		gobo.neverPutOnHat = true;
+		gobo.putOnHatCycleTime = 0.5f;
+		Run(1.5f);
+		Solid("Wall", new Vector3(94, 15, 0), new Vector3(2, 30, 20));
+		Run(0.06f);
+		Assert.Equal(Enemy.States.TURNING, gobo.state);
+		NoErrors();
+	}
+
+	[Fact]
+	public void MaxLandingOnAnEnemysHeadMakesItPutOnItsHatAndLives()
+	{
+		GameHandler gh = InLevel.Start();
+		Enemy gobo = Gobo(new Vector3(100, 4, 0));
+		Run(0.1f);
+		gh.max.transform.position = new Vector3(100, 14, 0);
+		Hit(gobo.gameObject, gh.max.collider, Vector3.down * 10);
+		Assert.Equal(Enemy.States.PUT_ON_HAT, gobo.state);
+		Assert.False(gh.maxScript.isReSpawning);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AnEnemyInTheAirHasItsJointDriveOffUntilItLands()
+	{
+		InLevel.Start();
+		Enemy gobo = Gobo(new Vector3(100, 4, 0));
+		ConfigurableJoint joint = Of<ConfigurableJoint>(gobo);
+		Run(0.1f);
+		gobo.transform.position = new Vector3(100, 200, 0);
+		Run(0.06f);
+		Assert.Equal(Enemy.States.IN_JUMP, gobo.state);
+		Assert.Equal(JointDriveMode.None, joint.xDrive.mode);
+		gobo.transform.position = new Vector3(100, 4, 0);
+		Run(0.06f);
+		Assert.Equal(JointDriveMode.Velocity, joint.xDrive.mode);
+		NoErrors();
+	}
+
+	[Fact]
 	public void AtALedgeAPatrollingEnemyTurnsBackWhileAChasingOneTurnsOnlyTowardMax()
 	{
 		InLevel.Start();
@@ -586,7 +630,7 @@ public class GobotTests : Host
 		Assert.False(gobo.audio.isPlaying); // the wait is 3 to 14 seconds
 		RunUntil(() => gobo.audio.isPlaying, 15);
 		Assert.Contains(gobo.audio.clip, gobo.goboSounds);
-		Run(3); // up to frame 40 of the 16 by 8 sheet
+		Run(0.4f); // from frame 36 up to 40 of the 16 by 8 sheet, a frame each 0.05 s
 		Assert.Equal(new Vector2(0.5f, 0.625f), gobo.renderer.material.mainTextureOffset);
 		RunUntil(() => gobo.renderer.material.mainTextureOffset.x == 0.25f, 15); // down to frame 36
 		Assert.Equal(new Vector2(0.25f, 0.625f), gobo.renderer.material.mainTextureOffset);

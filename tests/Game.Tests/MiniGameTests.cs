@@ -252,6 +252,48 @@ public class MiniGameTests : Host
 		NoErrors();
 	}
 
+	static int MolesUp(WackAMoleGimick game)
+	{
+		int n = 0;
+		foreach (GameObject m in game.moles)
+			if (((Mole)m.GetComponent(typeof(Mole))).imActive)
+				n++;
+		return n;
+	}
+
+	[Fact]
+	public void AMoleSentDownByAWeakHitFreesItsPlaceOnceSoNoMoreMolesThanAllowedAreUp()
+	{
+		WackAMoleGimick game = MoleGame(100);
+		Run(1.2f); // the first pop-up, a second after the start
+		GameObject first = System.Array.Find(game.moles, m => ((Mole)m.GetComponent(typeof(Mole))).imActive);
+		Run(1);
+		for (int i = 0; i < 20 && MolesUp(game) < 2; i++)
+			game.PopUp();
+		first.SendMessage("OnTriggerEnter", Stroke(1, Vector3.down));
+		Run(1); // the first mole's wake time runs out as well
+		for (int i = 0; i < 20; i++)
+			game.PopUp();
+		Assert.Equal(2, MolesUp(game)); // maxMolesAwake 1 lets two be up
+		NoErrors();
+	}
+
+	[Fact]
+	public void MolesPopUpAgainWhenTheGameIsSwitchedOffWithMolesUpAndOnAgain()
+	{
+		WackAMoleGimick game = MoleGame(0.2f);
+		foreach (GameObject m in game.moles)
+			((Mole)m.GetComponent(typeof(Mole))).wakeTime = 100;
+		Run(3);
+		Assert.Equal(2, MolesUp(game));
+		game.gameObject.SetActiveRecursively(false);
+		Run(0.1f);
+		game.gameObject.SetActiveRecursively(true);
+		Run(4);
+		Assert.Equal(2, MolesUp(game));
+		NoErrors();
+	}
+
 	[Fact]
 	public void APirateChestCountsOnceAndOnlyWhileItStays()
 	{

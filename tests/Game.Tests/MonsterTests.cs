@@ -162,6 +162,27 @@ public class MonsterTests : Host
 	}
 
 	[Fact]
+	public void AVacuumCutShortByALaughGoesOnAfterALaterTurn()
+	{
+		SettingsHandler.fullMarker = true;
+		InLevel.Start();
+		TheMonster m = Monster(150);
+		m.hurtImpulseMin = 10000;
+		Run(0.1f);
+		Draw(new Vector3(110, 5, 0), 3);
+		Run(0.1f);
+		Assert.Equal(TheMonster.States.VACUM_DRAWING, m.state);
+		Hit(m, Draw(new Vector3(110, 50, 0), 1), new Vector3(0, -5, 0));
+		Assert.Equal(TheMonster.States.LAUGHING, m.state);
+		m.transform.position = new Vector3(40, 10, 0); // past its range, facing away from the stroke
+		Run(1.1f);
+		Assert.Equal(TheMonster.States.TURNING, m.state);
+		Run(1);
+		Assert.Equal(TheMonster.States.VACUM_DRAWING, m.state);
+		NoErrors();
+	}
+
+	[Fact]
 	public void EachSpawnAttackTakesTheNextSpawnerWhileFewerThanMaximumGobosAreOut()
 	{
 		SettingsHandler.fullMarker = true;
@@ -299,6 +320,31 @@ public class MonsterTests : Host
 	}
 
 	[Fact]
+	public void ADummyKicksOnceAndAfterAResetKicksAgainWhenMaxComesBack()
+	{
+		InLevel.Start();
+		MonsterDummyScript d = Dummy(Football("Football"));
+		d.thingToKick = Body("Crate", null, new Vector3(110, 5, 0));
+		d.kickVelocity = new Vector3(-40, 20, 0);
+		Run(0.5f);
+		InLevel.Touch("MonsterTrigger");
+		Run(1);
+		Assert.Equal(MonsterDummyScript.States.KICK, d.state);
+		Assert.Equal(d.kickVelocity, d.thingToKick.rigidbody.velocity);
+		d.thingToKick.rigidbody.velocity = Vector3.zero; // the physics takes over
+		Run(0.1f);
+		Assert.Equal(MonsterDummyScript.States.KICK, d.state);
+		Assert.Equal(Vector3.zero, d.thingToKick.rigidbody.velocity);
+		Run(0.4f);
+		d.Reset();
+		InLevel.Touch("MonsterTrigger");
+		Run(1);
+		Assert.Equal(MonsterDummyScript.States.KICK, d.state);
+		Assert.Equal(d.kickVelocity, d.thingToKick.rigidbody.velocity);
+		NoErrors();
+	}
+
+	[Fact]
 	public void TheFootballRewardsMaxsTouchUnlessItWentInTheGoalAndTheBasketballIsKeptInItsZone()
 	{
 		GameHandler gh = InLevel.Start();
@@ -338,6 +384,22 @@ public class MonsterTests : Host
 		Object.Destroy(zone.ball);
 		Run(0.06f);
 		Assert.Null(zone.GetComponent(typeof(ProtectBBall)));
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheFootballMaxTouchesGivesNoRewardWhenItGoesInTheGoalWithinTheDelay()
+	{
+		GameHandler gh = InLevel.Start();
+		MonsterFootball ball = Football("Football");
+		MonsterFootballGoal goal = Add<MonsterFootballGoal>("Goal", null, typeof(BoxCollider));
+		goal.football = ball.gameObject;
+		Run(0.1f);
+		ball.SendMessage("OnCollisionEnter", new Collision(ball.collider, gh.max.collider, Vector3.left));
+		goal.SendMessage("OnTriggerEnter", ball.collider);
+		Run(1);
+		Assert.False(ball.rewardObject.active);
+		Assert.False(Played(ball.sound));
 		NoErrors();
 	}
 
