@@ -129,12 +129,11 @@ public class Audio : MonoBehaviour {
                     firstPlay = false;
                 }
 
-                // A one-shot is stopped on the frame after it starts unless externalControl is
-                // set; PlaySound instead keeps play true and clears it after the clip length.
+                // A one-shot clears play once it has started, so it is heard once, unless
+                // externalControl is set; PlaySound then clears it after the clip length.
                 if (audioSource.isPlaying && !externalControl && !looping)
                 {
                     play = false;
-                    audioSource.Stop();
                 }
 
                 // autoPlay fires only once, before any other play.

@@ -53,13 +53,12 @@ public class DrawCollidersInEditor : MonoBehaviour {
 			}
 			
 			foreach(SphereCollider childNode in gameObject.GetComponentsInChildren(typeof(SphereCollider))){
-				// Radius uses the parent's local x scale, so a sphere with no parent would throw
-				// here.
-				Gizmos.DrawWireSphere(childNode.transform.position, childNode.radius * childNode.transform.parent.localScale.x);
+				// Radius uses the parent's local x scale, or the own one on an object with no parent.
+				Gizmos.DrawWireSphere(childNode.transform.position, childNode.radius * (childNode.transform.parent != null ? childNode.transform.parent : childNode.transform).localScale.x);
 			}
 			
 			foreach(CapsuleCollider childNode in gameObject.GetComponentsInChildren(typeof(CapsuleCollider))){
-				Gizmos.DrawWireSphere(childNode.transform.position, childNode.radius * childNode.transform.parent.localScale.x);
+				Gizmos.DrawWireSphere(childNode.transform.position, childNode.radius * (childNode.transform.parent != null ? childNode.transform.parent : childNode.transform).localScale.x);
 			}
 			
 			// The grid is skipped here while the colliders above are still drawn.

@@ -49,6 +49,7 @@ public class EnviromentSoundTrigger : MonoBehaviour {
                     audioSources[activeClip].Stop();
                     audioSources[activeClip].clip = null;
                     active = false;
+                    activeClip = -1;
                     return;
                 }
 
@@ -69,9 +70,9 @@ public class EnviromentSoundTrigger : MonoBehaviour {
         if(collider.gameObject == GameHandler.instance.max) {
             active = true;
 
-            // First player is used when free, otherwise the second, which may replace another
-            // zone's clip.
-            if (audioSources[0].clip == null) {
+            // A zone that still holds a player (fading out) takes it back; else the first player
+            // is used when free, otherwise the second, which may replace another zone's clip.
+            if (activeClip == 0 || (activeClip == -1 && audioSources[0].clip == null)) {
                 audioSources[0].clip = audio.clip;
                 activeClip = 0;
             }

@@ -35,6 +35,7 @@ public partial class PaneAnimation : MonoBehaviour
 	public GameObject messageTarget;
 	public string message;
 	private bool playing;
+	private bool messageSent;
 	
 	/// <summary>
 	/// Plays frames from startFrame to endFrame on a sheet of numColumns by numRows frames,
@@ -153,10 +154,12 @@ public partial class PaneAnimation : MonoBehaviour
 				
 				if(messageTarget != null)
 				{
-					if(sendMessageOnComplete == true)
+					if(sendMessageOnComplete == true && !messageSent)
 					{
 						messageTarget.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
-						playing = false; 
+						messageSent = true;
+						// A hide or destroy still to come ends the play itself.
+						if(destroyAfterSecs == 0 && hideAfterSecs == 0) playing = false; 
 					}
 				}
 			}
@@ -171,12 +174,12 @@ public partial class PaneAnimation : MonoBehaviour
 	
 	public void Play()
 	{
-		// Forward playback restarts at frame 0, not at animationCycle[0].
 		if( playInReverse) { curFrame = animationCycle[1]; }
-		else curFrame = 0;
+		else curFrame = animationCycle[0];
 		playing = true; 
 		renderer.enabled = true; 
 		timeOfEnd = 0;
+		messageSent = false;
 		
 		SetSpriteAnimation(curFrame, colCount, rowCount, rowNumber, colNumber);
 	}

@@ -31,12 +31,13 @@ public class Pulsator : MonoBehaviour {
 		stZpos = transform.position.z;
 		
 		ma = renderer.material;
+		cnt = UnityEngine.Random.Range(0,100);
 	}
 	
 	/// <summary>
-	/// A random start phase, an int from 0 to 99, so instances do not wobble in step.
+	/// A random start phase, an int from 0 to 99 drawn at Start, so instances do not wobble in step.
 	/// </summary>
-	float cnt = UnityEngine.Random.Range(0,100);
+	float cnt;
 	
 	void FixedUpdate () {
 		// yMod is applied before it is recomputed, so each tick uses the previous tick's value.

@@ -25,8 +25,8 @@ public class TextureTiler : MonoBehaviour
 	
 	public void FixedUpdate() // won't draw if set to lateUpdate on editor
 	{
-		// Builds a new Material on every physics step and assigns it as the shared material.
-		Material newMat = new Material(renderer.sharedMaterial);
+		// The renderer's own copy of its material, made on the first step and reused after.
+		Material newMat = renderer.material;
 		Transform trans = (Transform)gameObject.GetComponent(typeof(Transform));
 		// For example, localScale.x = 30 gives 3 repeats along x and 1 along y.
 		newMat.SetTextureScale("_MainTex", new Vector2(trans.localScale.x /  10f, 1));

@@ -150,6 +150,8 @@ public class TileTexture : MonoBehaviour
 		{
 			// A one-shot button: it is reset at once so the apply happens only once per tick.
 			showMe = false;
+			Texture2D texture = (Texture2D)renderer.sharedMaterial.GetTexture("_MainTex");
+			aspectRatio = (((float)texture.width/texture.height) / (scale.x/scale.y));
 			for(int i=0; i<renderer.sharedMaterials.Length; i++)
 			{
 				if(!lockAspectRatioFromX)

@@ -260,6 +260,31 @@ public class AnimationTests : Host
 	}
 
 	[Fact]
+	public void ASheetThatMessagesStillHidesOrIsDestroyedAfterItsEndAndPlayRestartsAtItsStartFrame()
+	{
+		Receiver receiver = MakeReceiver();
+		PaneAnimation hide = Sheet("hide", 3, false);
+		PaneAnimation destroy = Sheet("destroy", 3, false);
+		hide.hideAfterSecs = destroy.destroyAfterSecs = 0.2f;
+		hide.sendMessageOnComplete = destroy.sendMessageOnComplete = true;
+		hide.messageTarget = destroy.messageTarget = receiver.gameObject;
+		hide.message = destroy.message = "Done";
+		PaneAnimation loop = Sheet("loop", 8, true);
+		loop.startFrame = 2;
+		loop.endFrame = 5;
+
+		Run(0.6f);
+		Assert.False(hide.renderer.enabled);
+		Assert.True(destroy == null);
+		Assert.Equal(2, receiver.done);
+		loop.Play();
+		Assert.Equal(0.25f, loop.renderer.material.mainTextureOffset.x);
+		Engine.Step();
+		Assert.InRange(loop.renderer.material.mainTextureOffset.x, 0.25f, 0.375f);
+		NoErrors();
+	}
+
+	[Fact]
 	public void LabelButtonGrowsThroughItsScaleTweenAndShrinksBackAtOnce()
 	{
 		new GameObject("GUI Camera");
@@ -320,6 +345,17 @@ public class AnimationTests : Host
 	}
 
 	[Fact]
+	public void TextureTilerKeepsOneCopyOfItsMaterial()
+	{
+		TextureTiler tiler = (TextureTiler)Shown("tiler", typeof(TextureTiler));
+		Engine.Step();
+		Material copy = tiler.renderer.sharedMaterial;
+		Run(0.2f);
+		Assert.Same(copy, tiler.renderer.sharedMaterial);
+		NoErrors();
+	}
+
+	[Fact]
 	public void InTheEditorTileTextureAppliesItsGridDivisionToTheSharedMaterialOnce()
 	{
 		Application.isEditor = true;
@@ -335,6 +371,26 @@ public class AnimationTests : Host
 		Assert.Same(shared, tiled.renderer.sharedMaterial);
 		Assert.Equal(new Vector2(2, 1), shared.mainTextureScale);
 		Assert.False(tile.showMe);
+		NoErrors();
+	}
+
+	[Fact]
+	public void InTheEditorTileTextureLocksTheAspectToTheScaleAtTheTimeShowMeIsTicked()
+	{
+		Application.isEditor = true;
+		Application.isPlaying = false;
+		GameObject tiled = new GameObject("tiled", typeof(MeshRenderer));
+		tiled.renderer.sharedMaterial.mainTexture = new Texture2D(128, 64);
+		tiled.transform.localScale = new Vector3(4, 1, 1);
+		TileTexture tile = (TileTexture)tiled.AddComponent(typeof(TileTexture));
+		tile.tileX = 3;
+		tile.lockAspectRatioFromX = true;
+		Engine.Step();
+		tiled.transform.localScale = new Vector3(4, 2, 1);
+		tile.showMe = true;
+
+		Engine.Step();
+		Assert.Equal(new Vector2(3, 3), tiled.renderer.sharedMaterial.mainTextureScale);
 		NoErrors();
 	}
 

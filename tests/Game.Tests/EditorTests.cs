@@ -78,6 +78,19 @@ public class EditorTests : Host
 	}
 
 	[Fact]
+	public void CollidersOnARootObjectDrawWithItsOwnScale()
+	{
+		DrawCollidersInEditor root = Add<DrawCollidersInEditor>("root", Vector3.zero);
+		root.drawAlways = true;
+		root.transform.localScale = new Vector3(2, 2, 1);
+		root.gameObject.AddComponent(typeof(SphereCollider));
+		root.gameObject.AddComponent(typeof(CapsuleCollider));
+		Engine.DrawGizmos();
+		Assert.Equal(new float[] { 1, 1 }, new float[] { Gizmos.spheres[0].radius, Gizmos.spheres[1].radius });
+		NoErrors();
+	}
+
+	[Fact]
 	public void TheGridSnapRoundsUpToTheNextLineAndLeavesPlayModeAlone()
 	{
 		AutoGridSnap snap = Add<AutoGridSnap>("snap", new Vector3(18, 7, 0));

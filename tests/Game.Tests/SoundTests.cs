@@ -181,6 +181,22 @@ public class SoundTests : Host
 	}
 
 	[Fact]
+	public void AOneShotWithoutExternalControlIsHeardToItsEndOnce()
+	{
+		GameHandler gh = InLevel.Start();
+		Run(0.5f);
+		Audio shot = Sound("shot", gh.audioListener.transform.position, 0.5f, false);
+		Run(0.1f);
+		shot.PlaySound();
+		Run(0.3f);
+		Assert.True(shot.audioSource.isPlaying);
+		Run(1);
+		Assert.False(shot.audioSource.isPlaying);
+		Assert.Equal(1, Plays(shot.audio.clip));
+		NoErrors();
+	}
+
+	[Fact]
 	public void MusicFadesOnRealTimeThroughAFreezeAndNoMusicSilencesIt()
 	{
 		GameHandler gh = InLevel.Start();
@@ -235,6 +251,29 @@ public class SoundTests : Host
 		Assert.True(second.isPlaying);
 		Run(0.2f);
 		Assert.Equal(0.8f, Part("bas").volume, 3);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AZoneReenteredWhileFadingOutTakesItsPlayerBackAndFreesItOnTheNextExit()
+	{
+		GameHandler gh = InLevel.Start();
+		Scenes.Make("Ambience", null, typeof(AmbiencePlayer));
+		GameObject cave = EnvironmentZone("cave", 0.3f);
+		Run(0.1f);
+		AudioSource first = GameObject.Find("ambience2").audio, second = GameObject.Find("ambience3").audio;
+		Enter(cave);
+		Run(1.1f);
+		cave.SendMessage("OnTriggerExit", gh.max.collider);
+		Run(0.1f);
+		Enter(cave);
+		Run(1.1f);
+		Assert.InRange(first.volume, 0.46f, 0.51f);
+		Assert.Null(second.clip);
+		cave.SendMessage("OnTriggerExit", gh.max.collider);
+		Run(0.4f);
+		Assert.False(first.isPlaying || second.isPlaying);
+		Assert.Null(first.clip);
 		NoErrors();
 	}
 
