@@ -186,11 +186,8 @@ public class Drawing : MonoBehaviour {
 	{
 		if (!drawings.Contains(this))
 		{
-			drawings.Remove(this);
-			if (lastDrawn == this && drawings.Count > 0)
-			{
-				lastDrawn = (Drawing) drawings[drawings.Count-1];
-			}
+			drawings.Add(this);
+			lastDrawn = this;
 		}
 	}
 
@@ -229,14 +226,15 @@ public class Drawing : MonoBehaviour {
 			drawing = (Drawing)drawings[i];
 			if (drawing.rigidbody != null)
 			{
-				if(Tools.PointInsideBounds(drawing.rigidbody.centerOfMass, GameHandler.instance.activityArea.collider.bounds))// is inside
+				Vector3 center = drawing.transform.TransformPoint(drawing.rigidbody.centerOfMass);
+				if(Tools.PointInsideBounds(center, GameHandler.instance.activityArea.collider.bounds))// is inside
 				{
 					
 				}else{
-					if (drawing.rigidbody.centerOfMass.x < bounds.max.x &&
-						drawing.rigidbody.centerOfMass.y < bounds.max.y &&
-						drawing.rigidbody.centerOfMass.y > bounds.min.y &&
-						drawing.rigidbody.centerOfMass.x > bounds.min.x)
+					if (center.x < bounds.max.x &&
+						center.y < bounds.max.y &&
+						center.y > bounds.min.y &&
+						center.x > bounds.min.x)
 					{
 						Debug.Break();
 						drawing.Delete(replenishPen);

@@ -33,9 +33,10 @@ public class DrawingPart : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		pen = (Pen)FindObjectOfType(typeof(Pen));	
-		// Start adds the part without checking, so a part already added by OnEnable stays listed
-		// once.
-		drawingParts.Add(this);
+		// OnEnable has already listed the part, so the Contains check keeps it from being listed
+		// twice.
+		if (!drawingParts.Contains(this))
+			drawingParts.Add(this);
 		lastDrawnPart = this;
 		
 	}
@@ -154,11 +155,8 @@ public class DrawingPart : MonoBehaviour {
 	{
 		if (!drawingParts.Contains(this))
 		{
-			drawingParts.Remove(this);
-			if (lastDrawnPart == this && drawingParts.Count > 0)
-			{
-				lastDrawnPart = (DrawingPart)drawingParts[drawingParts.Count - 1];
-			}
+			drawingParts.Add(this);
+			lastDrawnPart = this;
 		}
 	}
 	

@@ -40,6 +40,6 @@ public class InkToMonsterStreamScript : MonoBehaviour{
 		inkGraphic.renderer.material.SetTextureOffset("_MainTex", new Vector2(inkGraphic.renderer.material.mainTextureOffset.x + rainSpeed * Time.deltaTime, inkGraphic.renderer.material.mainTextureOffset.y));	
 		
 		transform.position = penPos + direction*0.5f;
-		transform.LookAt(direction, Vector3.back);
+		transform.LookAt(penPos + direction, Vector3.back);
 	}
 }

@@ -224,9 +224,9 @@ public class Pen: MonoBehaviour {
 	void HandleEndGame() {
 		renderer.enabled = false;
 		
-		if (workingDrawing != null) {
+		if (drawState == DrawStates.Drawing) {
 			ReplenishInk(workingInk, true);
-			Destroy(workingDrawing);
+			Destroy(workingGo);
 		}
 		
 		drawState = DrawStates.Idle;
@@ -572,9 +572,9 @@ public class Pen: MonoBehaviour {
 			break;
 		}
 	
-		// DeleteReplenish is not overridden, so a refill started by erasing runs to its end even
-		// while delete is held.
-		if (deleteButtonDown && state != PenStates.DeleteReplenish) {
+		// Neither refill state is overridden, so a refill runs to its end even while delete is
+		// held.
+		if (deleteButtonDown && state != PenStates.DeleteReplenish && state != PenStates.Replenish) {
 			state = PenStates.Deleting;
 
 		} else if (inkUsed < inkCapacity && drawState == DrawStates.Idle && drawButtonDown) {
@@ -1056,6 +1056,9 @@ public class Pen: MonoBehaviour {
 			
 			// if line collides with drawing, combine them
 			while (Physics.Linecast(v1, v2, out rh, layerDrawingColliders)) {
+				// The next cast starts just past this hit, so a collider that stays on the layer
+				// is not hit again.
+				v1 = rh.point + (v2 - v1).normalized * 0.01F;
 				if (rh.rigidbody == null) {
 					continue;
 				}
@@ -1533,13 +1536,14 @@ public class Pen: MonoBehaviour {
 			
 			Destroy(root.gameObject);
 		} else {
-			// Create the groups from the connection array
+			// Create the groups from all remaining parts, so parts the deleted one did not reach
+			// keep a drawing of their own
 			
 			ArrayList drawingArr = new ArrayList();
 			ArrayList usedArr = new ArrayList();
 			
-			for (int i=0;i<connectionArr.Count;i++) {
-				DrawingPart firstPart = (DrawingPart)connectionArr[i];
+			for (int i=0;i<remainingParts.Length;i++) {
+				DrawingPart firstPart = remainingParts[i];
 				
 				ArrayList foundArr = new ArrayList();
 				ArrayList toTraverseArr = new ArrayList();
