@@ -657,7 +657,7 @@ public class Max : MonoBehaviour {
                 SetGroundConditions();
             }
 
-            if( !feetSensors[0].isTriggered && feetSensors[0].isTriggered) {
+            if( !feetSensors[0].isTriggered && !feetSensors[1].isTriggered) {
                 collider.material = inAirMaterial;
             }
 
@@ -1213,7 +1213,8 @@ public class Max : MonoBehaviour {
         
         
         
-        if( ignoreHanging)
+        // A climb under way already holds its hang joint, so a second call adds none.
+        if( ignoreHanging || climbingUp)
             return;
     
         int dir = (state.lookingDir == MaxStates.Direction.LEFT)? -1 : 1;

@@ -105,4 +105,26 @@ public class MaxTests : Host
 		Assert.False(max.isHanging);
 		NoErrors();
 	}
+
+	[Fact]
+	public void AQuickClimbWithActionAndJumpHeldAddsOneHangJointAndEndsOnTheLedge()
+	{
+		Max max = InLevel.Start().maxScript;
+		max.transform.position = new Vector3(36, 44.5f, 0); // rising by the ledge's top edge
+		max.rigidbody.velocity = Vector3.up * 10;
+		Input.SetAxis("Horizontal", 1);
+		Input.SetButton("Push/Pull", true);
+		Input.SetButton("Jump", true);
+		Run(0.1f);
+		Assert.True(max.climbingUp);
+		Assert.Single(max.GetComponents(typeof(HingeJoint)));
+		Input.SetAxis("Horizontal", 0);
+		Input.SetButton("Push/Pull", false);
+		Input.SetButton("Jump", false);
+		Run(1.5f);
+		Assert.Equal(MaxStates.States.ON_GROUND, max.state.state);
+		Assert.True(max.transform.position.y - 5 > 45);
+		Assert.Empty(max.GetComponents(typeof(HingeJoint)));
+		NoErrors();
+	}
 }
