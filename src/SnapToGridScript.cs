@@ -1,11 +1,15 @@
 using UnityEngine;
 
+[ExecuteInEditMode]
 public class SnapToGridScript : MonoBehaviour 
 {
 
 
-    public void OnSceneGUI()
+    public void Update()
     {
+		// The editor runs this when the object is moved in the scene view; play leaves it alone.
+		if (Application.isPlaying)
+			return;
 		// Rounds each axis to the nearest multiple of 10, e.g. x = 14 becomes 10 and x = 16
 		// becomes 20.
 		Debug.Log("FLAM");

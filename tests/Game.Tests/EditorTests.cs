@@ -105,6 +105,19 @@ public class EditorTests : Host
 		Assert.Equal(new Vector3(20, 7, 0), snap.transform.position);
 		NoErrors();
 	}
+
+	[Fact]
+	public void SnapToGridScriptRoundsToTheNearestTenInTheEditorOnly()
+	{
+		SnapToGridScript snap = Add<SnapToGridScript>("snap", new Vector3(14, 16, -4));
+		Run(0.1f);
+		Assert.Equal(new Vector3(14, 16, -4), snap.transform.position);
+
+		EditMode();
+		Engine.Step();
+		Assert.Equal(new Vector3(10, 20, 0), snap.transform.position);
+		NoErrors();
+	}
 }
 
 /// <summary>Job 34: the Wii test object lives only on the Wii player.</summary>
