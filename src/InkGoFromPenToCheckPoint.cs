@@ -62,7 +62,7 @@ public class InkGoFromPenToCheckPoint : MonoBehaviour
 		}
 
 		 
-		curTime = Time.realtimeSinceStartup - startTime;
+		curTime += Time.realtimeSinceStartup - startTime;
 		
 		// d is squared, so 20 means about 4.47 units.
 		if( d < 20.0f)
