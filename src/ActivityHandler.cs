@@ -120,7 +120,7 @@ public class ActivityHandler : MonoBehaviour {
 		for (int i = 0; i < t.GetChildCount(); i++) {
 			Transform t2 = t.transform.GetChild(i);
 			if (ChildHasActivityHandler(origT, t2)) {
-			} else if (ChildIsSecret(origT, t)) {
+			} else if (ChildIsSecret(origT, t2)) {
 				continue;
 			} else {
 				if (t2.GetChildCount() > 0) {
@@ -312,8 +312,12 @@ public class ActivityHandler : MonoBehaviour {
 			if (maxX < p2.x) { maxX = p2.x; }
 			if (minY > p3.y) { minY = p3.y; }
 			if (minY > p1.y) { minY = p1.y; }
+			if (minY > p2.y) { minY = p2.y; }
+			if (minY > p4.y) { minY = p4.y; }
 			if (maxY < p4.y) { maxY = p4.y; }
 			if (maxY < p2.y) { maxY = p2.y; }
+			if (maxY < p1.y) { maxY = p1.y; }
+			if (maxY < p3.y) { maxY = p3.y; }
 		}
 		BoxCollider col = (BoxCollider) gameObject.GetComponent(typeof(BoxCollider));
 		Transform thisTransform = transform;

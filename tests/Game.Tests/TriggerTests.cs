@@ -187,6 +187,25 @@ public class TriggerTests : Host
 	}
 
 	[Fact]
+	public void AHandlerUnderASecretSwitchesTheSecretsOtherChildrenButNotTheSecret()
+	{
+		GameObject secret = null, sparkle = null;
+		InLevel.StartWith(delegate
+		{
+			secret = Body("Secret2", null, new Vector3(450, 10, 0), typeof(PickupSecret));
+			Body("Handler", secret.transform, new Vector3(450, 10, 0), typeof(ActivityHandler)).collider.isTrigger = true;
+			sparkle = Scenes.Make("Sparkle", secret.transform);
+		});
+		InLevel.Walk(450);
+		Run(2);
+		InLevel.Walk(0);
+		Run(2);
+		Assert.False(sparkle.active);
+		Assert.True(secret.active);
+		NoErrors();
+	}
+
+	[Fact]
 	public void AtARespawnTheSectionsAroundTheSpawnPointAreSwitchedOnBeforePlayResumes()
 	{
 		GameObject crate = null;
