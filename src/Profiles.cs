@@ -37,10 +37,10 @@ public class Profiles : MonoBehaviour
 			Destroy(title.GetComponent(typeof(ChangeText)));
 			GameObject button = null;
 		
-			// Always removes child 0, and because Destroy is deferred to the end of the frame,
-			// this loop runs once for each original child.
+			// Destroy is deferred to the end of the frame, so the children stay in place and this
+			// loop removes each original child once.
 			for (int i = 0; i < title.transform.GetChildCount (); i++) {
-					Destroy(title.transform.GetChild(0).gameObject);
+					Destroy(title.transform.GetChild(i).gameObject);
 			}
 
 			button = (GameObject)Instantiate (japTextureHolder.GetJapeneseButtonPrefab (), title.transform.position, Quaternion.AngleAxis(180,Vector3.up));

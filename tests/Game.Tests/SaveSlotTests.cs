@@ -39,6 +39,28 @@ public class SaveSlotTests : Host
 	}
 
 	[Fact]
+	public void WithTheJapaneseSettingTheSlotsTitleHoldsOnlyItsPictureButton()
+	{
+		Engine.AddScene("StartUp", Scenes.StartUp);
+		Engine.AddScene("MainMenu", delegate
+		{
+			Scenes.MainMenu();
+			Scenes.Make("Outline", GameObject.Find("ProfilesTitle").transform);
+		});
+		Engine.AddScene(LoadScreen.SCENE, Scenes.LoadScreenScene);
+		PlayerPrefs.SetString("language", "0");
+		Application.LoadLevel(0);
+		Engine.Step();
+		SettingsHandler.instance.isJAP = true;
+		((StartDemo)Object.FindObjectOfType(typeof(StartDemo))).PlayDemoWindowed();
+		Run(1.2f);
+		Transform title = ((Profiles)Object.FindObjectOfType(typeof(Profiles))).title.transform;
+		Assert.Equal(1, title.GetChildCount());
+		Assert.Equal("JapButton(Clone)", title.GetChild(0).name);
+		NoErrors();
+	}
+
+	[Fact]
 	public void SavingKeepsTheBestOfEachRunInTheActiveSlotOnly()
 	{
 		SaveHandler save = (SaveHandler)new GameObject("save", typeof(SaveHandler)).GetComponent(typeof(SaveHandler));
