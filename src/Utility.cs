@@ -30,7 +30,7 @@ public class Utility
 	  
 	  // Trailing points equal to the first are skipped so the base segment has nonzero length; the
 	  // original last index stays kept.
-	  while (Points[firstPoint].Equals(Points[lastPoint])) {
+	  while (lastPoint > firstPoint && Points[firstPoint].Equals(Points[lastPoint])) {
 		lastPoint--;
 	  }
 	  

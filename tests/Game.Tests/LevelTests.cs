@@ -176,6 +176,13 @@ public class LevelTests : Host
 	}
 
 	[Fact]
+	public void AStrokeOfOneRepeatedPointReducesToItsEnds()
+	{
+		System.Collections.Generic.List<Vector3> same = new System.Collections.Generic.List<Vector3>(new Vector3[] { Vector3.up, Vector3.up, Vector3.up });
+		Assert.Equal(new Vector3[] { Vector3.up, Vector3.up }, Utility.DouglasPeuckerReduction(same, 0.5).ToArray());
+	}
+
+	[Fact]
 	public void ALevelLoadedWithoutTheLoadScreenStartsThroughTheTransition()
 	{
 		MenuContent mc = Menu.Open("0");
