@@ -42,20 +42,20 @@ public class CheckpointTrigger : MonoBehaviour
 			// Spark effects
 			if (particleSystem != null) {
 				GameObject spark = Instantiate (particleSystem, transform.position, transform.rotation) as GameObject;
-				// Destroy without a delay removes each effect at the end of the frame it was made.
-				Destroy (spark);
+				// Each effect is removed 5 seconds after it was made, so it has time to play.
+				Destroy (spark, 5f);
 			}
 			
 			// Confetti effects
 			if (confetti != null) {
 				GameObject conf = Instantiate (confetti, transform.position, transform.rotation) as GameObject;
-				Destroy (conf);
+				Destroy (conf, 5f);
 			}
 
 			// Splash effects
 			if (splash != null) {
 				GameObject sp = Instantiate (splash, transform.position, transform.rotation) as GameObject;
-				Destroy (sp);
+				Destroy (sp, 5f);
 			}
 		}
 		

@@ -251,6 +251,17 @@ public class ProgressTests : Host
 		NoErrors();
 	}
 
+	[Fact]
+	public void TheFirstCheckpointOfTheLevelShowsItsEffects()
+	{
+		InLevel.StartWith(delegate
+		{
+			((CheckpointTrigger)GameObject.Find("Checkpoint").GetComponent(typeof(CheckpointTrigger))).confetti = Prefab("Confetti");
+		});
+		Assert.NotNull(GameObject.Find("Confetti(Clone)"));
+		NoErrors();
+	}
+
 	[Theory]
 	[InlineData("OnCollisionEnter")]
 	[InlineData("OnTriggerEnter")]
