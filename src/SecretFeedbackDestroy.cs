@@ -61,6 +61,7 @@ public class SecretFeedbackDestroy : MonoBehaviour
 				Tools.MakeSoundObject(transform.position, popSoundSnd, 200);
 				
 				particleAdded = true;
+				startTime = Time.realtimeSinceStartup;
 			}	
 			destroy = true;
 		}
@@ -77,7 +78,7 @@ public class SecretFeedbackDestroy : MonoBehaviour
 				Tween.easeOutBounce(curTime, startScale.z, dVector.z, duration));
 			
 			// Uses real time, so the scale-out also runs while timeScale is 0.
-			curTime += Time.realtimeSinceStartup - startTime;
+			curTime = Time.realtimeSinceStartup - startTime;
 			if (curTime >= duration)
 			{
 				Destroy(gameObject);

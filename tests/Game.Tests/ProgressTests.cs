@@ -509,6 +509,7 @@ public class ProgressTests : Host
 		Assert.Null(GameObject.Find("RedStars(Clone)"));
 		Run(0.3f);
 		Assert.Equal(feedback.transform.position, GameObject.Find("RedStars(Clone)").transform.position);
+		Assert.True(feedback != null); // still shrinking
 		Run(1);
 		Assert.True(feedback == null);
 		Assert.True(AudioSource.played.Exists(s => s.clip == pop.popSoundSnd));
