@@ -12,14 +12,17 @@ public class PickupTempHolder : MonoBehaviour
 	
 	public void RemoveSpark()
 	{
-		// Emit is only called while there is at least one particle.
-		if (particleEmitter.particleCount > 0)
-		  particleEmitter.Emit(-1);
+		// The particles are set back one shorter, only while there is at least one.
+		if (particleEmitter.particleCount > 0) {
+		  Particle[] sparks = particleEmitter.particles;
+		  System.Array.Resize(ref sparks, sparks.Length - 1);
+		  particleEmitter.particles = sparks;
+		}
 	}
 	
 	public void RemoveAllSparks()
 	{
-		particleEmitter.Emit(-particleEmitter.particleCount);
+		particleEmitter.ClearParticles();
 	}
 
 }

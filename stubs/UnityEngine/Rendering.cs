@@ -246,7 +246,13 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Legacy particles: Emit counts the particles, which stay until ClearParticles.</summary>
+	/// <summary>A legacy particle; the stand-in keeps none of its state.</summary>
+	public struct Particle
+	{
+	}
+
+	/// <summary>Legacy particles: Emit counts the particles, which stay until ClearParticles or a
+	/// shorter particles array is set.</summary>
 	public class ParticleEmitter : Component
 	{
 		public bool emit = true;
@@ -265,6 +271,12 @@ namespace UnityEngine
 		public void ClearParticles()
 		{
 			particleCount = 0;
+		}
+
+		public Particle[] particles
+		{
+			get { return new Particle[particleCount]; }
+			set { particleCount = value.Length; }
 		}
 	}
 

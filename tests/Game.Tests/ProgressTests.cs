@@ -91,10 +91,13 @@ public class ProgressTests : Host
 		Assert.Equal("1/1", count.text);
 		Assert.Equal(new object[] { 1 }, score.secretsNameArr.ToArray());
 
+		score.AddSparkToHolder();
+		score.AddSparkToHolder();
 		gh.max.SendMessage("OnDeath"); // as a hazard sends it
 		Run(6);
 		Assert.Equal("0/2", score.hud.text);
 		Assert.Equal(0, score.hud.lightInBulp);
+		Assert.Equal(0, score.hud.pickupHolder.particleEmitter.particleCount);
 		Assert.True(!pickup1.taken && pickup1.gameObject.active && pickup2.gameObject.active);
 		Assert.Equal(1, score.secrets); // the secret stays found
 		// Each pickup lost leaves the HUD as a dummy with a sound, each a little lower.
