@@ -58,12 +58,14 @@ public class Message:MonoBehaviour{
 	}
 	
 	/// <summary>
-	/// Unlike the Object overload, this one does not skip destroyed components.
+	/// Like the Object overload, this one skips destroyed components.
 	/// </summary>
 	public void Send(string listenerType, string methodName, float value){
 		if(listeners[listenerType] != null){
 			foreach(Component component in (ArrayList)listeners[listenerType]){
-				component.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+				if(component != null){
+					component.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
+				}
 			}
 		}
 	}
