@@ -45,7 +45,7 @@ public class FollowTarget2D : MonoBehaviour {
 				transform.position = new Vector3(target.position.x+xOffset, target.position.y+yOffset, target.position.z+zOffset);
 			}
 			else if(followOnY){
-				transform.position = new Vector3(target.position.x+xOffset, target.position.y+yOffset, transform.position.z+zOffset);
+				transform.position = new Vector3(target.position.x+xOffset, target.position.y+yOffset, transform.position.z);
 			}
 			else if(followOnY && followOnZ){
 				transform.position = new Vector3(target.position.x+xOffset, target.position.y+yOffset, target.position.z+zOffset);
@@ -76,7 +76,7 @@ public class FollowTarget2D : MonoBehaviour {
 				transform.position = new Vector3(t.position.x+xOffset, transform.position.y+yOffset, t.position.z+zOffset);
 			}
 			else if(followOnY){
-				transform.position = new Vector3(t.position.x+xOffset, t.position.y+yOffset, transform.position.z+zOffset);
+				transform.position = new Vector3(t.position.x+xOffset, t.position.y+yOffset, transform.position.z);
 			}
 			else if(followOnY && followOnZ){
 				transform.position = new Vector3(t.position.x+xOffset, t.position.y+yOffset, t.position.z+zOffset);
@@ -99,7 +99,7 @@ public class FollowTarget2D : MonoBehaviour {
 				transform.position = new Vector3(target.position.x+xOffset, target.position.y+yOffset, target.position.z+zOffset);
 			}
 			else if(followOnY){
-				transform.position = new Vector3(target.position.x+xOffset, target.position.y+yOffset, transform.position.z+zOffset);
+				transform.position = new Vector3(target.position.x+xOffset, target.position.y+yOffset, transform.position.z);
 			}
 			else if(followOnY && followOnZ){
 				transform.position = new Vector3(target.position.x+xOffset, target.position.y+yOffset, target.position.z+zOffset);
@@ -121,7 +121,7 @@ public class FollowTarget2D : MonoBehaviour {
 				transform.position = new Vector3(t.position.x+xOffset, transform.position.y+yOffset, t.position.z+zOffset);
 			}
 			else if(followOnY){
-				transform.position = new Vector3(t.position.x+xOffset, t.position.y+yOffset, transform.position.z+zOffset);
+				transform.position = new Vector3(t.position.x+xOffset, t.position.y+yOffset, transform.position.z);
 			}
 			else if(followOnY && followOnZ){
 				transform.position = new Vector3(t.position.x+xOffset, t.position.y+yOffset, t.position.z+zOffset);

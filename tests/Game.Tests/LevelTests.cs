@@ -296,4 +296,18 @@ public class LevelTests : Host
 		Assert.InRange(cam.ViewportToWorldPoint(new Vector3(0, 0, -cam.transform.position.z)).x, 299.9f, 305);
 		NoErrors();
 	}
+
+	[Fact]
+	public void AFollowerKeepsToItsTargetAtItsOffsetsAndStaysAtItsOwnDepth()
+	{
+		GameHandler gh = InLevel.Start();
+		FollowTarget2D follower = Add<FollowTarget2D>("Follower", null);
+		follower.target = gh.max.transform;
+		follower.yOffset = 2;
+		follower.zOffset = 5;
+		InLevel.Walk(100);
+		Run(1);
+		Assert.Equal(new Vector3(100, 7, 0), follower.transform.position);
+		NoErrors();
+	}
 }
