@@ -62,6 +62,7 @@ public class QuitMenu : MonoBehaviour{
 				
 				isShowing = true;
 				isLocked = false;
+				activeBtn = null;
 			}
 		}
 		

@@ -36,7 +36,7 @@ public partial class QuitMenuButton : MonoBehaviour{
 	}
 	
 	void OnMouseOver(){
-		// Hover runs once per entry until OnMouseExit clears the flag.
+		// Hover runs once per entry until OnMouseExit or Hide clears the flag.
 		if(mouseOver) return;
 		
 		
@@ -93,6 +93,7 @@ public partial class QuitMenuButton : MonoBehaviour{
 	
 	public void Hide(){
 		fadeIn = false;
+		mouseOver = false;
 		Tools.SetTextAlpha(changeText, 0);
 	}
 	

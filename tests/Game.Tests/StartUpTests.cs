@@ -98,6 +98,15 @@ public class StartUpTests : Host
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Application.quitRequested);
 		Escape();
+		// Opened again, a click on no button does nothing; No, pointed at again, resumes.
+		Input.SetMouseButton(0, true);
+		Engine.Step();
+		Input.SetMouseButton(0, false);
+		Engine.Step();
+		Assert.Equal(0, Time.timeScale);
+		InLevel.Click(quit.resumeBtn);
+		Assert.Equal(1, Time.timeScale);
+		Escape();
 		InLevel.Click(quit.quitBtn);
 		Assert.True(Application.quitRequested);
 		NoErrors();
