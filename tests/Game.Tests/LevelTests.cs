@@ -284,6 +284,9 @@ public class LevelTests : Host
 			Assert.Same(gh.max.transform, scroller.target);
 			Assert.Same(own, scroller.GetTargetAttributes());
 		}
+		InLevel.Touch("CameraChange");
+		lookout.ReturnToPrevious(); // sent back before the time is up: to Max as well
+		Assert.Same(gh.max.transform, scroller.target);
 
 		InLevel.Walk(500);
 		InLevel.Touch("CameraBounds");
