@@ -61,7 +61,7 @@ public class CheckPointRocket : MonoBehaviour {
 		
 		rigidbody.AddRelativeForce(new Vector3(0,force*30,0));
 		
-		rndNum = Random.Range(0, 100);
+		rndNum = Random.Range(0, 101);
 		if (rndNum == 100 && force > 30)
 		{
 			rigidbody.AddRelativeTorque(new Vector3(0, 0, (float)Random.Range(-10000, 10000)));

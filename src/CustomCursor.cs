@@ -8,8 +8,9 @@ public class CustomCursor : MonoBehaviour {
 	void Start () {
 		if (Application.isEditor) {
 			Screen.showCursor = true;
+		} else {
+			Screen.showCursor  = false;
 		}
-		Screen.showCursor  = false;
 	}
 	
 	void OnCollisionEnter(Collision col) {

@@ -348,6 +348,7 @@ public class EndLevelFeedback : MonoBehaviour
 		showAchievement = false;
 		tmpScoreCount = 0;
 		countUpStep++;
+		CancelInvoke("ScoreCount");
 		ScoreCount();
 	}
 

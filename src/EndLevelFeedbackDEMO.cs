@@ -249,6 +249,7 @@ public class EndLevelFeedbackDEMO : EndLevelFeedback
         showAchievement = false;
         tmpScoreCount = 0;
         countUpStep++;
+        CancelInvoke("ScoreCount");
         ScoreCount();
     }
 
