@@ -21,11 +21,11 @@ public class EndLevelFeedback : MonoBehaviour
                 Destroy(title.transform.GetChild(i).gameObject);
             }
 
-            GameObject obj = (GameObject)Object.Instantiate(MessageHandler.instance.japHolder.prefab, title.transform.position, Quaternion.AngleAxis(180, Vector3.up));
-            obj.transform.parent = title.transform;
-            obj.transform.localScale = new Vector3(6f, 1.5f, 1f);
-            obj.transform.localPosition = new Vector3(0, -5, 0);
-            MeshRenderer mr = (MeshRenderer)obj.GetComponentInChildren(typeof(MeshRenderer));
+            GameObject titleImage = (GameObject)Object.Instantiate(MessageHandler.instance.japHolder.prefab, title.transform.position, Quaternion.AngleAxis(180, Vector3.up));
+            titleImage.transform.parent = title.transform;
+            titleImage.transform.localScale = new Vector3(6f, 1.5f, 1f);
+            titleImage.transform.localPosition = new Vector3(0, -5, 0);
+            MeshRenderer mr = (MeshRenderer)titleImage.GetComponentInChildren(typeof(MeshRenderer));
             mr.gameObject.transform.localRotation = Quaternion.AngleAxis(0f, Vector3.right);
             mr.gameObject.transform.localRotation = Quaternion.AngleAxis(180, Vector3.up);
             mr.material.SetTexture("_MainTex", japTextureHolder.elf_title_Tex);
@@ -37,11 +37,11 @@ public class EndLevelFeedback : MonoBehaviour
                 Destroy(stage2text.transform.GetChild(i).gameObject);
             }
 
-            GameObject obj2 = (GameObject)Object.Instantiate(MessageHandler.instance.japHolder.prefab, stage2text.transform.position, Quaternion.AngleAxis(180, Vector3.up));
-            obj2.transform.parent = stage2text.transform;
-            obj2.transform.localScale = new Vector3(5f, 5f, 1f);
-            obj2.transform.localPosition = new Vector3(0, -10, 0);
-            mr = (MeshRenderer)obj2.GetComponentInChildren(typeof(MeshRenderer));
+            GameObject stage2Image = (GameObject)Object.Instantiate(MessageHandler.instance.japHolder.prefab, stage2text.transform.position, Quaternion.AngleAxis(180, Vector3.up));
+            stage2Image.transform.parent = stage2text.transform;
+            stage2Image.transform.localScale = new Vector3(5f, 5f, 1f);
+            stage2Image.transform.localPosition = new Vector3(0, -10, 0);
+            mr = (MeshRenderer)stage2Image.GetComponentInChildren(typeof(MeshRenderer));
             mr.gameObject.transform.localRotation = Quaternion.AngleAxis(0f, Vector3.right);
             mr.gameObject.transform.localRotation = Quaternion.AngleAxis(180, Vector3.up);
         }
@@ -63,16 +63,16 @@ public class EndLevelFeedback : MonoBehaviour
 		
 		startTime = Time.realtimeSinceStartup;
 		GameHandler.instance.elf = this;
-		scoreObj = (Score)((GameObject)GameHandler.instance.cam.gameObject).GetComponent(typeof(Score));
+		scoreObj = (Score)GameHandler.instance.cam.gameObject.GetComponent(typeof(Score));
 		maxScore = (int)scoreObj.maxScore;
 		maxSecret = (int)scoreObj.maxSecrets;
 		feedbackBox = transform.FindChild("EndLevelFeedback");
-		pickupsScore = (ChangeText)((GameObject)GameObject.Find("PickupsScore")).GetComponent(typeof(ChangeText));
+		pickupsScore = (ChangeText)GameObject.Find("PickupsScore").GetComponent(typeof(ChangeText));
 		pickupsScore.text = "0/" + maxScore;
-		secretsScore = (ChangeText)((GameObject)GameObject.Find("SecretsScore")).GetComponent(typeof(ChangeText));
+		secretsScore = (ChangeText)GameObject.Find("SecretsScore").GetComponent(typeof(ChangeText));
 		secretsScore.text = "0/" + maxSecret;
-		timeScore = (ChangeText)((GameObject)GameObject.Find("TimeScore")).GetComponent(typeof(ChangeText));
-		speedRunTimeChangeText = (ChangeText)((GameObject)GameObject.Find("SpeedRunTime")).GetComponent(typeof(ChangeText));
+		timeScore = (ChangeText)GameObject.Find("TimeScore").GetComponent(typeof(ChangeText));
+		speedRunTimeChangeText = (ChangeText)GameObject.Find("SpeedRunTime").GetComponent(typeof(ChangeText));
 		// Scene indices from 2 map to fastTimeOnLevels from index 0; other scenes keep the default
 		// speed-run time of 120 s.
 		if (Application.loadedLevel > 1)
@@ -160,7 +160,7 @@ public class EndLevelFeedback : MonoBehaviour
                 // that this save switched on.
                 UnlockChecker uc1 = new UnlockChecker();
                 uc1.Check(SaveHandler.instance);
-                SaveHandler.instance.SaveGame(Application.loadedLevel - 1, (int)totalTime, (int)score, secrets);
+                SaveHandler.instance.SaveGame(Application.loadedLevel - 1, (int)totalTime, score, secrets);
 
                 UnlockChecker uc2 = new UnlockChecker();
                 uc2.Check(SaveHandler.instance);
@@ -546,7 +546,7 @@ public class EndLevelFeedback : MonoBehaviour
 		// innermost call schedules the next tick and no duplicate timers pile up.
 		if (oldCountUpStep == countUpStep)
 		{
-			base.Invoke("ScoreCount", countDelayValue);
+			Invoke("ScoreCount", countDelayValue);
 		}
 		else
 		{

@@ -108,15 +108,15 @@ public class EndLevelFeedbackDEMO : EndLevelFeedback
         if (SaveHandler.instance != null && !SettingsHandler.Cheating())
         {
             // SaveGame takes an int array, so the secret list is copied out first.
-            int[] hu = new int[scoreObj.secretsNameArr.Count];
-            scoreObj.secretsNameArr.CopyTo(hu);
+            int[] secrets = new int[scoreObj.secretsNameArr.Count];
+            scoreObj.secretsNameArr.CopyTo(secrets);
 
             // Unlock state is sampled before and after saving; a popup is queued only for content
             // that flips from locked to unlocked by this save.
             UnlockChecker uc = new UnlockChecker();
             uc.Check(SaveHandler.instance);
 
-            SaveHandler.instance.SaveGame(Application.loadedLevel - 1, (int)totalTime, (int)score, hu);
+            SaveHandler.instance.SaveGame(Application.loadedLevel - 1, (int)totalTime, score, secrets);
 
             UnlockChecker newUC = new UnlockChecker();
             newUC.Check(SaveHandler.instance);
@@ -257,7 +257,7 @@ public class EndLevelFeedbackDEMO : EndLevelFeedback
 	{
         // Remembers the stage on entry: if unchanged at the end, counting repeats after 0.01 s,
         // otherwise the next stage is scheduled via CountToggleDelay after 1 s.
-        int comp = countUpStep;
+        int oldCountUpStep = countUpStep;
 
         if (countUpStep == 0)
         {
@@ -462,7 +462,7 @@ public class EndLevelFeedbackDEMO : EndLevelFeedback
             countUpStep = 4;
         }
 
-        if (comp == countUpStep)
+        if (oldCountUpStep == countUpStep)
         {
             Invoke("ScoreCount", 0.01f);
         }
