@@ -388,27 +388,27 @@ public class CameraScroller : MonoBehaviour {
 		// position; it is restored before returning.
 		transform.position = tp;		
 		
-		Vector3 cameraViewPos1 = cam.camera.WorldToViewportPoint(target.position);
-		Vector3 botLeft1 = cam.camera.ViewportToWorldPoint(new Vector3(
+		Vector3 targetViewportPos = cam.camera.WorldToViewportPoint(target.position);
+		Vector3 topRight = cam.camera.ViewportToWorldPoint(new Vector3(
                                                             1,
 																	1,
-																	cameraViewPos1.z));
+																	targetViewportPos.z));
 		// Viewport (1,1) is the top-right corner at the target's depth; any overshoot past
 		// xMax/yMax pulls the camera back.
-		moveDirection.x = Mathf.Min(levelBounds.xMax - botLeft1.x, 0);
-		moveDirection.y = Mathf.Min(levelBounds.yMax - botLeft1.y, 0);
+		moveDirection.x = Mathf.Min(levelBounds.xMax - topRight.x, 0);
+		moveDirection.y = Mathf.Min(levelBounds.yMax - topRight.y, 0);
 
 		tp += moveDirection;
 
 		transform.position = tp;
 		
-		Vector3 topRight2 = cam.camera.ViewportToWorldPoint(new Vector3(
+		Vector3 bottomLeft = cam.camera.ViewportToWorldPoint(new Vector3(
                                                         0,
 																0,
-																cameraViewPos1.z));
+																targetViewportPos.z));
 		// Applied after the max-side clamp, so on a level smaller than the view the min edges win.
-		moveDirection.x = Mathf.Max(levelBounds.xMin - topRight2.x, 0);
-		moveDirection.y = Mathf.Max(levelBounds.yMin - topRight2.y, 0);
+		moveDirection.x = Mathf.Max(levelBounds.xMin - bottomLeft.x, 0);
+		moveDirection.y = Mathf.Max(levelBounds.yMin - bottomLeft.y, 0);
 		
 		tp += moveDirection;
 		

@@ -6,14 +6,14 @@ public partial class CopyTextFromParent : MonoBehaviour {
 	public bool copyAlpha;
 	// Use this for initialization
 	void Awake () {
-		sourceText = (ChangeText) ((GameObject)transform.parent.gameObject).GetComponent(typeof(ChangeText)); 
+		sourceText = (ChangeText) transform.parent.gameObject.GetComponent(typeof(ChangeText)); 
 		targetText = (ChangeText) GetComponent(typeof(ChangeText)); 
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		if (sourceText == null) {
-			sourceText = (ChangeText) ((GameObject)transform.parent.gameObject).GetComponent(typeof(ChangeText));
+			sourceText = (ChangeText) transform.parent.gameObject.GetComponent(typeof(ChangeText));
 		}
 		if (sourceText == null) return;
 		if (copyAlpha) UpdateColor();

@@ -154,7 +154,7 @@ public class GameHandler : MonoBehaviour
         {
             if (inputHandlerPrefab == null)
             {
-                GameObject input = (GameObject)Instantiate(new GameObject() as GameObject);
+                GameObject input = (GameObject)Instantiate(new GameObject());
                 input.AddComponent(typeof(InputHandler));
             }
             else
