@@ -74,26 +74,22 @@ public class Hints : MonoBehaviour
         {
             if (curFrame == 0)
             {
-                Rect position6 = new Rect(Screen.width * 0.5f - 60, 10, 120, 120);
-                GUI.DrawTexture(position6, arrowUp);
+                GUI.DrawTexture(new Rect(Screen.width * 0.5f - 60, 10, 120, 120), arrowUp);
             }
             else
             {
-                Rect position7 = new Rect(Screen.width * 0.5f - 52, 20, 104, 104);
-                GUI.DrawTexture(position7, arrowUp);
+                GUI.DrawTexture(new Rect(Screen.width * 0.5f - 52, 20, 104, 104), arrowUp);
             }
         }
         else if (showGrabHint)
         {
             if (curFrame == 0)
             {
-                Rect position2 = new Rect(Screen.width * 0.5f - 60, 10, 120, 120);
-                GUI.DrawTexture(position2, shift);
+                GUI.DrawTexture(new Rect(Screen.width * 0.5f - 60, 10, 120, 120), shift);
             }
             else
             {
-                Rect position3 = new Rect(Screen.width * 0.5f - 52, 20, 104, 104);
-                GUI.DrawTexture(position3, shift);
+                GUI.DrawTexture(new Rect(Screen.width * 0.5f - 52, 20, 104, 104), shift);
             }
 
         }
@@ -101,14 +97,12 @@ public class Hints : MonoBehaviour
         {
             if (curFrame == 0)
             {
-                Rect position4 = new Rect(Screen.width * 0.5f - 60, 10, 120, 120);
-                GUI.DrawTexture(position4, arrowUp);
+                GUI.DrawTexture(new Rect(Screen.width * 0.5f - 60, 10, 120, 120), arrowUp);
                 
             }
             else
             {
-                Rect position5 = new Rect(Screen.width * 0.5f - 52, 20, 104, 104);
-                GUI.DrawTexture(position5, arrowUp);
+                GUI.DrawTexture(new Rect(Screen.width * 0.5f - 52, 20, 104, 104), arrowUp);
             }
 
         }
@@ -116,18 +110,14 @@ public class Hints : MonoBehaviour
         {
             if (curFrame == 0)
             {
-                Rect position8 = new Rect(Screen.width * 0.5f - 220, 10, 440, 110);
-                GUI.DrawTexture(position8, keyboard);
-                Rect position9 = new Rect(Screen.width * 0.5f - 220, 10, 440, 110);
-                GUI.DrawTexture(position9, space);
+                GUI.DrawTexture(new Rect(Screen.width * 0.5f - 220, 10, 440, 110), keyboard);
+                GUI.DrawTexture(new Rect(Screen.width * 0.5f - 220, 10, 440, 110), space);
 
             }
             else
             {
-                Rect position10 = new Rect(Screen.width * 0.5f - 220, 10, 440, 110);
-                GUI.DrawTexture(position10, keyboard);
-                Rect position11 = new Rect(Screen.width * 0.5f - 208, 14, 416, 104);
-                GUI.DrawTexture(position11, space);
+                GUI.DrawTexture(new Rect(Screen.width * 0.5f - 220, 10, 440, 110), keyboard);
+                GUI.DrawTexture(new Rect(Screen.width * 0.5f - 208, 14, 416, 104), space);
             }
 
         }
