@@ -54,8 +54,8 @@ public class CheckpointTrigger : MonoBehaviour
 
 			// Splash effects
 			if (splash != null) {
-				GameObject sp = Instantiate (splash, transform.position, transform.rotation) as GameObject;
-				Destroy (sp, 5f);
+				GameObject splashObj = Instantiate (splash, transform.position, transform.rotation) as GameObject;
+				Destroy (splashObj, 5f);
 			}
 		}
 		

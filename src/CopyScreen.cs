@@ -69,12 +69,12 @@ public class CopyScreen : MonoBehaviour
 
 
                                 GameObject title = GameHandler.instance.levelTitle;
-                                GameObject title2 = Instantiate(title, new Vector3(0, 1, 0), Quaternion.AngleAxis(0, Vector3.forward)) as GameObject;
-                                title2.transform.parent = GameHandler.instance.penCam.transform;
-                                title2.transform.localPosition = new Vector3(0, 37, 150);
+                                GameObject titleInstance = Instantiate(title, new Vector3(0, 1, 0), Quaternion.AngleAxis(0, Vector3.forward)) as GameObject;
+                                titleInstance.transform.parent = GameHandler.instance.penCam.transform;
+                                titleInstance.transform.localPosition = new Vector3(0, 37, 150);
 
 
-                                ChangeText ch = (ChangeText)title2.GetComponent(typeof(ChangeText));
+                                ChangeText ch = (ChangeText)titleInstance.GetComponent(typeof(ChangeText));
 
                                 // Scene 0 gets a placeholder title. Demo builds index levelNames
                                 // by loadedLevel - 1 and full builds by loadedLevel - 2, so in a

@@ -76,19 +76,19 @@ public class Hud : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills three bulb segments in turn from num in 0..1: e.g. 0.5 gives segment 1 full, segment 2
+    /// Fills three bulb segments in turn from amount in 0..1: e.g. 0.5 gives segment 1 full, segment 2
     /// alpha 0.51, segment 3 off. Needs at least four materials; index 0 is untouched.
     /// </summary>
-    public void SetLight(float num)
+    public void SetLight(float amount)
     {
-        lightInBulp = num;
-        if (num < 0.33f)
+        lightInBulp = amount;
+        if (amount < 0.33f)
         {
             renderer.materials[1].color = new Color(1, 1, 1, lightInBulp * 3);
             renderer.materials[2].color = new Color(1, 1, 1, 0);
             renderer.materials[3].color = new Color(1, 1, 1, 0);
         }
-        else if (num < 0.66f)
+        else if (amount < 0.66f)
         {
             renderer.materials[1].color = new Color(1, 1, 1, 1);
             renderer.materials[2].color = new Color(1, 1, 1, (lightInBulp - 0.33f) * 3);

@@ -37,12 +37,12 @@ public class JapHintChanger : MonoBehaviour {
 		hintHolder.transform.localPosition = new Vector3(0, 0, 0) ;
 
 
-		MeshRenderer contain = (MeshRenderer)hintHolder.GetComponentInChildren(typeof(MeshRenderer)) ;
+		MeshRenderer hintRenderer = (MeshRenderer)hintHolder.GetComponentInChildren(typeof(MeshRenderer)) ;
 			
-		contain.gameObject.transform.localRotation = Quaternion.AngleAxis(0,Vector3.right) ;
-		contain.gameObject.transform.localRotation = Quaternion.AngleAxis(180,Vector3.up) ;
-		contain.material.SetTexture("_MainTex", hint_Tex) ;
-		contain.gameObject.renderer.enabled = false ;
+		hintRenderer.gameObject.transform.localRotation = Quaternion.AngleAxis(0,Vector3.right) ;
+		hintRenderer.gameObject.transform.localRotation = Quaternion.AngleAxis(180,Vector3.up) ;
+		hintRenderer.material.SetTexture("_MainTex", hint_Tex) ;
+		hintRenderer.gameObject.renderer.enabled = false ;
 
 
 

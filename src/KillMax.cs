@@ -29,9 +29,9 @@ public class KillMax : MonoBehaviour {
 				
 				if(rigidbody != null)
 				{
-					Vector3 victimVelocity = rigidbody.velocity;
+					Vector3 velocity = rigidbody.velocity;
 					
-					if(victimVelocity.sqrMagnitude > killVelocity) {
+					if(velocity.sqrMagnitude > killVelocity) {
 						//basically, if the latter vector is to the right of the former,
 						//and max is too, or if the latter vector is to the left and max is,
 						//there are no collisions
@@ -83,10 +83,10 @@ public class KillMax : MonoBehaviour {
 				
 				if(rigidbody != null)
 				{
-					Vector3 victimVelocity = rigidbody.velocity;
+					Vector3 velocity = rigidbody.velocity;
 					
 					// killVelocity is again a squared speed.
-					if(victimVelocity.sqrMagnitude > killVelocity) {
+					if(velocity.sqrMagnitude > killVelocity) {
 						
 						//basically, if the latter vector is to the right of the former,
 						//and max is too, or if the latter vector is to the left and max is,
