@@ -116,7 +116,7 @@ public class ActivityHandler : MonoBehaviour {
 	/// whose own children include another ActivityHandler is skipped along with its subtree,
 	/// leaving that subtree to the other handler.
 	/// </summary>
-	private void GetGameObjectsRecursively(GameObject origT, Transform t, ArrayList gos) {		
+	private void GetGameObjectsRecursively(GameObject origT, Transform t, ArrayList collected) {		
 		for (int i = 0; i < t.GetChildCount(); i++) {
 			Transform t2 = t.transform.GetChild(i);
 			if (ChildHasActivityHandler(origT, t2)) {
@@ -124,10 +124,10 @@ public class ActivityHandler : MonoBehaviour {
 				continue;
 			} else {
 				if (t2.GetChildCount() > 0) {
-					GetGameObjectsRecursively(origT, t2, gos);
+					GetGameObjectsRecursively(origT, t2, collected);
 				}
 				if (origT.gameObject != t2.gameObject && t2.gameObject.GetComponent(typeof(ActivityHandler)) == null && t2.gameObject.GetComponent(typeof(PickupSecret)) == null) {
-					gos.Add(t2.gameObject);
+					collected.Add(t2.gameObject);
 				}
 			}
 		}
@@ -320,8 +320,7 @@ public class ActivityHandler : MonoBehaviour {
 			if (maxY < p3.y) { maxY = p3.y; }
 		}
 		BoxCollider col = (BoxCollider) gameObject.GetComponent(typeof(BoxCollider));
-		Transform thisTransform = transform;
-		thisTransform.position = new Vector3(minX + (maxX - minX) * 0.5f, minY + (maxY - minY) * 0.5f, 0f);
+		transform.position = new Vector3(minX + (maxX - minX) * 0.5f, minY + (maxY - minY) * 0.5f, 0f);
 		if (!makeHeightHuge) {
 			col.size = new Vector3(((maxX - minX) * sectionXScale) , (maxY - minY) * 1.3f, 10f);
 		} else {
