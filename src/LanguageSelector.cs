@@ -150,7 +150,7 @@ public class LanguageSelector : MonoBehaviour {
 		// While this is true, Update turns off the GUI camera that Hide enables.
 		showing = false ;
 		// The language is saved as its integer value in string form.
-		PlayerPrefs.SetString("language", (int)SettingsHandler.instance.LANGUAGE + "") ;
+		PlayerPrefs.SetString("language", SettingsHandler.instance.LANGUAGE + "") ;
 		Hide() ;
 		mc.ShowMainMenu() ;
 	}

@@ -7,9 +7,9 @@ public class MessageParam : Object
 {
 	public int level;
 		
-	public MessageParam( int num )
+	public MessageParam( int level )
 	{
-		level = num;
+		this.level = level;
 	}
 }
 
@@ -475,14 +475,14 @@ public partial class MenuContent : MonoBehaviour {
 		}
 	}
 	
-	public void ActivateLabel(Object obj)
+	public void ActivateLabel(Object label)
 	{
 		if(loadingLevel==true)
 		{
 			return;
 		}
 		
-		LabelButton newLabel = (LabelButton)obj;
+		LabelButton newLabel = (LabelButton)label;
 		
 		// Only the first numLabels entries are compared. A label beyond them activates nothing.
 		for( int i =0; i<numLabels; i++)
@@ -521,11 +521,11 @@ public partial class MenuContent : MonoBehaviour {
 		for( int i =0; i<numLabels; i++)
 		{
 			labelsBtns[i].DeActivate();
-			activeBtn = -1;;
+			activeBtn = -1;
 		}
 	}
 	
-	public void LabelPressed(Object obj)
+	public void LabelPressed(Object label)
 	{
 		ExecLabel();
 	}

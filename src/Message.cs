@@ -21,18 +21,18 @@ public class Message:MonoBehaviour{
 	
 	public void Init(){
 		if(instance != null){
-			Debug.LogError("There is already an instance of the Message class. Should only be one", (Object)this);
+			Debug.LogError("There is already an instance of the Message class. Should only be one", this);
 		}
 		instance = this;
 	}
 	
-	public void Listen(string listenerType, Component go){
+	public void Listen(string listenerType, Component component){
 		// Listeners are grouped by type string; the same component is added only once.
 		if(listeners[listenerType] == null){
 			listeners[listenerType] = new ArrayList();
 		}
-		if(!((ArrayList)listeners[listenerType]).Contains(go)){
-			((ArrayList)listeners[listenerType]).Add(go);
+		if(!((ArrayList)listeners[listenerType]).Contains(component)){
+			((ArrayList)listeners[listenerType]).Add(component);
 		}
 	}
 	
