@@ -235,11 +235,11 @@ public class Profiles : MonoBehaviour
 		isLocked = true;
 	}
 	
-	public void DeActivateGlows(SaveSlotGlow sg)//save slot has been activated, deactivate all others
+	public void DeActivateGlows(SaveSlotGlow slotIcon)//save slot has been activated, deactivate all others
 	{
 		for(int i=0;i<saveSlotIcons.Length;i++)
 		{
-			if(saveSlotIcons[i]!=sg)
+			if(saveSlotIcons[i]!=slotIcon)
 			{
 				saveSlotIcons[i].DeActivate();	
 			}else{
@@ -255,24 +255,24 @@ public class Profiles : MonoBehaviour
 	
 	public void SetLabels()
 	{
-		string[] s = null;
+		string[] slotInfo = null;
 		if(SaveHandler.instance!=null)
 		{
-			s = SaveHandler.instance.GetSlotInfo();				
-			for (int i = 0; i < s.Length; i++) 
+			slotInfo = SaveHandler.instance.GetSlotInfo();				
+			for (int i = 0; i < slotInfo.Length; i++) 
 			{
 				if(!SaveHandler.instance.IsSlotEmpty(i+1))
 				{
 					// Slot info is expected as "percent,seconds"; int.Parse throws if the second
 					// field is missing or not numeric.
-					string[] subarr = s[i].Split(",".ToCharArray());
-					string temp = Tools.ConvertSecsToHoursMinuts(int.Parse(subarr[1]));
+					string[] parts = slotInfo[i].Split(",".ToCharArray());
+					string playTime = Tools.ConvertSecsToHoursMinuts(int.Parse(parts[1]));
 					
 					if(SettingsHandler.instance.isJAP)
 					{
-						slotTexts[i].changeText.text = subarr[0] + "% - "+temp;
+						slotTexts[i].changeText.text = parts[0] + "% - "+playTime;
 					}else{
-						slotTexts[i].changeText.text = subarr[0] + "% "+Consts.progress[SettingsHandler.GET_LANGUAGE()]+" - "+temp;
+						slotTexts[i].changeText.text = parts[0] + "% "+Consts.progress[SettingsHandler.GET_LANGUAGE()]+" - "+playTime;
 					}					
 					
 				}else{
@@ -291,7 +291,7 @@ public class Profiles : MonoBehaviour
 		}
 	}
 	
-	public void DeleteThisSlot(SaveSlotDeleteBtn slb)
+	public void DeleteThisSlot(SaveSlotDeleteBtn deleteBtn)
 	{		
 		if(isLocked || posTweensDeletePromt[1].isPlaying)
 		{
@@ -317,9 +317,9 @@ public class Profiles : MonoBehaviour
 		
 		for(int i=0;i<saveSlotDeleteBtns.Length;i++)
 		{
-			if(slb==saveSlotDeleteBtns[i])
+			if(deleteBtn==saveSlotDeleteBtns[i])
 			{
-				// Stays at its previous value if slb is not in the array.
+				// Stays at its previous value if deleteBtn is not in the array.
 				curDeleteSlot = i+1;	
 			}
 			

@@ -10,7 +10,7 @@ public class SaveSlotDeleteBtn : MonoBehaviour
 	public Profiles profiles;
 	public AudioClip mouseOver;
 	public AudioClip mouseClick;
-	bool mo;
+	bool hovering;
 	
 	void Awake()
 	{
@@ -25,18 +25,18 @@ public class SaveSlotDeleteBtn : MonoBehaviour
 	
 	void OnMouseOver()
 	{
-		if(!mo)
+		if(!hovering)
 		{
 		// Plays the sound once per hover, because OnMouseOver fires every frame.
 		audio.PlayOneShot(mouseOver);
 		}
 		glow.active = true;
-		mo = true;
+		hovering = true;
 	}	
 	void OnMouseExit()
 	{
 		glow.active = false;	
-		mo = false;
+		hovering = false;
 	}
 	void OnMouseUp()
 	{		

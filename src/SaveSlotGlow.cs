@@ -12,7 +12,7 @@ public class SaveSlotGlow : MonoBehaviour
 	
 	public AudioClip mouseOver;
 	public AudioClip mouseClick;
-	bool mo;
+	bool hovering;
 	
 	void Start () 
 	{
@@ -22,11 +22,11 @@ public class SaveSlotGlow : MonoBehaviour
 	
 	void OnMouseOver()
 	{		
-		if(!mo)
+		if(!hovering)
 		{
 			audio.PlayOneShot(mouseOver);
 		}
-		mo = true;
+		hovering = true;
 		// The glow shows only when the slot list is visible and accepting input.
 		if(!isActive && !profiles.isLocked && profiles.isShowing)
 		{
@@ -36,7 +36,7 @@ public class SaveSlotGlow : MonoBehaviour
 	
 	void OnMouseExit()
 	{		
-		mo = false;
+		hovering = false;
 		if(!isActive)
 		{
 			glow.active = false;
