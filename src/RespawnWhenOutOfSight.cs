@@ -37,7 +37,7 @@ public class RespawnWhenOutOfSight : MonoBehaviour {
 		
 		// spawnParticles must be set; the dust appears at the start point, not where the object
 		// was.
-		GameObject o = (GameObject)Instantiate(
+		Instantiate(
 			spawnParticles, 
 			startPos, 
 			Quaternion.identity);

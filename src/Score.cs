@@ -278,7 +278,7 @@ public class Score : MonoBehaviour
 		secretsNameArr.Add(int.Parse(pickUp.name.Substring(pickUp.name.Length - 1)));
 		
 		// The int overload of RandomRange excludes the max, so the tilt is -10 to 9 degrees.
-		GameObject go = (GameObject)Instantiate(secretFeedbackPrefab, GameHandler.instance.max.transform.position, Quaternion.AngleAxis(Random.RandomRange(-10, 10), Vector3.forward));
+		Instantiate(secretFeedbackPrefab, GameHandler.instance.max.transform.position, Quaternion.AngleAxis(Random.RandomRange(-10, 10), Vector3.forward));
 	}
 	
 	public void Reset()

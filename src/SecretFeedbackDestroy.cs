@@ -53,9 +53,7 @@ public class SecretFeedbackDestroy : MonoBehaviour
 			{
 				for (int i = 0; i < 1; i++)
 				{
-					GameObject go = particleSystemRed;
-					
-					GameObject tempGo = (GameObject)Instantiate(go, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation);
+					Instantiate(particleSystemRed, transform.position, transform.rotation);
 				}
 				
 				Tools.MakeSoundObject(transform.position, popSoundSnd, 200);

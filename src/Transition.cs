@@ -102,8 +102,7 @@ public class Transition : MonoBehaviour {
 			// frames the offset is about 0.107 of its start.
 			t.transform.localPosition = t.transform.localPosition * 0.8f;
 			
-			Vector3 v = t.transform.localPosition;
-			if(v.z < outPos.z){
+			if(t.transform.localPosition.z < outPos.z){
 				complete = true;
 				if(callBackGo != null){
 					callBackGo.SendMessage(callBackMethod);

@@ -35,8 +35,7 @@ public class TweenScore : MonoBehaviour {
 			firstRun = false;
 		}
 		
-		float now = Time.realtimeSinceStartup;
-		if(now >= startTime + delay){
+		if(Time.realtimeSinceStartup >= startTime + delay){
 			startTime = Time.realtimeSinceStartup; 
 			fromInt++;
 			hud.text = fromInt + "/" + GameHandler.instance.score.maxScore;
