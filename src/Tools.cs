@@ -15,26 +15,26 @@ public class Tools : MonoBehaviour
     /// </summary>
     public static Component GetComponentInParents(Transform t, string type)
     {
-        Component m = null;
-        while (t.parent != null && m == null)
+        Component found = null;
+        while (t.parent != null && found == null)
         {
             t = t.parent;
-            m = t.gameObject.GetComponent(type);
+            found = t.gameObject.GetComponent(type);
         }
 
-        return m;
+        return found;
     }
 
     public static Component GetComponentInParents(Transform t, System.Type type)
     {
-        Component m = null;
-        while (t.parent != null && m == null)
+        Component found = null;
+        while (t.parent != null && found == null)
         {
             t = t.parent;
-            m = t.gameObject.GetComponent(type);
+            found = t.gameObject.GetComponent(type);
         }
 
-        return m;
+        return found;
     }
 
     /// <summary>
@@ -144,21 +144,21 @@ public class Tools : MonoBehaviour
     }
 
     /// <summary>
-    /// 2D check on x and y only; z is ignored. r1 is b2's right edge and r2 is b1's. Touching edges
-    /// count, so x ranges [0,2] and [2,4] intersect.
+    /// 2D check on x and y only; z is ignored. Touching edges count, so x ranges [0,2] and [2,4]
+    /// intersect.
     /// </summary>
     public static bool BoundsIntersect(Bounds b1, Bounds b2)
     {
         float l1 = b1.center.x - b1.extents.x;
         float l2 = b2.center.x - b2.extents.x;
-        float r1 = b2.center.x + b2.extents.x;
-        float r2 = b1.center.x + b1.extents.x;
+        float r2 = b2.center.x + b2.extents.x;
+        float r1 = b1.center.x + b1.extents.x;
         float b1b = b1.center.y - b1.extents.y;
         float b2b = b2.center.y - b2.extents.y;
         float t1b = b1.center.y + b1.extents.y;
         float t2b = b2.center.y + b2.extents.y;
 
-        return ( l1 <= r1 && r2 >= l2 && b1b <= t2b && t1b >= b2b );
+        return ( l1 <= r2 && r1 >= l2 && b1b <= t2b && t1b >= b2b );
     }
 
     /// <summary>
@@ -174,19 +174,19 @@ public class Tools : MonoBehaviour
     /// </summary>
     public static string ConvertSecsToTime(int secs)
     {
-        string s = "";
+        string time = "";
 
         int mins = secs / 60;
         int rSecs = secs % 60;
 
-        s = "" + mins + ":";
+        time = "" + mins + ":";
 
         if (rSecs < 10)
-            s += "0";
+            time += "0";
 
-        s += "" + rSecs;
+        time += "" + rSecs;
 
-        return s;
+        return time;
     }
 
     /// <summary>
@@ -196,9 +196,9 @@ public class Tools : MonoBehaviour
     public static string ConvertSecsToHoursMinuts(int secs)
     {
         int hours = secs / 3600;
-        int tmp = secs / 60 - (hours * 60);
+        int minutes = secs / 60 - (hours * 60);
 
-        string min = "" + tmp;
+        string min = "" + minutes;
         if (min.Length == 1)
             min = "0" + min;
 
@@ -218,13 +218,13 @@ public class Tools : MonoBehaviour
         audioSource.rolloffFactor = 0;
         audioSource.loop = false;
 
-        Audio a = go.AddComponent(typeof(Audio)) as Audio;
+        Audio sound = go.AddComponent(typeof(Audio)) as Audio;
         audioSource.clip = clip;
-        a.looping = looping;
-        a.autoPlay = autoplay;
-        a.volume = volume;
-        a.soundDist = soundDist;
-        a.externalControl = true;
+        sound.looping = looping;
+        sound.autoPlay = autoplay;
+        sound.volume = volume;
+        sound.soundDist = soundDist;
+        sound.externalControl = true;
     }
 
     public static void MakeSoundObject(GameObject go, Vector3 pos, AudioClip clip, int soundDist)
@@ -259,15 +259,15 @@ public class Tools : MonoBehaviour
     public static string MakeMultiline(string _str, int _charsPerLine)
     {
         string[] words = _str.Split(' ');
-        string tmp = "";
+        string line = "";
         string result = "";
 
         for (int i = 0; i < words.Length; i++)
         {
             // A word containing a newline never forces a break, and the count restarts after it.
-            if (tmp.Length + words[i].Length > _charsPerLine && !words[i].Contains("\n"))
+            if (line.Length + words[i].Length > _charsPerLine && !words[i].Contains("\n"))
             {
-                tmp = "";
+                line = "";
                 result += "\n";
             }
             else
@@ -276,11 +276,11 @@ public class Tools : MonoBehaviour
                     result += " ";
             }
 
-            tmp += words[i];
+            line += words[i];
             result += words[i];
 
-            if (tmp.Contains("\n"))
-                tmp = "";
+            if (line.Contains("\n"))
+                line = "";
         }
 
         return result;
