@@ -123,13 +123,13 @@ public class OptionsButton : MonoBehaviour {
 	public void EnableBalloons()
 	{
 		Component[] tweens = balloons.GetComponentsInChildren(typeof(PositionTween));
-		foreach(PositionTween tmp in tweens)
+		foreach(PositionTween tween in tweens)
 		{
-			tmp.loop = true;
+			tween.loop = true;
 			// Only stopped tweens are started, so running balloons are not restarted.
-			if(tmp.isPlaying==false)
+			if(tween.isPlaying==false)
 			{
-				tmp.StartTween();
+				tween.StartTween();
 			}
 		}
 	}
@@ -137,11 +137,11 @@ public class OptionsButton : MonoBehaviour {
 	public void DisbleBalloons()
 	{
 		Component[] tweens = balloons.GetComponentsInChildren(typeof(PositionTween));
-		foreach(PositionTween tmp in tweens)
+		foreach(PositionTween tween in tweens)
 		{
 			// Turning looping off lets each balloon finish its current cycle instead of stopping
 			// mid-way.
-			tmp.loop = false;
+			tween.loop = false;
 		}
 	}
 }

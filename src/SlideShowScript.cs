@@ -14,7 +14,7 @@ public class SlideShowScript : MonoBehaviour
 	/// <summary>
 	/// Holds the time of the last slide switch, not a frame delta.
 	/// </summary>
-	private	float		deltaTime = 0.0f;
+	private	float		lastSwitchTime = 0.0f;
 	
 	private int			counter = 0;
 
@@ -25,16 +25,16 @@ public class SlideShowScript : MonoBehaviour
 	
 	private void Start()
 	{
-		Component[] array = gameObject.GetComponentsInChildren(typeof(Slide));
+		Component[] slides = gameObject.GetComponentsInChildren(typeof(Slide));
 		
-		slideHolderArr = new Slide[array.Length];
+		slideHolderArr = new Slide[slides.Length];
 		
 		Debug.Log("slideHolderArr.Length = " + slideHolderArr.Length);
 		
 		
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < slides.Length; i++)
 		{
-			slideHolderArr[i] = (Slide)array[i];
+			slideHolderArr[i] = (Slide)slides[i];
 			// Only the first slide starts visible.
 			if (i != 0)
 			{
@@ -45,9 +45,9 @@ public class SlideShowScript : MonoBehaviour
 
 	private void Update()
 	{
-		if (Time.realtimeSinceStartup > deltaTime + timeForEachFrame)
+		if (Time.realtimeSinceStartup > lastSwitchTime + timeForEachFrame)
 		{
-			deltaTime = Time.realtimeSinceStartup;
+			lastSwitchTime = Time.realtimeSinceStartup;
 			
 			// Zeroing alpha lets fadeDown's alpha below 1 check pass. fadeDown then recomputes
 			// alpha from elapsed time, starting near 1.
@@ -84,7 +84,7 @@ public class SlideShowScript : MonoBehaviour
 		
 		if (c.a < 1.0f)
 		{		
-			alphaValue = 1.0f - ((Time.realtimeSinceStartup - deltaTime) / fadeDuration);
+			alphaValue = 1.0f - ((Time.realtimeSinceStartup - lastSwitchTime) / fadeDuration);
 			
 			fadeDownObj.renderer.material.color = new Color(fadeDownObj.renderer.material.color.r, fadeDownObj.renderer.material.color.g, fadeDownObj.renderer.material.color.b, alphaValue);
 		}
@@ -103,7 +103,7 @@ public class SlideShowScript : MonoBehaviour
 		{		
 			// Alpha grows with time since the switch, e.g. fadeDuration 2 and 0.5s elapsed gives
 			// 0.25. The fade stops once alpha reaches 1.
-			alphaValue = (Time.realtimeSinceStartup - deltaTime) / fadeDuration;
+			alphaValue = (Time.realtimeSinceStartup - lastSwitchTime) / fadeDuration;
 			
 			fadeUpObj.renderer.material.color = new Color(fadeUpObj.renderer.material.color.r, fadeUpObj.renderer.material.color.g, fadeUpObj.renderer.material.color.b, alphaValue);
 		}

@@ -10,8 +10,7 @@ public class Utility
 		Vector3[] vertices = (Vector3[]) Points.ToArray(typeof(Vector3));
 		List<Vector3> Points_ = new List<Vector3>(vertices);
 		Points_ =  DouglasPeuckerReduction(Points_, Tolerance);
-		ArrayList arr_ = new ArrayList(Points_);	
-		return arr_;
+		return new ArrayList(Points_);	
 	}
 	
 	public static List<Vector3> DouglasPeuckerReduction(List<Vector3> Points, double Tolerance)
