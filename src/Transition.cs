@@ -30,12 +30,12 @@ public class Transition : MonoBehaviour {
 		complete = true;
 	}
 	
-	public void TransIn(string callMethod, GameObject g){
+	public void TransIn(string callMethod, GameObject target){
 		dummyLoader.active = true;
 		instance.dummyLoader.transform.parent.camera.enabled = true;
 		t.gameObject.SetActiveRecursively(true);
 		callBackMethod = callMethod;
-		callBackGo = g;
+		callBackGo = target;
 		startTime = Time.realtimeSinceStartup;
 		complete = false;
 		isIn = true;
@@ -77,14 +77,14 @@ public class Transition : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// The named method is sent to g once the panel has grown past inPos.z.
+	/// The named method is sent to target once the panel has grown past inPos.z.
 	/// </summary>
-	public void TransOut(string callMethod, GameObject g){
+	public void TransOut(string callMethod, GameObject target){
 		dummyLoader.active = true;
 		instance.dummyLoader.transform.parent.camera.enabled = true;
 		t.gameObject.SetActiveRecursively(true);
 		callBackMethod = callMethod;
-		callBackGo = g;
+		callBackGo = target;
 		startTime = Time.realtimeSinceStartup;
 		complete = false;
 		isIn = false;
