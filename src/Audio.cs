@@ -216,8 +216,8 @@ public class Audio : MonoBehaviour {
 
         this.play = true;
         // Schedules play to turn off once a one-shot has had its full length.
-        if (!looping && base.audio.clip) {
-            Tools.Invoke("StopAfterPlay", base.audio.clip.length, base.gameObject);
+        if (!looping && audio.clip) {
+            Tools.Invoke("StopAfterPlay", audio.clip.length, gameObject);
         }
     }
 
