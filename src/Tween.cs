@@ -31,62 +31,48 @@ public class Tween : MonoBehaviour {
     }
     public static float easeInStrong(float t,float b , float c, float d)
     {
-    	float tc = c;
-    	float td = t/=d;
-    	t = td;
-        return tc*td*t*t*t*t + b;        
+    	t /= d;
+        return c*t*t*t*t*t + b;        
     }
 
 
     public static float easeOutStrong (float t,float b , float c, float d)
     {
-    	float tc = c;
-    	float td = t/d - 1;
-    	t = td;
-        return  tc*(td*t*t*t*t + 1) + b;
+    	t = t/d - 1;
+        return  c*(t*t*t*t*t + 1) + b;
     }
 	public static float easeInRegular (float t,float b , float c, float d)
 	{
-        float tc = c;
-        float td = t/=d;
-        t = td;
-		return tc*td*t + b;
+        t /= d;
+		return c*t*t + b;
 	}
 	
 	public static float easeOutRegular (float t,float b , float c, float d)
 	{
-        float tc = -c;
-        float td = t/d;
-        t = td;
-		return tc*td*(t-2)+b;
+        t /= d;
+		return -c*t*(t-2)+b;
 	}
 	
 	public static float easeInOutRegular (float t,float b , float c, float d)
 	{
 		if ((t/=d/2f) < 1) return c/2*t*t + b;
-		float tc = -c/2;
-		float tt = t -1;
-		t = tt;
-		return tc*(tt*(t-2) - 1) + b;
+		t--;
+		return -c/2*(t*(t-2) - 1) + b;
 	}
 	
 	public static float easeInBack (float t,float b , float c, float d)
 	{
 		// With s at 0 the curve never overshoots, so the result is the same as cubic ease-in.
 		float s = 0;
-		float tc = c;
-		float td = t/=d;
-		t = td;
-		return tc*td*t*((s+1)*t - s) + b;
+		t /= d;
+		return c*t*t*((s+1)*t - s) + b;
 
 	}
 	
 	public static float easeOutBack (float t,float b , float c, float d)
 	{
 		float s = 0;
-		float tc = c;
-		float td = t/d - 1;
-		t = td;
-		return tc*(td*t*((s+1)*t + s) + 1) + b;
+		t = t/d - 1;
+		return c*(t*t*((s+1)*t + s) + 1) + b;
 	}
 }
