@@ -34,17 +34,13 @@ public class DrawCollidersInEditor : MonoBehaviour {
 			// Each corner is centre plus the rotated half-extent, scaled by lossyScale; a size of
 			// 2 at scale 3 puts corners 3 units out.
 			foreach(BoxCollider childNode in gameObject.GetComponentsInChildren(typeof(BoxCollider))){
-				Vector3 A1 = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((-childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (-childNode.size.y*childNode.transform.lossyScale.y)/2.0f));
-				A = A1;
+				A = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((-childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (-childNode.size.y*childNode.transform.lossyScale.y)/2.0f));
 				
-				Vector3 B1 = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((-childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (childNode.size.y*childNode.transform.lossyScale.y)/2.0f));	
-				B = B1;
+				B = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((-childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (childNode.size.y*childNode.transform.lossyScale.y)/2.0f));	
 				
-				Vector3 C1 = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (-childNode.size.y*childNode.transform.lossyScale.y)/2.0f));
-				C = C1;
+				C = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (-childNode.size.y*childNode.transform.lossyScale.y)/2.0f));
 				
-				Vector3 D1 = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (childNode.size.y*childNode.transform.lossyScale.y)/2.0f));
-				D = D1;
+				D = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (childNode.size.y*childNode.transform.lossyScale.y)/2.0f));
 				
 				Gizmos.DrawLine(A, B);
 				Gizmos.DrawLine(B, D);
@@ -74,18 +70,14 @@ public class DrawCollidersInEditor : MonoBehaviour {
 				// One vertical line per 2 units of x scale, spaced 20 units apart; a scale of 10
 				// gives lines at i = 0 to 5.
 				for(int i = 0; i <= transform.localScale.x/2f; i++){
-					Vector3 E1 = new Vector3((20*i)+transform.position.x-transform.localScale.x*5f,transform.position.y-transform.localScale.y*-5f);
-					E = E1;
-					Vector3 F1 = new Vector3((20*i)+transform.position.x-transform.localScale.x*5f ,transform.position.y+transform.localScale.y*-5f);
-					F = F1;
+					E = new Vector3((20*i)+transform.position.x-transform.localScale.x*5f,transform.position.y-transform.localScale.y*-5f);
+					F = new Vector3((20*i)+transform.position.x-transform.localScale.x*5f ,transform.position.y+transform.localScale.y*-5f);
 					Gizmos.DrawLine(E, F);
 				}
 				
 				for(int j = 0; j <= transform.localScale.y/2f; j++){
-					Vector3 E1 = new Vector3((transform.position.x)-transform.localScale.x*-5f,(20*j)+transform.position.y+transform.localScale.y*-5f);
-					E = E1;
-					Vector3 F1 = new Vector3((transform.position.x+transform.localScale.x*-5f),(20*j)+transform.position.y+transform.localScale.y*-5f);
-					F = F1;
+					E = new Vector3((transform.position.x)-transform.localScale.x*-5f,(20*j)+transform.position.y+transform.localScale.y*-5f);
+					F = new Vector3((transform.position.x+transform.localScale.x*-5f),(20*j)+transform.position.y+transform.localScale.y*-5f);
 					Gizmos.DrawLine(E, F);
 				}
 			}

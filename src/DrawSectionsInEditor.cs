@@ -42,17 +42,13 @@ public class DrawSectionsInEditor : MonoBehaviour {
 			foreach(BoxCollider childNode in gameObject.GetComponentsInChildren(typeof(BoxCollider))){
 				// Triggers are left out so only solid geometry sets the bounds.
 				if(childNode.isTrigger == false){
-					Vector3 A1 = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((-childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (-childNode.size.y*childNode.transform.lossyScale.y)/2.0f));
-					A = A1;
+					A = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((-childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (-childNode.size.y*childNode.transform.lossyScale.y)/2.0f));
 				
-					Vector3 B1 = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((-childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (childNode.size.y*childNode.transform.lossyScale.y)/2.0f));	
-					B = B1;
+					B = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((-childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (childNode.size.y*childNode.transform.lossyScale.y)/2.0f));	
 				
-					Vector3 C1 = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (-childNode.size.y*childNode.transform.lossyScale.y)/2.0f));
-					C = C1;
+					C = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (-childNode.size.y*childNode.transform.lossyScale.y)/2.0f));
 				
-					Vector3 D1 = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (childNode.size.y*childNode.transform.lossyScale.y)/2.0f));
-					D = D1;
+					D = childNode.transform.position + childNode.transform.rotation*(new Vector3 ((childNode.size.x*childNode.transform.lossyScale.x)/2.0f, (childNode.size.y*childNode.transform.lossyScale.y)/2.0f));
 					
 					// All-zero bounds mean "no box yet", so the first box seeds them; a real bound
 					// of exactly zero on every side would reseed.
