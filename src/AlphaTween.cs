@@ -48,9 +48,9 @@ public class AlphaTween : MonoBehaviour {
 			complete = true;
 			if (oneShot) Destroy(this);
 			if (yoyo) {
-				float yS = startAlpha;
+				float oldStartAlpha = startAlpha;
 				startAlpha = targetAlpha;
-				targetAlpha = yS;
+				targetAlpha = oldStartAlpha;
 			}
 			if (messageTarget!=null && sendMessageOnComplete) messageTarget.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
 			return;

@@ -25,7 +25,7 @@ public class AnimationTimer : MonoBehaviour
 	private AnimationState hand;
 	private AnimationState letter;
 	
-	private Component[] atoas;
+	private Component[] alphaTweens;
 	
 	private AudioSource efxSound;
 	
@@ -33,13 +33,13 @@ public class AnimationTimer : MonoBehaviour
 	// Use this for initialization
 	void Awake () 
 	{
-		atoas = GetComponentsInChildren(typeof(AlphaTweenOffAfterSecs));
+		alphaTweens = GetComponentsInChildren(typeof(AlphaTweenOffAfterSecs));
 		
 		// Runs in Awake so every child fade gets the shared delay before its own Start schedules
 		// itself.
-		for(int i=0; i<atoas.Length; i++)
+		for(int i=0; i<alphaTweens.Length; i++)
 		{
-			((AlphaTweenOffAfterSecs)atoas[i]).delay = startDelay;
+			((AlphaTweenOffAfterSecs)alphaTweens[i]).delay = startDelay;
 		}
 	}
 	

@@ -5,14 +5,14 @@ public class ChangeMusicTempo : MonoBehaviour {
     public AudioClip newPausemusic;
 
     Metronom metronom;
-    MusicLooperWii mlw;
+    MusicLooperWii musicLooper;
 
     void Start () {
         GameObject soundController = GameObject.Find("soundController");
         metronom = (Metronom) soundController.GetComponent(typeof(Metronom));
 
         GameObject soundLooper = GameObject.Find("soundLooper");
-        mlw = (MusicLooperWii)soundLooper.GetComponent(typeof(MusicLooperWii)); 
+        musicLooper = (MusicLooperWii)soundLooper.GetComponent(typeof(MusicLooperWii)); 
     }
 
     /// <summary>
@@ -22,7 +22,7 @@ public class ChangeMusicTempo : MonoBehaviour {
         if (collider.gameObject == GameHandler.instance.max) {
             metronom.ChangeTempo(newTempo);
             if (newPausemusic != null) {
-                mlw.NewPausemusic(newPausemusic);
+                musicLooper.NewPausemusic(newPausemusic);
             }
         }
     }
