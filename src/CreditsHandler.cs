@@ -50,9 +50,8 @@ public class CreditsHandler : MonoBehaviour {
 			transform.position += Vector3.up * scrollSpeed;
 		
 		
-		Vector3 childPos = transform.localPosition;
 		// The end height is 918 on its own and 1244 inside the outro.
-		if(childPos.y > 918 && !inOutro)
+		if(transform.localPosition.y > 918 && !inOutro)
 			Exit();
 		
 		if(transform.localPosition.y > 1244 && inOutro)

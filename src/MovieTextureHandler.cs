@@ -21,10 +21,9 @@ public class MovieTextureHandler : MonoBehaviour {
 			
 			if(mt.audioClip)
 			{
-				AudioClip audioclip = mt.audioClip;
 				// The movie audio is played once at a fixed world position; it is not tied to the
 				// movie's own playback.
-				AudioSource.PlayClipAtPoint(audioclip, new Vector3(1485f, 352f, 0f));
+				AudioSource.PlayClipAtPoint(mt.audioClip, new Vector3(1485f, 352f, 0f));
 			}
 		}
 		
