@@ -23,9 +23,6 @@ public class MaxStates {
     public enum SubStates { JUMP_UP=1, JUMP_DOWN, JUMP_SETOFF, JUMP_HANGING, JUMP_CLIMB, JUMP_QUICK_CLIMB, ON_GROUND_LAND, ON_GROUND_WALK, ON_GROUND_RUN, ON_GROUND_SLIDE, ON_GROUND_STAND, ON_GROUND_IDLE, SLOP_TOO_STEEP_UPHILL, SLOP_TOO_STEEP_DOWNHILL, ON_GROUND_PUSH, ON_GROUND_PULL};
     public enum Direction { LEFT=-1, RIGHT=1 }
 
-    public MaxStates() {
-    }
-
     public void Awake() {
         SetStateIdle();
     }

@@ -3,8 +3,6 @@ using UnityEngine;
 public class NoSoundOnDrawingsTrigger : MonoBehaviour 
 {
 
-   public NoSoundOnDrawingsTrigger() {}
-
         void Awake()
 	    {
            // This trigger exists only in the Windows player. On every other platform it removes
