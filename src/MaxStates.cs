@@ -41,7 +41,7 @@ public class MaxStates {
         prevState = state;	
 
         //lets be sure
-        float groundAngle = avatar.transform.localRotation.ToEulerAngles().z*57.29578f;
+        float groundAngle = avatar.transform.localRotation.ToEulerAngles().z*Mathf.Rad2Deg;
         if (groundAngle > 180) groundAngle -= 360;
 
         if (avatar.onGround && !avatar.inJump) {

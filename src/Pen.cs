@@ -809,8 +809,7 @@ public class Pen: MonoBehaviour {
 			cc.direction = 0;
 			
 			float ang = Mathf.Atan2(mousePoint2.y - mousePoint.y, mousePoint2.x - mousePoint.x);
-	 		// 57.29578 is 180/π, converting radians to degrees.
-	 		float angDeg = ang * 57.29578F;
+	 		float angDeg = ang * Mathf.Rad2Deg;
 			
 			// The first and last ends are pulled in by the radius so the rounded caps end at the
 			// drawn endpoints. Example: width 1.6 (radius 0.8) and one 10-unit segment give ends
@@ -888,7 +887,7 @@ public class Pen: MonoBehaviour {
 			bc.material = drawingAttributes.physicsMaterial;
 			
 			float ang = Mathf.Atan2(mousePoint2.y - mousePoint.y, mousePoint2.x - mousePoint.x);
-	 		float angDeg = ang * 57.29578F;
+	 		float angDeg = ang * Mathf.Rad2Deg;
 
 			colliderCenter = mousePoint2-mousePoint;
 			length = colliderCenter.magnitude;
