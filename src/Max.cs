@@ -258,11 +258,11 @@ public class Max : MonoBehaviour {
 
         armSensorsShp = new GameObject("armSensor");
         armSensorsShp.transform.parent = sensorGO.transform;
-        MaxSensor mSensor1 = (MaxSensor)armSensorsShp.AddComponent(typeof(MaxSensor));
-        armSensors = mSensor1;
-        mSensor1.distToTrigger = 4;
+        MaxSensor armSensor = (MaxSensor)armSensorsShp.AddComponent(typeof(MaxSensor));
+        armSensors = armSensor;
+        armSensor.distToTrigger = 4;
 
-        mSensor1.direction = Vector3.right;
+        armSensor.direction = Vector3.right;
         armSensorsShp.transform.localPosition = (new Vector3(0.5f, -3.8f + armSensorOffset)) * scale;
         SetSensorDirection();
         
@@ -308,24 +308,24 @@ public class Max : MonoBehaviour {
 
                     onGround = true;
                     
-                Vector3 groundVelocity1 = new Vector3(0f, 0f, 0f);
-                Vector3 groundAngVelocity1 = new Vector3(0f, 0f, 0f);
+                Vector3 newGroundVelocity = new Vector3(0f, 0f, 0f);
+                Vector3 newGroundAngVelocity = new Vector3(0f, 0f, 0f);
                 
                     if( feetSensors[0].isTriggered && feetSensors[0].targetRigidBody != null) {
                         // Velocity of the supporting body is sampled 7 units below Max's pivot,
                         // near the feet, so a rotating platform reports the speed under the feet
                         // rather than at its centre.
-                        groundVelocity1 = feetSensors[0].targetRigidBody.GetPointVelocity( transform.position + Vector3.down * 7f);
-                        groundAngVelocity1 = feetSensors[0].targetRigidBody.angularVelocity;
+                        newGroundVelocity = feetSensors[0].targetRigidBody.GetPointVelocity( transform.position + Vector3.down * 7f);
+                        newGroundAngVelocity = feetSensors[0].targetRigidBody.angularVelocity;
                         groundGO = feetSensors[0].targetRigidBody.gameObject;
                     }
                     
                     if( feetSensors[1].isTriggered && feetSensors[1].targetRigidBody != null) {
                         // The second sensor replaces the first only when the first sensor's ground
                         // speed exceeds Max's own speed.
-                        if( groundVelocity1.magnitude > rigidbody.velocity.magnitude) {
-                                groundVelocity1 = feetSensors[1].targetRigidBody.GetPointVelocity( transform.position + Vector3.down * 7f);
-                                groundAngVelocity1 = feetSensors[1].targetRigidBody.angularVelocity;
+                        if( newGroundVelocity.magnitude > rigidbody.velocity.magnitude) {
+                                newGroundVelocity = feetSensors[1].targetRigidBody.GetPointVelocity( transform.position + Vector3.down * 7f);
+                                newGroundAngVelocity = feetSensors[1].targetRigidBody.angularVelocity;
                                 groundGO = feetSensors[1].targetRigidBody.gameObject;
                         }
                     }
@@ -334,10 +334,10 @@ public class Max : MonoBehaviour {
                     // measured before groundVelocity is overwritten. Reordering these three lines
                     // would always give zero.
                     oldVelocityY = groundVelocity.y;
-                    groundVelocity = groundVelocity1;
+                    groundVelocity = newGroundVelocity;
                     dVelocityY = groundVelocity.y - oldVelocityY;
 
-                    groundAngVelocity = groundAngVelocity1;
+                    groundAngVelocity = newGroundAngVelocity;
                 
                     if( groundGO != null && allowCrazyPhysics) {
                         ObjectAttributes objectAttributes = (ObjectAttributes)groundGO.GetComponent( typeof( ObjectAttributes));
@@ -362,10 +362,9 @@ public class Max : MonoBehaviour {
 
         } else {
             if( !onGround) {
-                Vector3 rigidbodyVelocity = rigidbody.velocity;
                 // Early in a fall (stateDuration < 2) horizontal speed is cut to a third and z to
                 // 0, e.g. x = 30 becomes 10. This applies only while already airborne.
-                if( rigidbodyVelocity.y < 0 && state.stateDuration < 2) {
+                if( rigidbody.velocity.y < 0 && state.stateDuration < 2) {
                     rigidbody.velocity = new Vector3( rigidbody.velocity.x / 3f, rigidbody.velocity.y, 0f);
                 }
             }
@@ -424,10 +423,9 @@ public class Max : MonoBehaviour {
     // Stuck recovery runs only while free-falling under physics control. Hanging, climbing and
     // kinematic phases move Max deliberately and must not be snapped.
     if( GameHandler.instance.inGame && inGame && !onGround && !isHanging && !climbMove && !climbingUp && !rigidbody.isKinematic) {
-        Vector3 vel = rigidbody.velocity;
         // A near-zero vertical speed while the capsule overlaps geometry counts as a possibly
         // stuck frame.
-        if( Mathf.Abs( vel.y) < 10 && Physics.CheckCapsule( transform.position + 6 * Vector3.up , transform.position + 6 * Vector3.down, 1.8f, layerGrabObstacles)) {
+        if( Mathf.Abs( rigidbody.velocity.y) < 10 && Physics.CheckCapsule( transform.position + 6 * Vector3.up , transform.position + 6 * Vector3.down, 1.8f, layerGrabObstacles)) {
             possiblyStuck = true;
             framesStuck++;
             // After FRAMES_STUCK_COUNT_TO (25) consecutive stuck frames, Max is dropped onto the
@@ -562,14 +560,14 @@ public class Max : MonoBehaviour {
                     
                     // Three downward probes at x = -1.5, 0 and 1.5 in Max's rotated frame,
                     // starting 4 below the pivot and reaching 4.5.
-                    Ray upreturn = new Ray(transform.position + transform.rotation * new Vector3( -1.5f, -4, 0), Vector3.down );
-                    Ray middle = new Ray(transform.position + transform.rotation * new Vector3( 0 , -4, 0), Vector3.down );
-                    Ray top = new Ray(transform.position + transform.rotation * new Vector3( 1.5f, -4, 0), Vector3.down );
-            int numOfActiveSens = (Physics.Raycast(upreturn, 4.5f, layerGrabObstacles) ? 1 : 0) +  (Physics.Raycast(middle, 4.5f, layerGrabObstacles) ? 1 : 0) + (Physics.Raycast(top, 4.5f, layerGrabObstacles) ? 1 : 0);
+                    Ray leftProbe = new Ray(transform.position + transform.rotation * new Vector3( -1.5f, -4, 0), Vector3.down );
+                    Ray middleProbe = new Ray(transform.position + transform.rotation * new Vector3( 0 , -4, 0), Vector3.down );
+                    Ray rightProbe = new Ray(transform.position + transform.rotation * new Vector3( 1.5f, -4, 0), Vector3.down );
+            int numOfActiveSens = (Physics.Raycast(leftProbe, 4.5f, layerGrabObstacles) ? 1 : 0) +  (Physics.Raycast(middleProbe, 4.5f, layerGrabObstacles) ? 1 : 0) + (Physics.Raycast(rightProbe, 4.5f, layerGrabObstacles) ? 1 : 0);
             bool pointLinecast = Physics.Linecast( transform.position + Vector3.left * 2.5f, transform.position + Vector3.right * 2.5f, layerGrabObstacles);
-                Debug.DrawRay( upreturn.origin, upreturn.direction * 3f, Color.yellow);
-                Debug.DrawRay( middle.origin, middle.direction * 3f, Color.yellow);
-                Debug.DrawRay( top.origin, middle.direction * 3f, Color.yellow);
+                Debug.DrawRay( leftProbe.origin, leftProbe.direction * 3f, Color.yellow);
+                Debug.DrawRay( middleProbe.origin, middleProbe.direction * 3f, Color.yellow);
+                Debug.DrawRay( rightProbe.origin, middleProbe.direction * 3f, Color.yellow);
                 Debug.DrawLine( transform.position + Vector3.left * 2.5f, transform.position + Vector3.right * 2.5f);
                 
                 
@@ -937,11 +935,11 @@ public class Max : MonoBehaviour {
         
         // Climbing is refused, with an attempt animation, if there is a ceiling within 15 units or
         // the destination capsule is blocked.
-        Ray checkFwdIfStrickInScreen = new Ray( transform.position, transform.rotation * Vector3.up);
-        Debug.DrawRay( checkFwdIfStrickInScreen.origin, checkFwdIfStrickInScreen.direction * 15, Color.yellow);
+        Ray checkForRoof = new Ray( transform.position, transform.rotation * Vector3.up);
+        Debug.DrawRay( checkForRoof.origin, checkForRoof.direction * 15, Color.yellow);
         
         RaycastHit hit3;
-        if (Physics.Raycast(checkFwdIfStrickInScreen, out hit3, 15, layerGrabObstacles)) {
+        if (Physics.Raycast(checkForRoof, out hit3, 15, layerGrabObstacles)) {
             
             maxAnimator.ShowClimbAttempt();
             return;
@@ -1395,28 +1393,28 @@ public class Max : MonoBehaviour {
     void ShowHintHint() {
         
         //check if has triggerArea in front
-        Ray checkForTransformOrRotate = new Ray( transform.position - 5 * Vector3.right, transform.rotation * Vector3.right);
+        Ray checkFront = new Ray( transform.position - 5 * Vector3.right, transform.rotation * Vector3.right);
         RaycastHit outHit;
-        Rigidbody dirTo = null;
-        if (Physics.Raycast( checkForTransformOrRotate, out outHit, 15, layerTriggers)) {
-            dirTo = outHit.rigidbody;
+        Rigidbody hintCarrier = null;
+        if (Physics.Raycast( checkFront, out outHit, 15, layerTriggers)) {
+            hintCarrier = outHit.rigidbody;
         }
         
         
         //check if has triggerArea to rear
-        Ray checkForTransformOrRotate2 = new Ray( transform.position + 5 * Vector3.right, transform.rotation * Vector3.left);
-        if( dirTo == null && Physics.Raycast( checkForTransformOrRotate2, out outHit, 15, layerGrabObstacles)) {
-            dirTo = outHit.rigidbody;
+        Ray checkRear = new Ray( transform.position + 5 * Vector3.right, transform.rotation * Vector3.left);
+        if( hintCarrier == null && Physics.Raycast( checkRear, out outHit, 15, layerGrabObstacles)) {
+            hintCarrier = outHit.rigidbody;
         }
 
 
-            if( dirTo == null)
+            if( hintCarrier == null)
                 return;
             
-            ObjectAttributes objectAttributes = (ObjectAttributes)dirTo.gameObject.GetComponent( typeof( ObjectAttributes));
+            ObjectAttributes objectAttributes = (ObjectAttributes)hintCarrier.gameObject.GetComponent( typeof( ObjectAttributes));
             if( objectAttributes != null && objectAttributes.carriesHint) {
         
-                Friend friend = (Friend) dirTo.gameObject.GetComponentInChildren(typeof( Friend));
+                Friend friend = (Friend) hintCarrier.gameObject.GetComponentInChildren(typeof( Friend));
                 // GetComponentInChildren can return null if the carrier has no Friend.
                 if( !friend.hintShowing) {
                     Hints.instance.showHintHint = true;
@@ -1433,10 +1431,10 @@ public class Max : MonoBehaviour {
 			return;
 		
         //check for roof
-        Ray checkForTransformOrRotate = new Ray( transform.position, transform.rotation * Vector3.up);
-        Debug.DrawRay( checkForTransformOrRotate.origin, checkForTransformOrRotate.direction * 15, Color.yellow);
+        Ray checkForRoof = new Ray( transform.position, transform.rotation * Vector3.up);
+        Debug.DrawRay( checkForRoof.origin, checkForRoof.direction * 15, Color.yellow);
         RaycastHit outHit;
-        if (Physics.Raycast( checkForTransformOrRotate, out outHit, 15, layerGrabObstacles)) {
+        if (Physics.Raycast( checkForRoof, out outHit, 15, layerGrabObstacles)) {
             return;
         } else {
             //if no roof, show climb hint
@@ -1545,14 +1543,14 @@ public class Max : MonoBehaviour {
                     return;
                 }
  
-                Ray checkTrigger33 = new Ray( transform.position - 6.5f * Vector3.down, Vector3.right * dir);
-                Debug.DrawRay( checkTrigger33.origin, checkTrigger33.direction * 2.6f, Color.blue);
-                if (Physics.Raycast(checkTrigger33, out hit, 2.6f, layerGrabObstacles)) {
+                Ray checkAheadHigh = new Ray( transform.position - 6.5f * Vector3.down, Vector3.right * dir);
+                Debug.DrawRay( checkAheadHigh.origin, checkAheadHigh.direction * 2.6f, Color.blue);
+                if (Physics.Raycast(checkAheadHigh, out hit, 2.6f, layerGrabObstacles)) {
                     return;
                 }
-                Ray checkTrigger334 = new Ray( transform.position + 6 * Vector3.down, Vector3.right * dir);
-                Debug.DrawRay( checkTrigger334.origin, checkTrigger334.direction * 2.6f, Color.blue);
-                if (Physics.Raycast(checkTrigger334, out hit, 2.6f, layerGrabObstacles)) {
+                Ray checkAheadLow = new Ray( transform.position + 6 * Vector3.down, Vector3.right * dir);
+                Debug.DrawRay( checkAheadLow.origin, checkAheadLow.direction * 2.6f, Color.blue);
+                if (Physics.Raycast(checkAheadLow, out hit, 2.6f, layerGrabObstacles)) {
                     return;
                 }
 
@@ -1625,8 +1623,7 @@ public class Max : MonoBehaviour {
     }
 
     void RotateAroundFeet(  float _newAngle) {
-        float rotationDeg = transform.rotation.eulerAngles.z;
-        float shortestCourse = _newAngle - rotationDeg;
+        float shortestCourse = _newAngle - transform.rotation.eulerAngles.z;
         // A comparison with NaN is never equal, so the NaN check always passes. Only the infinity
         // checks have an effect.
         if( shortestCourse != float.NaN && shortestCourse != float.PositiveInfinity && shortestCourse != float.NegativeInfinity)
