@@ -19,9 +19,7 @@ public class DrainPenTrigger : MonoBehaviour {
 		// check if fullmarker OFF
 		if (victim.attachedRigidbody.gameObject.GetComponent(typeof(Max)) && !SettingsHandler.fullMarker )
 		{
-			Pen drainPen = GameHandler.instance.penScript;
-			
-			drainPen.RemoveAllInk ();
+			GameHandler.instance.penScript.RemoveAllInk ();
 		}
 	}
 

@@ -34,8 +34,8 @@ public class Drawing : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		pen = (Pen)FindObjectOfType(typeof(Pen));
-		var at = (ObjectAttributes) gameObject.AddComponent(typeof(ObjectAttributes));
-		at.walkSound = pen.walkSound;
+		var attributes = (ObjectAttributes) gameObject.AddComponent(typeof(ObjectAttributes));
+		attributes.walkSound = pen.walkSound;
 
 		// Start and OnEnable can both run for the same stroke, so the Contains check keeps it from
 		// being listed twice.

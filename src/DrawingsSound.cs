@@ -14,7 +14,7 @@ public class DrawingsSound : MonoBehaviour {
     Vector3 colPos;
     float vol = 1.0f;
     AudioClip clip;
-    AudioClip clip2;
+    AudioClip hitObjectSound;
     bool playFallSound = false;
     AudioClip fallSound;
     AudioClip hardHit;
@@ -77,13 +77,13 @@ public class DrawingsSound : MonoBehaviour {
 
             // Also plays the walk sound of the struck object, found on it or its nearest parent
             // carrying ObjectAttributes.
-            if (clip2 != null) {
+            if (hitObjectSound != null) {
                 if (float.IsNaN(colPos.x)) {
                     return;
                 }
 
                 try {
-                    AudioSource.PlayClipAtPoint(clip2, colPos, 1.0f);
+                    AudioSource.PlayClipAtPoint(hitObjectSound, colPos, 1.0f);
                 }
                 catch (System.DivideByZeroException) {
                     Debug.Log("DivideByZeroException");
@@ -126,16 +126,16 @@ public class DrawingsSound : MonoBehaviour {
                 hitVel = Mathf.Clamp(hitVel, 0.0f, 1.0f);
                 colPos = collision.contacts[0].point;
                 Transform parent = collision.transform;
-                ObjectAttributes otmp = (ObjectAttributes)parent.GetComponent(typeof(ObjectAttributes));
+                ObjectAttributes attributes = (ObjectAttributes)parent.GetComponent(typeof(ObjectAttributes));
                 parent = parent.parent;
 
-                while(otmp == null && parent != null) {
-                    otmp = (ObjectAttributes)parent.GetComponent(typeof(ObjectAttributes));
+                while(attributes == null && parent != null) {
+                    attributes = (ObjectAttributes)parent.GetComponent(typeof(ObjectAttributes));
                     parent = parent.parent;
                 }
 
-                if (otmp != null && otmp.walkSound != null) {
-                    clip2 = otmp.walkSound;
+                if (attributes != null && attributes.walkSound != null) {
+                    hitObjectSound = attributes.walkSound;
                 }
             } 
         }

@@ -1674,11 +1674,11 @@ public class Pen: MonoBehaviour {
 		float y1_y3 = p1.y - p3.y;
 
 
-		float lenRINe1 = Mathf.Sqrt(x2_x1 * x2_x1 + y2_y1 * y2_y1);
-		float lenRINe2 = Mathf.Sqrt(x4_x3 * x4_x3 + y4_y3 * y4_y3);
+		float length1 = Mathf.Sqrt(x2_x1 * x2_x1 + y2_y1 * y2_y1);
+		float length2 = Mathf.Sqrt(x4_x3 * x4_x3 + y4_y3 * y4_y3);
 		
-		float RIN = x2_x1  * x4_x3 + y2_y1 * y4_y3;
-		float cosNumer = RIN / (lenRINe1 * lenRINe2);
+		float dot = x2_x1  * x4_x3 + y2_y1 * y4_y3;
+		float cosNumer = dot / (length1 * length2);
 
 		// Parallel or collinear segments count as not crossing. A zero-length segment gives NaN
 		// here and in the checks below, which also ends in false.
@@ -1712,7 +1712,7 @@ public class Pen: MonoBehaviour {
 
 		// The point lies on a segment only if its distances to both ends add up to the segment
 		// length, within 0.01. In the example t = 1+1 = 2 and u = 1+1 = 2, so the segments cross.
-		if (!(Mathf.Abs(lenRINe1 - t) <= .01) || Mathf.Abs(lenRINe2 - u) > .01) {
+		if (!(Mathf.Abs(length1 - t) <= .01) || Mathf.Abs(length2 - u) > .01) {
 			return false;
 		}
 
