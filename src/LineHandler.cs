@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// Collects stroke points in order and returns a copy of them.
 /// </summary>
-public class LineHandler : object {
+public class LineHandler {
 	
 	ArrayList points;
 	
