@@ -77,7 +77,7 @@ public partial class EvilGoboAnimation : MonoBehaviour {
 		}
 		
 		// Turning continues the run cycle; coming from any other state restarts it at frame 0.
-		if(prevState != Enemy.States.WALKING && (int)prevState != (int)Enemy.States.TURNING){
+		if(prevState != Enemy.States.WALKING && prevState != Enemy.States.TURNING){
 			curFrame = runCycle[0];
 		}
 		

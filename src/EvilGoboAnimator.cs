@@ -12,13 +12,13 @@ public class EvilGoboAnimator : MonoBehaviour
 		{
 			Debug.Log(" enemy problem name= " + transform.parent.gameObject.name);
 		}
-		base.animation.wrapMode = WrapMode.Loop;
+		animation.wrapMode = WrapMode.Loop;
 		// Clips are cut from the single imported clip by frame range, so the names used in Play
 		// depend on these frame numbers.
-		base.animation.AddClip(base.animation.clip, "run", 0, 16);
-		base.animation.AddClip(base.animation.clip, "lookup", 89, 93);
-		base.animation.AddClip(base.animation.clip, "duck", 96, 100);
-		base.animation["duck"].wrapMode = WrapMode.Once;
+		animation.AddClip(animation.clip, "run", 0, 16);
+		animation.AddClip(animation.clip, "lookup", 89, 93);
+		animation.AddClip(animation.clip, "duck", 96, 100);
+		animation["duck"].wrapMode = WrapMode.Once;
 	}
 	private void Update()
 	{
@@ -32,9 +32,9 @@ public class EvilGoboAnimator : MonoBehaviour
 		}
 		if (enemy.state == Enemy.States.WALKING)
 		{
-			base.animation.Play("run");
+			animation.Play("run");
 			HandleDirection(5);
-			animState = base.animation["run"];
+			animState = animation["run"];
 		}
 	}
 	private void HandleDirection(int step)

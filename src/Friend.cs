@@ -32,7 +32,7 @@ public class Friend : MonoBehaviour
 	{
 		// Only language values 0 and 6 keep an object flagged destroyIfNotDKorUK; the check below
 		// also removes it when isJAP is set.
-		if (destroyIfNotDKorUK && (int)SettingsHandler.GET_LANGUAGE() != 6 && (int)SettingsHandler.GET_LANGUAGE() != 0)
+		if (destroyIfNotDKorUK && SettingsHandler.GET_LANGUAGE() != (int)SettingsHandler.Language.DANISH && SettingsHandler.GET_LANGUAGE() != (int)SettingsHandler.Language.ENGLISH)
 		{
 			UnityEngine.Object.Destroy(transform.parent.gameObject);
 		}
@@ -42,18 +42,18 @@ public class Friend : MonoBehaviour
 		}
 		// The prefab field is replaced by its own instance, placed 3 units below and turned 180
 		// degrees, then parented so it follows this object.
-		pausePlane = (GameObject)UnityEngine.Object.Instantiate(pausePlane, base.transform.position + Vector3.down * 3f, Quaternion.AngleAxis(180f, Vector3.up));
-		pausePlane.transform.parent = base.transform;
+		pausePlane = (GameObject)UnityEngine.Object.Instantiate(pausePlane, transform.position + Vector3.down * 3f, Quaternion.AngleAxis(180f, Vector3.up));
+		pausePlane.transform.parent = transform;
 		pausePlane.transform.localScale = new Vector3(0.7f, 0.7f, 1f);
 		if (hintGobo)
 		{
 			// A hint helper gets a 20x20x10 trigger box on the Triggers layer, so OnTriggerEnter
 			// and OnTriggerExit fire when max comes near.
-			BoxCollider boxCollider = (BoxCollider)base.gameObject.AddComponent(typeof(BoxCollider));
+			BoxCollider boxCollider = (BoxCollider)gameObject.AddComponent(typeof(BoxCollider));
 			boxCollider.size = new Vector3(20f, 20f, 10f);
 			boxCollider.isTrigger = true;
-			base.gameObject.layer = LayerMask.NameToLayer("Triggers");
-			hintGfx = (GameObject)UnityEngine.Object.Instantiate(hintPrefab, base.transform.position, Quaternion.identity);
+			gameObject.layer = LayerMask.NameToLayer("Triggers");
+			hintGfx = (GameObject)UnityEngine.Object.Instantiate(hintPrefab, transform.position, Quaternion.identity);
 		}
 		anim = (GoodGoboAnimation)GetComponent(typeof(GoodGoboAnimation));
 	}
@@ -110,7 +110,7 @@ public class Friend : MonoBehaviour
 	{
 		state = States.BALLOON_BLOWING;
 		anim.curFrame = anim.balloonCycle[0];
-		base.audio.Play();
+		audio.Play();
 		Debug.Log("play sound");
 	}
 	public void ThrowDone()
@@ -123,13 +123,13 @@ public class Friend : MonoBehaviour
 	}
 	private void OnDisable()
 	{
-		base.StopAllCoroutines();
+		StopAllCoroutines();
 	}
 	public void ShowHint()
 	{
 		if (!hintShowing)
 		{
-			Tools.MakeSoundObject(base.gameObject, base.transform.position, hintBoxSound, 150);
+			Tools.MakeSoundObject(gameObject, transform.position, hintBoxSound, 150);
 			state = States.EXPLAINING;
 			Tools.ActivateRendererInChildren(hintGfx);
 			hintShowing = true;

@@ -44,7 +44,7 @@ public class Gobot : MonoBehaviour
 	public PhysicMaterial airMaterial;
 	private void Start()
 	{
-		origPos = base.transform.position;
+		origPos = transform.position;
 		moveJoint = (ConfigurableJoint)GetComponent(typeof(ConfigurableJoint));
 		jointDrive = moveJoint.xDrive;
 		// The mask hits every layer except Triggers and Enemies, so ground checks ignore trigger
@@ -53,27 +53,27 @@ public class Gobot : MonoBehaviour
 	}
 	private void OnDisable()
 	{
-		base.StopAllCoroutines();
+		StopAllCoroutines();
 		state = States.WALKING;
 	}
 	private void FixedUpdate()
 	{
-		bool flag = onGround;
+		bool wasOnGround = onGround;
 		// Two downward rays, 3 units either side of centre, start 2 units up and reach 7, so a
 		// ground hit is found down to 5 units below the pivot.
-		onGround = (DirBlocked(base.transform.position + new Vector3(-3f, 2f, 0f), Vector3.down, 7f) || DirBlocked(base.transform.position + new Vector3(3f, 2f, 0f), Vector3.down, 7f));
+		onGround = (DirBlocked(transform.position + new Vector3(-3f, 2f, 0f), Vector3.down, 7f) || DirBlocked(transform.position + new Vector3(3f, 2f, 0f), Vector3.down, 7f));
 		// On leaving the ground while walking, the air material is set and the joint drive is
 		// cleared so the body falls without being pushed.
 		if (!onGround && state == States.WALKING)
 		{
-			base.collider.material = airMaterial;
+			collider.material = airMaterial;
 			state = States.IN_JUMP;
 			jointDrive.mode = JointDriveMode.None;
 			moveJoint.targetVelocity = Vector3.zero;
 		}
-		else if (!flag && onGround && state == States.IN_JUMP)
+		else if (!wasOnGround && onGround && state == States.IN_JUMP)
 		{
-			base.collider.material = groundMaterial;
+			collider.material = groundMaterial;
 			state = States.WALKING;
 		}
 		// rh holds the result of the last DirBlocked call in this step, which is the ledge probe
@@ -93,7 +93,7 @@ public class Gobot : MonoBehaviour
 		case States.WALKING:
 			// A ray 5 units ahead that finds no ground within 10 units is a ledge, so the
 			// direction flips before the velocity below is set.
-			if (dir != 0 && !DirBlocked(base.transform.position + new Vector3(dir * 5, 0f, 0f), Vector3.down, 10f))
+			if (dir != 0 && !DirBlocked(transform.position + new Vector3(dir * 5, 0f, 0f), Vector3.down, 10f))
 			{
 				dir = -dir;
 			}
@@ -133,7 +133,7 @@ public class Gobot : MonoBehaviour
 		}
 		else
 		{
-			Gizmos.DrawLine(base.transform.position - Vector3.right * maxHorizontalMovement, base.transform.position + Vector3.right * maxHorizontalMovement);
+			Gizmos.DrawLine(transform.position - Vector3.right * maxHorizontalMovement, transform.position + Vector3.right * maxHorizontalMovement);
 		}
 	}
 }

@@ -22,8 +22,8 @@ public partial class GoodGoboAnimation : MonoBehaviour
 	public int[] balloonCycle = new int[2] { 41, 63 };
 	private void Start()
 	{
-		friend = (Friend)base.transform.GetComponent(typeof(Friend));
-		theRenderer = base.renderer;
+		friend = (Friend)transform.GetComponent(typeof(Friend));
+		theRenderer = renderer;
 		OnWillRenderObject();
 	}
 	private void OnThrowing()

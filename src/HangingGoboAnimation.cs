@@ -19,10 +19,8 @@ public partial class HangingGoboAnimation : UnityEngine.MonoBehaviour {
     private int[] lookCycle = new int[]{36, 40};
     private int[] duckCycle = new int[]{47, 56};
     private int[] liftCycle = new int[]{57, 67};
-    public HangingGoboAnimation() {
-    }
     private void Start() {
-        theRenderer = base.renderer;
+        theRenderer = renderer;
         curFrame = lookCycle[0];
     }
     private void Update() {
@@ -45,9 +43,9 @@ public partial class HangingGoboAnimation : UnityEngine.MonoBehaviour {
     private void OnLookUp() {
         // A new sound is only picked when the previous one has finished, so repeated looks never
         // cut a clip short.
-        if (!base.audio.isPlaying) {
-            base.audio.clip = goboSounds[UnityEngine.Random.Range(0, goboSounds.Length)];
-            base.audio.Play();
+        if (!audio.isPlaying) {
+            audio.clip = goboSounds[UnityEngine.Random.Range(0, goboSounds.Length)];
+            audio.Play();
         }
         if (UnityEngine.Time.time - lastTime > 0.05) {
             lastTime = UnityEngine.Time.time;
