@@ -36,7 +36,7 @@ public partial class MonsterAnimation : MonoBehaviour
 	private void Start()
 	{
 		monster = (TheMonster)transform.parent.GetComponent(typeof(TheMonster));
-		theRenderer = base.renderer;
+		theRenderer = renderer;
 	}
 	private void OnTurning()
 	{

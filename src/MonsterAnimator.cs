@@ -10,26 +10,26 @@ public class MonsterAnimator : MonoBehaviour
 	}
 	private void Start()
 	{
-		if (!(base.animation == null))
+		if (!(animation == null))
 		{
-			base.animation.wrapMode = WrapMode.Loop;
+			animation.wrapMode = WrapMode.Loop;
 			// Clips are added only when "tease" is missing, so a clip that already holds them
 			// keeps its clips.
-			if (base.animation["tease"] == null)
+			if (animation["tease"] == null)
 			{
-				base.animation.AddClip(base.animation.clip, "tease", 126, 141);
-				base.animation.AddClip(base.animation.clip, "turnAndRun", 143, 188);
-				base.animation.AddClip(base.animation.clip, "idle", 48, 74);
-				base.animation.AddClip(base.animation.clip, "laugh", 108, 125);
-				base.animation.AddClip(base.animation.clip, "kickAndRun", 192, 259);
-				base.animation["laugh"].wrapMode = WrapMode.Once;
-				base.animation["tease"].wrapMode = WrapMode.Once;
-				base.animation["turnAndRun"].wrapMode = WrapMode.Once;
-				base.animation["kickAndRun"].wrapMode = WrapMode.Once;
+				animation.AddClip(animation.clip, "tease", 126, 141);
+				animation.AddClip(animation.clip, "turnAndRun", 143, 188);
+				animation.AddClip(animation.clip, "idle", 48, 74);
+				animation.AddClip(animation.clip, "laugh", 108, 125);
+				animation.AddClip(animation.clip, "kickAndRun", 192, 259);
+				animation["laugh"].wrapMode = WrapMode.Once;
+				animation["tease"].wrapMode = WrapMode.Once;
+				animation["turnAndRun"].wrapMode = WrapMode.Once;
+				animation["kickAndRun"].wrapMode = WrapMode.Once;
 			}
-			if (base.animation["idle"] != null)
+			if (animation["idle"] != null)
 			{
-				base.animation.Play("idle");
+				animation.Play("idle");
 			}
 			transform.localRotation = Quaternion.AngleAxis(270f, new Vector3(0f, 1f, 0f));
 		}
@@ -43,8 +43,8 @@ public class MonsterAnimator : MonoBehaviour
 		animQueue = new ArrayList();
 		animQueue.Add("tease");
 		animQueue.Add("turnAndRun");
-		base.animation.Play((string)animQueue[0]);
-		animState = base.animation[(string)animQueue[0]];
+		animation.Play((string)animQueue[0]);
+		animState = animation[(string)animQueue[0]];
 	}
 	public void PlayKickAndRun()
 	{
@@ -52,20 +52,20 @@ public class MonsterAnimator : MonoBehaviour
 		transform.localRotation = Quaternion.AngleAxis(90f, new Vector3(0f, 1f, 0f));
 		animQueue = new ArrayList();
 		animQueue.Add("kickAndRun");
-		base.animation.Play((string)animQueue[0]);
-		animState = base.animation[(string)animQueue[0]];
+		animation.Play((string)animQueue[0]);
+		animState = animation[(string)animQueue[0]];
 	}
 	private void Update()
 	{
 		// The next queued clip starts once the current one passes 90% of its length, so a clip set
 		// to play once never rests on its final frames.
-		if (!(base.animation == null) && animQueue.Count > 0 && !(animState.time <= 0.9f * animState.length))
+		if (!(animation == null) && animQueue.Count > 0 && !(animState.time <= 0.9f * animState.length))
 		{
 			animQueue.RemoveAt(0);
 			if (animQueue.Count > 0)
 			{
-				base.animation.Play((string)animQueue[0]);
-				animState = base.animation[(string)animQueue[0]];
+				animation.Play((string)animQueue[0]);
+				animState = animation[(string)animQueue[0]];
 			}
 			else
 			{

@@ -37,7 +37,7 @@ public partial class MonsterDummyAnimation : MonoBehaviour
 	private void Awake()
 	{
 		monsterDummy = (MonsterDummyScript)transform.parent.GetComponent(typeof(MonsterDummyScript));
-		theRenderer = base.renderer;
+		theRenderer = renderer;
 		// Called once in Awake so the first frame is set before anything renders; this needs the
 		// MonsterDummyScript on the parent.
 		OnWillRenderObject();
@@ -87,9 +87,9 @@ public partial class MonsterDummyAnimation : MonoBehaviour
 			// Skipped frames are counted so the kick keeps pace with animationTime when render
 			// calls are far apart; with animationTime 0.8 and 8 steps, 0.25 seconds late gives 2
 			// frames.
-			int num = (int)Mathf.Floor((Time.time - lastTime) / (monsterDummy.animationTime / (float)(kick[1] - kick[0])));
+			int skippedFrames = (int)Mathf.Floor((Time.time - lastTime) / (monsterDummy.animationTime / (float)(kick[1] - kick[0])));
 			lastTime = Time.time;
-			curFrame += num;
+			curFrame += skippedFrames;
 		}
 	}
 	/// <summary>
