@@ -17,30 +17,30 @@ public class Mole : UnityEngine.MonoBehaviour {
     private void Awake() {
         // The start height must be read before deactivating, since every later position check is
         // relative to it.
-        startPosition = base.transform.position.y;
-        script = (WackAMoleGimick)(object)myParent.GetComponent(typeof(WackAMoleGimick));
+        startPosition = transform.position.y;
+        script = (WackAMoleGimick)myParent.GetComponent(typeof(WackAMoleGimick));
         DeactivateMe();
     }
     private void Update() {
         if (moleSpeed != 0) {
             movingVector.y = UnityEngine.Time.deltaTime * moleSpeed;
-            base.transform.position += movingVector;
+            transform.position += movingVector;
             // Stops once the mole is more than 4 units from its start in either direction.
-            if (UnityEngine.Mathf.Abs(base.transform.position.y - startPosition) > 4f) {
+            if (UnityEngine.Mathf.Abs(transform.position.y - startPosition) > 4f) {
                 moleSpeed = 0;
             }
         }
     }
     private void OnTriggerEnter(UnityEngine.Collider col) {
-        if (UnityEngine.LayerMask.LayerToName(((UnityEngine.Component)col).gameObject.layer) == "DrawingColliders") {
+        if (UnityEngine.LayerMask.LayerToName(col.gameObject.layer) == "DrawingColliders") {
             float impact = col.attachedRigidbody.mass * col.attachedRigidbody.velocity.magnitude;
             // Impact is mass times speed, so a 2 mass drawing at 10 units per second gives 20;
             // anything weaker only sends the mole back down.
             if (impact > force && !imHit) {
                 script.MoleHit();
                 imHit = true;
-                UnityEngine.Object.Instantiate((UnityEngine.Object)deathParticles, base.transform.position, UnityEngine.Quaternion.AngleAxis(180f, UnityEngine.Vector3.up));
-                UnityEngine.Object.Destroy((UnityEngine.Object)base.gameObject);
+                UnityEngine.Object.Instantiate(deathParticles, transform.position, UnityEngine.Quaternion.AngleAxis(180f, UnityEngine.Vector3.up));
+                UnityEngine.Object.Destroy(gameObject);
             } else {
                 DeactivateMe();
             }
@@ -52,19 +52,16 @@ public class Mole : UnityEngine.MonoBehaviour {
         }
         // The flag set next blocks a second activation until the timer fires, so only one timed
         // deactivation is pending.
-        Tools.Invoke("TimedDeactivation", wakeTime, base.gameObject);
+        Tools.Invoke("TimedDeactivation", wakeTime, gameObject);
         waitingForDeactivation = true;
         imHit = false;
         moleSpeed = 30;
         imActive = true;
         imHit = false;
-        UnityEngine.Vector3 position = base.transform.position;
         // Snaps a mole that sank below its lowest point back to 4 units under its start before
         // rising.
-        if (position.y < startPosition - 4f) {
-            UnityEngine.Transform moleTransform = base.transform;
-            UnityEngine.Vector3 lowest = new UnityEngine.Vector3(base.transform.position.x, startPosition - 4f, 0f);
-            moleTransform.position = lowest;
+        if (transform.position.y < startPosition - 4f) {
+            transform.position = new UnityEngine.Vector3(transform.position.x, startPosition - 4f, 0f);
         }
     }
     public void DeactivateMe() {
@@ -78,12 +75,9 @@ public class Mole : UnityEngine.MonoBehaviour {
         if (wasActive && !imHit) {
             script.MoleMissed();
         }
-        UnityEngine.Vector3 position = base.transform.position;
         // Clamps an overshoot so the descent starts from at most 4 units above the start.
-        if (position.y > startPosition + 4f) {
-            UnityEngine.Transform moleTransform = base.transform;
-            UnityEngine.Vector3 highest = new UnityEngine.Vector3(base.transform.position.x, startPosition + 4f, 0f);
-            moleTransform.position = highest;
+        if (transform.position.y > startPosition + 4f) {
+            transform.position = new UnityEngine.Vector3(transform.position.x, startPosition + 4f, 0f);
         }
     }
     private void TimedDeactivation() {

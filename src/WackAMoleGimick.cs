@@ -21,9 +21,9 @@ public class WackAMoleGimick : UnityEngine.MonoBehaviour {
         // The first numberOfMoles entries of moles must exist and be set, or this loop fails.
         moleScript = new Mole[numberOfMoles];
         for (int i = 0; i < numberOfMoles; i++) {
-            moleScript[i] = (Mole)(object)moles[i].GetComponent(typeof(Mole));
+            moleScript[i] = (Mole)moles[i].GetComponent(typeof(Mole));
         }
-        Tools.Invoke("PopUp", 1f, base.gameObject);
+        Tools.Invoke("PopUp", 1f, gameObject);
         started = true;
     }
     private void Update() {
@@ -36,15 +36,13 @@ public class WackAMoleGimick : UnityEngine.MonoBehaviour {
         if (!started) {
             return;
         }
-        UnityEngine.Debug.Log((object)"OnEnable activated");
+        UnityEngine.Debug.Log("OnEnable activated");
         if (hits < 4 && !spawned) {
-            Tools.Invoke("PopUp", 1f, base.gameObject);
+            Tools.Invoke("PopUp", 1f, gameObject);
             molesAwake = 0;
             for (int i = 0; i < 4; i++) {
-                if ((UnityEngine.Object)moleScript[i] != (UnityEngine.Object)null) {
-                    UnityEngine.Transform moleTransform = ((UnityEngine.Component)moleScript[i]).transform;
-                    UnityEngine.Vector3 hidden = new UnityEngine.Vector3(((UnityEngine.Component)moleScript[i]).transform.position.x, moleScript[i].startPosition - 4f, 0f);
-                    moleTransform.position = hidden;
+                if (moleScript[i] != null) {
+                    moleScript[i].transform.position = new UnityEngine.Vector3(moleScript[i].transform.position.x, moleScript[i].startPosition - 4f, 0f);
                     moleScript[i].waitingForDeactivation = false;
                     moleScript[i].imActive = false;
                 }
@@ -52,7 +50,7 @@ public class WackAMoleGimick : UnityEngine.MonoBehaviour {
         }
     }
     private void OnDrawGizmos() {
-        UnityEngine.Gizmos.DrawIcon(base.transform.position + pickUpPos, "Plus Icon.tif");
+        UnityEngine.Gizmos.DrawIcon(transform.position + pickUpPos, "Plus Icon.tif");
     }
     public void PopUp() {
         int index;
@@ -62,7 +60,7 @@ public class WackAMoleGimick : UnityEngine.MonoBehaviour {
             // destroyed.
             do {
                 index = UnityEngine.Random.Range(0, numberOfMoles);
-            } while ((UnityEngine.Object)moleScript[index] == (UnityEngine.Object)null);
+            } while (moleScript[index] == null);
             if (!moleScript[index].imActive && !moleScript[index].waitingForDeactivation) {
                 moleScript[index].ActivateMe();
                 molesAwake++;
@@ -71,19 +69,19 @@ public class WackAMoleGimick : UnityEngine.MonoBehaviour {
         // The next pop comes popupTime plus or minus half a second later.
         float offset = UnityEngine.Random.Range(0f, 1f) - 0.5f;
         if (hits < 4 && !spawned) {
-            Tools.Invoke("PopUp", popupTime + offset, base.gameObject);
+            Tools.Invoke("PopUp", popupTime + offset, gameObject);
         }
     }
     public void MoleHit() {
         // sndClips needs a clip for each hit, hits 0 to 3; later hits replay the last.
-        base.audio.clip = sndClips[hits < sndClips.Length ? hits : sndClips.Length - 1];
-        base.audio.Play();
+        audio.clip = sndClips[hits < sndClips.Length ? hits : sndClips.Length - 1];
+        audio.Play();
         hits++;
         molesAwake--;
         if (hits > 3 && !spawned) {
             spawned = true;
             Tools.ActivateObjectAndChildren(rewardPickup);
-            rewardPickup.transform.position = base.transform.position + pickUpPos;
+            rewardPickup.transform.position = transform.position + pickUpPos;
             rewardPickup.rigidbody.velocity = spawnVelocity;
         }
     }
