@@ -19,32 +19,32 @@ public class SpaceInvadersGimmick : UnityEngine.MonoBehaviour {
     private void Start() {
         // The reward stays hidden until enough hits are counted.
         Tools.DeActivateObjectAndChildren(rewardPickup);
-        ctaLow = (CameraTargetAttributes)(object)cameraTriggerLow.GetComponent(typeof(CameraTargetAttributes));
-        cctLow = (CameraChangeTrigger)(object)cameraTriggerLow.GetComponent(typeof(CameraChangeTrigger));
-        if ((UnityEngine.Object)cam == (UnityEngine.Object)null) {
+        ctaLow = (CameraTargetAttributes)cameraTriggerLow.GetComponent(typeof(CameraTargetAttributes));
+        cctLow = (CameraChangeTrigger)cameraTriggerLow.GetComponent(typeof(CameraChangeTrigger));
+        if (cam == null) {
             cam = UnityEngine.GameObject.Find("CameraPlatform");
         }
-        camScript = (CameraScroller)(object)cam.GetComponent(typeof(CameraScroller));
+        camScript = (CameraScroller)cam.GetComponent(typeof(CameraScroller));
     }
     public void HitObject() {
         // hits stays at 3 once spawned, so goboHitSounds needs at least four clips; hits 0 to 2
         // only play a sound and count up.
         if (hits >= 3 && !spawned) {
-            UnityEngine.AudioSource.PlayClipAtPoint(goboHitSounds[hits], base.transform.position, 1f);
+            UnityEngine.AudioSource.PlayClipAtPoint(goboHitSounds[hits], transform.position, 1f);
             spawned = true;
             Tools.ActivateObjectAndChildren(rewardPickup);
             // The reward appears at pickUpPos relative to this object, the same spot the editor
             // icon marks.
-            rewardPickup.transform.position = base.transform.position + pickUpPos;
+            rewardPickup.transform.position = transform.position + pickUpPos;
             rewardPickup.rigidbody.velocity = spawnVelocity;
         } else {
-            UnityEngine.AudioSource.PlayClipAtPoint(goboHitSounds[hits], base.transform.position, 1f);
+            UnityEngine.AudioSource.PlayClipAtPoint(goboHitSounds[hits], transform.position, 1f);
             hits++;
         }
     }
     private void ReturnCamera() {
     }
     private void OnDrawGizmos() {
-        UnityEngine.Gizmos.DrawIcon(base.transform.position + pickUpPos, "Plus Icon.tif");
+        UnityEngine.Gizmos.DrawIcon(transform.position + pickUpPos, "Plus Icon.tif");
     }
 }
