@@ -90,11 +90,11 @@ public class Volcano : MonoBehaviour {
             // Each rock spawns 10 units above the previous one so they don't overlap. The offset
             // is reset after the loop so the next eruption starts at the crater.
             Vector3 rockPos = new Vector3(transform.position.x, transform.position.y + spawnMove, 0);
-            GameObject gob1 = (GameObject)Instantiate(rock, rockPos, Quaternion.identity);
+            GameObject newRock = (GameObject)Instantiate(rock, rockPos, Quaternion.identity);
             
             spawnMove = spawnMove + 10;
-            VolcanoStone script = (VolcanoStone)gob1.GetComponent(typeof(VolcanoStone));
-            script.rockLife = RockLife;
+            VolcanoStone stone = (VolcanoStone)newRock.GetComponent(typeof(VolcanoStone));
+            stone.rockLife = RockLife;
             // The deviation is centred on zero. For example, a velocityDeviation of 20 gives each
             // axis a random value from -10 to +10.
             float XRocks = Random.Range(0f, velocityDeviation) - (velocityDeviation / 2);
@@ -102,7 +102,7 @@ public class Volcano : MonoBehaviour {
 
             // dump the vector deviation velocity into it
             Vector3 eachRockDeviance = new Vector3(XRocks, YRocks, 0f);
-            gob1.rigidbody.velocity = spawnVelocity + eachRockDeviance;
+            newRock.rigidbody.velocity = spawnVelocity + eachRockDeviance;
         }
         spawnMove = 0;
     }

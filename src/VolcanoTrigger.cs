@@ -10,10 +10,10 @@ public class VolcanoTrigger : MonoBehaviour {
 		// Only max can trigger this, and only once. If the volcano is inactive it returns without
 		// clearing firstTime, so a later entry can still start it.
 		if ( (other.gameObject == GameHandler.instance.max  ) && firstTime) {
-						Volcano script = (Volcano)parentGO.GetComponent(typeof(Volcano));
-			if (!script.active)
+						Volcano volcano = (Volcano)parentGO.GetComponent(typeof(Volcano));
+			if (!volcano.active)
 							return;
-						script.FirstTimePan ();
+						volcano.FirstTimePan ();
 						firstTime = false;
 				}
 	}
