@@ -8,7 +8,7 @@ public class HurtMonster : MonoBehaviour
 	{
 		TheMonster theMonster = (TheMonster)col.gameObject.GetComponent(typeof(TheMonster));
 		// A TheMonster found on the colliding object leads to no action here.
-		if ((bool)theMonster)
+		if (theMonster)
 		{
 		}
 	}

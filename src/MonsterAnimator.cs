@@ -10,7 +10,7 @@ public class MonsterAnimator : MonoBehaviour
 	}
 	private void Start()
 	{
-		if (!(animation == null))
+		if (animation != null)
 		{
 			animation.wrapMode = WrapMode.Loop;
 			// Clips are added only when "tease" is missing, so a clip that already holds them
@@ -59,7 +59,7 @@ public class MonsterAnimator : MonoBehaviour
 	{
 		// The next queued clip starts once the current one passes 90% of its length, so a clip set
 		// to play once never rests on its final frames.
-		if (!(animation == null) && animQueue.Count > 0 && !(animState.time <= 0.9f * animState.length))
+		if (animation != null && animQueue.Count > 0 && !(animState.time <= 0.9f * animState.length))
 		{
 			animQueue.RemoveAt(0);
 			if (animQueue.Count > 0)
@@ -70,7 +70,7 @@ public class MonsterAnimator : MonoBehaviour
 			else
 			{
 				GameHandler.instance.camScroller.dontMove = false;
-				if ((bool)activateOnDestroy)
+				if (activateOnDestroy)
 				{
 					Tools.ActivateObjectAndChildren(activateOnDestroy);
 				}
