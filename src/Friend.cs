@@ -36,7 +36,7 @@ public class Friend : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(transform.parent.gameObject);
 		}
-		if ((bool)SettingsHandler.instance && SettingsHandler.instance.isJAP && destroyIfNotDKorUK)
+		if (SettingsHandler.instance && SettingsHandler.instance.isJAP && destroyIfNotDKorUK)
 		{
 			UnityEngine.Object.Destroy(transform.parent.gameObject);
 		}
