@@ -35,10 +35,10 @@ public class BrokenBridge : MonoBehaviour {
 		
 		if(other.gameObject == GameHandler.instance.max)
 		{
-			Destroy((Object) collider);
+			Destroy(collider);
 			
 			GameObject nextBridgePice = GameObject.Find("bridge4");
-			Destroy( (Object) nextBridgePice.hingeJoint);
+			Destroy( nextBridgePice.hingeJoint);
 			
 			freezeMode = true;
 			GameHandler.instance.max.rigidbody.velocity = new Vector3(-10,70, 0);

@@ -44,7 +44,7 @@ public class CannonBall : MonoBehaviour
 			go.AddComponent(typeof(EmitEffectSound));
 
 			// The explosion appears at the position of the object that was hit.
-			GameObject expl = (GameObject)Instantiate(explosion, col.transform.position, Quaternion.identity);
+			Instantiate(explosion, col.transform.position, Quaternion.identity);
 		
 			Destroy(gameObject);
 		}

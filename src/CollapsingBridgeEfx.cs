@@ -18,7 +18,7 @@ public class CollapsingBridgeEfx : MonoBehaviour
 	/// </summary>
 	public void spawnParticles()
 	{
-		GameObject go = (GameObject)Instantiate(particleSystem, particlePos, Quaternion.identity);
+		Instantiate(particleSystem, particlePos, Quaternion.identity);
 	}
 	
 }

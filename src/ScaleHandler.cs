@@ -52,7 +52,7 @@ public class ScaleHandler : MonoBehaviour {
 
                 // The lower pan is raised; speed keeps its sign from before, so a pan moving the
                 // other way first slows down.
-                if ((float)LS.transform.position.y < RS.transform.position.y)
+                if (LS.transform.position.y < RS.transform.position.y)
                 {
                     speed+=0.01f;
                     if (speed>= MAX_SPEED)
@@ -60,7 +60,7 @@ public class ScaleHandler : MonoBehaviour {
                     LS.transform.position += Vector3.up * speed;
                     RS.transform.position -= Vector3.up * speed;
                 }
-                else if ((float)LS.transform.position.y > RS.transform.position.y)
+                else if (LS.transform.position.y > RS.transform.position.y)
                 {
                     speed-=0.01f;
                     if (speed<= -MAX_SPEED)

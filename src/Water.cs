@@ -58,7 +58,7 @@ public class Water : MonoBehaviour
 				particleEmitter.localVelocity = new Vector3(0,magnitude * 2,0);
 				// The splash spawns 10 units below the object's centre, on the z = 0 plane.
 				Vector3 ppos = new Vector3(victim.gameObject.transform.position.x, victim.gameObject.transform.position.y-10, 0);
-				GameObject o = (GameObject)Instantiate(particleSplash, ppos, Quaternion.identity);
+				Instantiate(particleSplash, ppos, Quaternion.identity);
 				
 			} 
 			objsInWater.Add(victim.attachedRigidbody.gameObject);
