@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class NoCrazyPhysicsTrigger : MonoBehaviour {
 
-    public NoCrazyPhysicsTrigger() {}
-
       /// <summary>
       /// Crazy physics is off while the player is inside this volume and is restored on exit.
       /// </summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class RemoveRigidbody : MonoBehaviour {
-	public RemoveRigidbody(){}
-
     private void Start()
     {
         // Gravity and collisions are cut first so the body stays still while its joint is removed.

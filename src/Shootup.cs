@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Shootup : MonoBehaviour {
 	
-	public Shootup () {
-
-	}
-	
 	private void Start (){
 		// Fixed launch of 100 units upward once, when the object starts.
 		rigidbody.velocity = new Vector3(0,100,0) ;
