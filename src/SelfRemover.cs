@@ -12,15 +12,14 @@ public class SelfRemover : MonoBehaviour {
 		Gizmos.color = sceneViewDisplayColor;
 
 		Vector3 upperLeft = new Vector3(bounds.xMin, bounds.yMax, 0f);
-		// The corner names do not match their positions, but the four lines still outline bounds.
-		Vector3 upperRight = new Vector3(bounds.xMin, bounds.yMin, 0f);
-		Vector3 lowerLeft = new Vector3(bounds.xMax, bounds.yMax, 0f);
+		Vector3 lowerLeft = new Vector3(bounds.xMin, bounds.yMin, 0f);
+		Vector3 upperRight = new Vector3(bounds.xMax, bounds.yMax, 0f);
 		Vector3 lowerRight = new Vector3(bounds.xMax, bounds.yMin, 0f);
 		
-		Gizmos.DrawLine (upperLeft, upperRight);
-		Gizmos.DrawLine (upperRight, lowerRight);
-		Gizmos.DrawLine (lowerRight, lowerLeft);
-		Gizmos.DrawLine (lowerLeft, upperLeft);
+		Gizmos.DrawLine (upperLeft, lowerLeft);
+		Gizmos.DrawLine (lowerLeft, lowerRight);
+		Gizmos.DrawLine (lowerRight, upperRight);
+		Gizmos.DrawLine (upperRight, upperLeft);
 	}
 	
 	// Update is called once per frame

@@ -56,10 +56,10 @@ public class StayTriggerScript : MonoBehaviour
 				return;
 			
 			
-			Component drawingGO = other.attachedRigidbody.gameObject.GetComponent(typeof(Drawing));
-			Component objAttrGO = other.attachedRigidbody.gameObject.GetComponent(typeof(ObjectAttributes));
+			Component drawing = other.attachedRigidbody.gameObject.GetComponent(typeof(Drawing));
+			Component attributes = other.attachedRigidbody.gameObject.GetComponent(typeof(ObjectAttributes));
 			// Only drawings or objects with ObjectAttributes are counted on entry.
-			if (drawingGO != null || objAttrGO != null)
+			if (drawing != null || attributes != null)
             {
                 triggerCount ++;
             }

@@ -63,21 +63,21 @@ public class Water : MonoBehaviour
 			} 
 			objsInWater.Add(victim.attachedRigidbody.gameObject);
 			
-			FloatOnWater water = (FloatOnWater)victim.attachedRigidbody.gameObject.GetComponent(typeof(FloatOnWater));
+			FloatOnWater floater = (FloatOnWater)victim.attachedRigidbody.gameObject.GetComponent(typeof(FloatOnWater));
 			
-			if(water != null)
+			if(floater != null)
 			{
-				water.rigidbody.angularDrag = 0.5f;
-				water.rigidbody.drag = 2f;
+				floater.rigidbody.angularDrag = 0.5f;
+				floater.rigidbody.drag = 2f;
 				// Mass is scaled from origMass, not the current mass, so entering again does not
 				// stack the factor.
-				water.rigidbody.mass = water.origMass * 4f;
+				floater.rigidbody.mass = floater.origMass * 4f;
 				
 				// OnTriggerStay and OnTriggerExit write constantForce.force, so the ConstantForce
 				// must exist from entry on.
-				if(water.rigidbody.rigidbody.constantForce == null)
+				if(floater.rigidbody.rigidbody.constantForce == null)
 				{
-					water.gameObject.AddComponent(typeof(ConstantForce));
+					floater.gameObject.AddComponent(typeof(ConstantForce));
 				}
 				
 
@@ -97,15 +97,15 @@ public class Water : MonoBehaviour
 	 	{
 		 	objsInWater.Remove(victim.attachedRigidbody.gameObject);
 			
-			FloatOnWater water = (FloatOnWater)victim.attachedRigidbody.gameObject.GetComponent(typeof(FloatOnWater));
+			FloatOnWater floater = (FloatOnWater)victim.attachedRigidbody.gameObject.GetComponent(typeof(FloatOnWater));
 			
-			if(water != null)
+			if(floater != null)
 			{
-				water.rigidbody.angularDrag = water.origAngularDrag;
-				water.rigidbody.mass = water.origMass;
-				water.rigidbody.drag = water.origDrag;
+				floater.rigidbody.angularDrag = floater.origAngularDrag;
+				floater.rigidbody.mass = floater.origMass;
+				floater.rigidbody.drag = floater.origDrag;
 				// The force is zeroed but the component is kept, so the next entry reuses it.
-				water.rigidbody.rigidbody.constantForce.force = new Vector3(0,0,0);
+				floater.rigidbody.rigidbody.constantForce.force = new Vector3(0,0,0);
 				
 			}
 			else if(victim.attachedRigidbody.gameObject.GetComponent(typeof(Drawing)) != null)
@@ -128,14 +128,14 @@ public class Water : MonoBehaviour
 			
 			if(o == null) { continue; }
 			
-			FloatOnWater water = (FloatOnWater)o.GetComponent(typeof(FloatOnWater));
+			FloatOnWater floater = (FloatOnWater)o.GetComponent(typeof(FloatOnWater));
 			
-			if(water != null)
+			if(floater != null)
 			{
-				water.rigidbody.angularDrag = water.origAngularDrag;
-				water.rigidbody.mass = water.origMass;
-				water.rigidbody.drag = water.origDrag;
-				water.rigidbody.rigidbody.constantForce.force = new Vector3(0,0,0);
+				floater.rigidbody.angularDrag = floater.origAngularDrag;
+				floater.rigidbody.mass = floater.origMass;
+				floater.rigidbody.drag = floater.origDrag;
+				floater.rigidbody.rigidbody.constantForce.force = new Vector3(0,0,0);
 			}
 			else if(o.GetComponent(typeof(Drawing)) != null)
 			{
