@@ -1,7 +1,9 @@
+using UnityEngine;
+
 /// <summary>
 /// No behaviour of its own.
 /// </summary>
-public class HandleWideScreen : UnityEngine.MonoBehaviour {
+public class HandleWideScreen : MonoBehaviour {
     private void Start() {
     }
 }
