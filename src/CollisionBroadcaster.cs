@@ -1,7 +1,9 @@
+using UnityEngine;
+
 /// <summary>
 /// No behaviour of its own.
 /// </summary>
-public class CollisionBroadcaster : UnityEngine.MonoBehaviour {
+public class CollisionBroadcaster : MonoBehaviour {
     private void Start() {
     }
 }
