@@ -1,8 +1,10 @@
+using UnityEngine;
+
 /// <summary>
 /// Keeps the hammer floating at its start height until it is pushed more than one unit up, then
 /// lets it fall back and stops it there.
 /// </summary>
-public class HammerGimickFloat : UnityEngine.MonoBehaviour {
+public class HammerGimickFloat : MonoBehaviour {
     private float startPos;
     private bool usingGrav;
     private void Start() {
@@ -14,7 +16,7 @@ public class HammerGimickFloat : UnityEngine.MonoBehaviour {
         // Only stops the fall when gravity was switched on by this script, so a hammer pushed
         // below its start is left alone.
         if (transform.position.y < startPos && usingGrav) {
-            rigidbody.velocity = new UnityEngine.Vector3(0f, 0f, 0f);
+            rigidbody.velocity = new Vector3(0f, 0f, 0f);
             rigidbody.useGravity = false;
             usingGrav = false;
         }

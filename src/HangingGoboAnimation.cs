@@ -1,20 +1,22 @@
-public partial class HangingGoboAnimation : UnityEngine.MonoBehaviour {
+using UnityEngine;
+
+public partial class HangingGoboAnimation : MonoBehaviour {
     private int rowNumber;
     private int colNumber;
-    private UnityEngine.Vector2 offset;
-    private UnityEngine.Renderer theRenderer;
+    private Vector2 offset;
+    private Renderer theRenderer;
     private int curFrame;
     private float lastTime;
     private bool lookUp;
-    private UnityEngine.GameObject animationPane;
-    private UnityEngine.Vector3 localPosition;
+    private GameObject animationPane;
+    private Vector3 localPosition;
     private int colCount = 16;
     private int rowCount = 8;
     private int totalCells = 68;
     private int dir = 1;
     private bool idle = true;
     private int prevFrame = -1;
-    public UnityEngine.AudioClip[] goboSounds = new UnityEngine.AudioClip[4];
+    public AudioClip[] goboSounds = new AudioClip[4];
     private int[] runCycle = new int[]{0, 15};
     private int[] lookCycle = new int[]{36, 40};
     private int[] duckCycle = new int[]{47, 56};
@@ -26,7 +28,7 @@ public partial class HangingGoboAnimation : UnityEngine.MonoBehaviour {
     private void Update() {
         // A new random wait of 3 to 14 seconds is drawn every frame, so the pause before looking
         // is uneven rather than fixed.
-        if (idle && UnityEngine.Time.time - lastTime > UnityEngine.Random.Range(3, 15)) {
+        if (idle && Time.time - lastTime > Random.Range(3, 15)) {
             idle = false;
         }
         if (!lookUp && !idle) {
@@ -44,11 +46,11 @@ public partial class HangingGoboAnimation : UnityEngine.MonoBehaviour {
         // A new sound is only picked when the previous one has finished, so repeated looks never
         // cut a clip short.
         if (!audio.isPlaying) {
-            audio.clip = goboSounds[UnityEngine.Random.Range(0, goboSounds.Length)];
+            audio.clip = goboSounds[Random.Range(0, goboSounds.Length)];
             audio.Play();
         }
-        if (UnityEngine.Time.time - lastTime > 0.05) {
-            lastTime = UnityEngine.Time.time;
+        if (Time.time - lastTime > 0.05) {
+            lastTime = Time.time;
             curFrame++;
         }
         // Clamping and setting idle here makes Update switch to looking down after the next random
@@ -63,8 +65,8 @@ public partial class HangingGoboAnimation : UnityEngine.MonoBehaviour {
     /// Mirror of looking up, stepping back to the first look frame.
     /// </summary>
     private void OnLookDown() {
-        if (UnityEngine.Time.time - lastTime > 0.05) {
-            lastTime = UnityEngine.Time.time;
+        if (Time.time - lastTime > 0.05) {
+            lastTime = Time.time;
             curFrame--;
         }
         if (curFrame <= lookCycle[0]) {

@@ -1,19 +1,21 @@
+using UnityEngine;
+
 /// <summary>
 /// One mole of the whack-a-mole puzzle; it slides up to 4 units above its start when activated and
 /// back down when deactivated.
 /// </summary>
-public class Mole : UnityEngine.MonoBehaviour {
+public class Mole : MonoBehaviour {
     public float force;
     public float wakeTime;
-    public UnityEngine.GameObject myParent;
+    public GameObject myParent;
     public bool imActive;
     private WackAMoleGimick script;
     private bool imHit;
-    private UnityEngine.Vector3 movingVector;
+    private Vector3 movingVector;
     public float startPosition;
     private int moleSpeed;
     public bool waitingForDeactivation;
-    public UnityEngine.GameObject deathParticles;
+    public GameObject deathParticles;
     private void Awake() {
         // The start height must be read before deactivating, since every later position check is
         // relative to it.
@@ -23,24 +25,24 @@ public class Mole : UnityEngine.MonoBehaviour {
     }
     private void Update() {
         if (moleSpeed != 0) {
-            movingVector.y = UnityEngine.Time.deltaTime * moleSpeed;
+            movingVector.y = Time.deltaTime * moleSpeed;
             transform.position += movingVector;
             // Stops once the mole is more than 4 units from its start in either direction.
-            if (UnityEngine.Mathf.Abs(transform.position.y - startPosition) > 4f) {
+            if (Mathf.Abs(transform.position.y - startPosition) > 4f) {
                 moleSpeed = 0;
             }
         }
     }
-    private void OnTriggerEnter(UnityEngine.Collider col) {
-        if (UnityEngine.LayerMask.LayerToName(col.gameObject.layer) == "DrawingColliders") {
+    private void OnTriggerEnter(Collider col) {
+        if (LayerMask.LayerToName(col.gameObject.layer) == "DrawingColliders") {
             float impact = col.attachedRigidbody.mass * col.attachedRigidbody.velocity.magnitude;
             // Impact is mass times speed, so a 2 mass drawing at 10 units per second gives 20;
             // anything weaker only sends the mole back down.
             if (impact > force && !imHit) {
                 script.MoleHit();
                 imHit = true;
-                UnityEngine.Object.Instantiate(deathParticles, transform.position, UnityEngine.Quaternion.AngleAxis(180f, UnityEngine.Vector3.up));
-                UnityEngine.Object.Destroy(gameObject);
+                Object.Instantiate(deathParticles, transform.position, Quaternion.AngleAxis(180f, Vector3.up));
+                Object.Destroy(gameObject);
             } else {
                 DeactivateMe();
             }
@@ -61,7 +63,7 @@ public class Mole : UnityEngine.MonoBehaviour {
         // Snaps a mole that sank below its lowest point back to 4 units under its start before
         // rising.
         if (transform.position.y < startPosition - 4f) {
-            transform.position = new UnityEngine.Vector3(transform.position.x, startPosition - 4f, 0f);
+            transform.position = new Vector3(transform.position.x, startPosition - 4f, 0f);
         }
     }
     public void DeactivateMe() {
@@ -77,7 +79,7 @@ public class Mole : UnityEngine.MonoBehaviour {
         }
         // Clamps an overshoot so the descent starts from at most 4 units above the start.
         if (transform.position.y > startPosition + 4f) {
-            transform.position = new UnityEngine.Vector3(transform.position.x, startPosition + 4f, 0f);
+            transform.position = new Vector3(transform.position.x, startPosition + 4f, 0f);
         }
     }
     private void TimedDeactivation() {

@@ -1,19 +1,21 @@
+using UnityEngine;
+
 /// <summary>
 /// Holds drawings that fall into its trigger and fires the newest one straight up after a two
 /// second fuse.
 /// </summary>
-public class SpaceInvaderCannon : UnityEngine.MonoBehaviour {
+public class SpaceInvaderCannon : MonoBehaviour {
     public float shootForce = 300f;
-    public UnityEngine.GameObject cameraTrigger;
-    public UnityEngine.AudioClip cannonBoom;
-    public UnityEngine.AudioClip cannonFuse;
-    public UnityEngine.GameObject moveSound;
+    public GameObject cameraTrigger;
+    public AudioClip cannonBoom;
+    public AudioClip cannonFuse;
+    public GameObject moveSound;
     private CameraChangeTrigger cct;
     public System.Collections.ArrayList shootObjects;
-    private UnityEngine.GameObject shootCol;
+    private GameObject shootCol;
     private Audio audioScript;
     private bool shooting;
-    public UnityEngine.GameObject spawnParticles;
+    public GameObject spawnParticles;
     private FollowTarget2D ft;
     private void Start() {
         shootObjects = new System.Collections.ArrayList();
@@ -21,14 +23,14 @@ public class SpaceInvaderCannon : UnityEngine.MonoBehaviour {
         ft = (FollowTarget2D)GetComponent(typeof(FollowTarget2D));
         // Falls back to finding the trigger by name when none is assigned in the inspector.
         if (cameraTrigger == null) {
-            cameraTrigger = UnityEngine.GameObject.Find("Space Camera Trigger");
+            cameraTrigger = GameObject.Find("Space Camera Trigger");
         }
         cct = (CameraChangeTrigger)cameraTrigger.GetComponent(typeof(CameraChangeTrigger));
     }
     private void Update() {
         // The rolling sound follows the horizontal speed of the followed target, muted below 0.1.
         if (moveSound != null) {
-            if (UnityEngine.Mathf.Abs(ft.target.rigidbody.velocity.x) > 0.1f) {
+            if (Mathf.Abs(ft.target.rigidbody.velocity.x) > 0.1f) {
                 moveSound.audio.volume = 1f;
             } else {
                 moveSound.audio.volume = 0f;
@@ -47,7 +49,7 @@ public class SpaceInvaderCannon : UnityEngine.MonoBehaviour {
             audio.Stop();
         }
     }
-    public void OnTriggerEnter(UnityEngine.Collider col) {
+    public void OnTriggerEnter(Collider col) {
         if (col.gameObject.tag == "Drawings") {
             shootCol = col.gameObject;
             // Drawings without a rigidbody cannot be launched and are removed instead.
@@ -63,11 +65,11 @@ public class SpaceInvaderCannon : UnityEngine.MonoBehaviour {
                     audioScript.looping = true;
                 }
             } else {
-                UnityEngine.Object.Destroy(col.gameObject);
+                Object.Destroy(col.gameObject);
             }
         }
     }
-    public void OnTriggerExit(UnityEngine.Collider col) {
+    public void OnTriggerExit(Collider col) {
         if (col.attachedRigidbody == null) {
             return;
         }
@@ -90,26 +92,26 @@ public class SpaceInvaderCannon : UnityEngine.MonoBehaviour {
         }
         // Fires the most recently loaded drawing; it is removed from the list even when destroyed
         // or bodiless.
-        UnityEngine.GameObject shot = (UnityEngine.GameObject)shootObjects[shootObjects.Count - 1];
+        GameObject shot = (GameObject)shootObjects[shootObjects.Count - 1];
         if (shot != null) {
             if (shot.rigidbody == null) {
                 return;
             }
             float speed;
             if (spawnParticles != null) {
-                UnityEngine.Vector3 particlePos = new UnityEngine.Vector3(gameObject.transform.position.x, gameObject.transform.position.y + 20f, 0f);
-                UnityEngine.Object.Instantiate(spawnParticles, particlePos, gameObject.transform.rotation);
+                Vector3 particlePos = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + 20f, 0f);
+                Object.Instantiate(spawnParticles, particlePos, gameObject.transform.rotation);
             }
             audioScript.StopSound();
             shooting = false;
             audioScript.looping = false;
-            UnityEngine.AudioSource.PlayClipAtPoint(cannonBoom, transform.position, 1f);
+            AudioSource.PlayClipAtPoint(cannonBoom, transform.position, 1f);
             {
-                shot.rigidbody.velocity = new UnityEngine.Vector3(0f, 0f, 0f);
+                shot.rigidbody.velocity = new Vector3(0f, 0f, 0f);
                 // Heavier drawings fly slower: with the default 300 force a mass of 100 gives 300
                 // minus 80, so 220 upward.
-                speed = UnityEngine.Mathf.Abs(shot.rigidbody.mass * 0.8f - shootForce);
-                shot.rigidbody.velocity = UnityEngine.Vector3.up * speed;
+                speed = Mathf.Abs(shot.rigidbody.mass * 0.8f - shootForce);
+                shot.rigidbody.velocity = Vector3.up * speed;
             }
         }
         shootObjects.RemoveAt(shootObjects.Count - 1);

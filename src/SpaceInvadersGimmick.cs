@@ -1,28 +1,30 @@
+using UnityEngine;
+
 /// <summary>
 /// Counts invader hits and launches the reward pickup on the fourth hit.
 /// </summary>
-public class SpaceInvadersGimmick : UnityEngine.MonoBehaviour {
-    public UnityEngine.GameObject rewardPickup;
-    public UnityEngine.Vector3 spawnVelocity;
+public class SpaceInvadersGimmick : MonoBehaviour {
+    public GameObject rewardPickup;
+    public Vector3 spawnVelocity;
     public float popupTime;
-    public UnityEngine.Vector3 pickUpPos;
-    public UnityEngine.GameObject cameraTriggerLow;
+    public Vector3 pickUpPos;
+    public GameObject cameraTriggerLow;
     private CameraTargetAttributes ctaLow;
-    public UnityEngine.GameObject cameraTriggerHigh;
+    public GameObject cameraTriggerHigh;
     private CameraChangeTrigger cctLow;
-    private UnityEngine.GameObject reward;
+    private GameObject reward;
     public int hits;
     private bool spawned;
-    public UnityEngine.GameObject cam;
+    public GameObject cam;
     private CameraScroller camScript;
-    public UnityEngine.AudioClip[] goboHitSounds;
+    public AudioClip[] goboHitSounds;
     private void Start() {
         // The reward stays hidden until enough hits are counted.
         Tools.DeActivateObjectAndChildren(rewardPickup);
         ctaLow = (CameraTargetAttributes)cameraTriggerLow.GetComponent(typeof(CameraTargetAttributes));
         cctLow = (CameraChangeTrigger)cameraTriggerLow.GetComponent(typeof(CameraChangeTrigger));
         if (cam == null) {
-            cam = UnityEngine.GameObject.Find("CameraPlatform");
+            cam = GameObject.Find("CameraPlatform");
         }
         camScript = (CameraScroller)cam.GetComponent(typeof(CameraScroller));
     }
@@ -30,7 +32,7 @@ public class SpaceInvadersGimmick : UnityEngine.MonoBehaviour {
         // hits stays at 3 once spawned, so goboHitSounds needs at least four clips; hits 0 to 2
         // only play a sound and count up.
         if (hits >= 3 && !spawned) {
-            UnityEngine.AudioSource.PlayClipAtPoint(goboHitSounds[hits], transform.position, 1f);
+            AudioSource.PlayClipAtPoint(goboHitSounds[hits], transform.position, 1f);
             spawned = true;
             Tools.ActivateObjectAndChildren(rewardPickup);
             // The reward appears at pickUpPos relative to this object, the same spot the editor
@@ -38,13 +40,13 @@ public class SpaceInvadersGimmick : UnityEngine.MonoBehaviour {
             rewardPickup.transform.position = transform.position + pickUpPos;
             rewardPickup.rigidbody.velocity = spawnVelocity;
         } else {
-            UnityEngine.AudioSource.PlayClipAtPoint(goboHitSounds[hits], transform.position, 1f);
+            AudioSource.PlayClipAtPoint(goboHitSounds[hits], transform.position, 1f);
             hits++;
         }
     }
     private void ReturnCamera() {
     }
     private void OnDrawGizmos() {
-        UnityEngine.Gizmos.DrawIcon(transform.position + pickUpPos, "Plus Icon.tif");
+        Gizmos.DrawIcon(transform.position + pickUpPos, "Plus Icon.tif");
     }
 }

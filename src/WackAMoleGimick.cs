@@ -1,21 +1,23 @@
+using UnityEngine;
+
 /// <summary>
 /// Pops random moles on a timer and launches the reward after the fourth hit.
 /// </summary>
-public class WackAMoleGimick : UnityEngine.MonoBehaviour {
-    public UnityEngine.GameObject[] moles;
+public class WackAMoleGimick : MonoBehaviour {
+    public GameObject[] moles;
     public int numberOfMoles;
     public int maxMolesAwake;
-    public UnityEngine.GameObject rewardPickup;
-    public UnityEngine.Vector3 spawnVelocity;
+    public GameObject rewardPickup;
+    public Vector3 spawnVelocity;
     public float popupTime;
-    public UnityEngine.Vector3 pickUpPos;
+    public Vector3 pickUpPos;
     private Mole[] moleScript;
     private bool spawned;
     private int hits;
     private int molesAwake;
     private Mole script;
     private bool started;
-    public UnityEngine.AudioClip[] sndClips;
+    public AudioClip[] sndClips;
     private void Start() {
         Tools.DeActivateObjectAndChildren(rewardPickup);
         // The first numberOfMoles entries of moles must exist and be set, or this loop fails.
@@ -36,13 +38,13 @@ public class WackAMoleGimick : UnityEngine.MonoBehaviour {
         if (!started) {
             return;
         }
-        UnityEngine.Debug.Log("OnEnable activated");
+        Debug.Log("OnEnable activated");
         if (hits < 4 && !spawned) {
             Tools.Invoke("PopUp", 1f, gameObject);
             molesAwake = 0;
             for (int i = 0; i < 4; i++) {
                 if (moleScript[i] != null) {
-                    moleScript[i].transform.position = new UnityEngine.Vector3(moleScript[i].transform.position.x, moleScript[i].startPosition - 4f, 0f);
+                    moleScript[i].transform.position = new Vector3(moleScript[i].transform.position.x, moleScript[i].startPosition - 4f, 0f);
                     moleScript[i].waitingForDeactivation = false;
                     moleScript[i].imActive = false;
                 }
@@ -50,7 +52,7 @@ public class WackAMoleGimick : UnityEngine.MonoBehaviour {
         }
     }
     private void OnDrawGizmos() {
-        UnityEngine.Gizmos.DrawIcon(transform.position + pickUpPos, "Plus Icon.tif");
+        Gizmos.DrawIcon(transform.position + pickUpPos, "Plus Icon.tif");
     }
     public void PopUp() {
         int index;
@@ -59,7 +61,7 @@ public class WackAMoleGimick : UnityEngine.MonoBehaviour {
             // Loops until it picks a mole still alive, so this never ends once every mole has been
             // destroyed.
             do {
-                index = UnityEngine.Random.Range(0, numberOfMoles);
+                index = Random.Range(0, numberOfMoles);
             } while (moleScript[index] == null);
             if (!moleScript[index].imActive && !moleScript[index].waitingForDeactivation) {
                 moleScript[index].ActivateMe();
@@ -67,7 +69,7 @@ public class WackAMoleGimick : UnityEngine.MonoBehaviour {
             }
         }
         // The next pop comes popupTime plus or minus half a second later.
-        float offset = UnityEngine.Random.Range(0f, 1f) - 0.5f;
+        float offset = Random.Range(0f, 1f) - 0.5f;
         if (hits < 4 && !spawned) {
             Tools.Invoke("PopUp", popupTime + offset, gameObject);
         }
